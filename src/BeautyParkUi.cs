@@ -1,5 +1,4 @@
 using UnityEngine;
-using MuGame;
 
 public class BeautyParkUi : MouseUi
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using STD_fs;
 using ChartboostSDK;
-using SimpleJSON;
 using Newtonsoft.Json;
 
 public class CatShopUI : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Fenvoza;
 using System;
 
 public class FarmCreationItem : MonoBehaviour

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
-using UMeng;
 
 /// <summary>
 /// Lazy singleton holding static garden state for the local player, visited users and config

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using AstarProcess;
 
 [RequireComponent(typeof(BoxCollider))]
 [RequireComponent(typeof(Rigidbody))]

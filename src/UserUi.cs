@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using LocalLang;
-using MITEZA;
-using MITEZA.TBS;
 public class UserUi : MouseUi
 {
     #region Szupper - desing elements
