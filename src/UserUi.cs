@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using LocalLang;
 public class UserUi : MouseUi
 {
     #region Szupper - desing elements

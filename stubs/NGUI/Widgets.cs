@@ -7,7 +7,7 @@ using UnityEngine;
 
 [assembly: BlankPlaceholders]
 
-public class UIWidget : MonoBehaviour
+public partial class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
     public int depth;
@@ -20,7 +20,7 @@ public class UIWidget : MonoBehaviour
     public void MarkAsChanged() { }
 }
 
-public class UILabel : UIWidget
+public partial class UILabel : UIWidget
 {
     public string text = "";
     public int lineWidth, maxLineCount;
@@ -28,17 +28,17 @@ public class UILabel : UIWidget
     public Color effectColor = Color.black;
 }
 
-public class UISprite : UIWidget
+public partial class UISprite : UIWidget
 {
     public string spriteName = "";
     public float fillAmount = 1f;
 }
-public class UISlicedSprite : UISprite { }
-public class UIFilledSprite : UISprite { }
+public partial class UISlicedSprite : UISprite { }
+public partial class UIFilledSprite : UISprite { }
 
-public class UITexture : UIWidget { }
+public partial class UITexture : UIWidget { }
 
-public class UIPanel : MonoBehaviour
+public partial class UIPanel : MonoBehaviour
 {
     public bool clipping;
     public Vector4 clipRange;
@@ -46,7 +46,7 @@ public class UIPanel : MonoBehaviour
 }
 
 /// <summary>Receives NGUI's OnClick and OnPress messages and hands them to the delegates set on it.</summary>
-public class UIEventListener : MonoBehaviour
+public partial class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);
     public delegate void BoolDelegate(GameObject go, bool state);
@@ -72,9 +72,9 @@ public class UIEventListener : MonoBehaviour
 }
 
 /// <summary>NGUI's input: sends OnPress and OnClick to the object that was hit.</summary>
-public class UICamera : MonoBehaviour
+public partial class UICamera : MonoBehaviour
 {
-    public class MouseOrTouch { public Vector2 pos, delta; public GameObject current, pressed; public int clickNotification = 2; }
+    public partial class MouseOrTouch { public Vector2 pos, delta; public GameObject current, pressed; public int clickNotification = 2; }
     public static MouseOrTouch currentTouch;
     public static int currentTouchID = -1;
     public static GameObject hoveredObject, selectedObject, lastHit;
@@ -106,14 +106,14 @@ public class UICamera : MonoBehaviour
     }
 }
 
-public class UIButtonColor : MonoBehaviour
+public partial class UIButtonColor : MonoBehaviour
 {
     public GameObject tweenTarget;
     public Color hover = Color.white, pressed = Color.gray;
     public float duration = 0.2f;
 }
 
-public class UIButton : UIButtonColor
+public partial class UIButton : UIButtonColor
 {
     public Color disabledColor = Color.gray;
     public bool isEnabled
@@ -125,7 +125,7 @@ public class UIButton : UIButtonColor
 }
 
 /// <summary>Sends functionName to target (or to itself) when clicked or pressed.</summary>
-public class UIButtonMessage : MonoBehaviour
+public partial class UIButtonMessage : MonoBehaviour
 {
     public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
     public GameObject target;
@@ -147,7 +147,7 @@ public class UIButtonMessage : MonoBehaviour
     }
 }
 
-public class UICheckbox : MonoBehaviour
+public partial class UICheckbox : MonoBehaviour
 {
     public bool startsChecked, optionCanBeNone;
     public Transform radioButtonRoot;
@@ -170,7 +170,7 @@ public class UICheckbox : MonoBehaviour
     void OnClick() { isChecked = !isChecked; }
 }
 
-public class UISlider : MonoBehaviour
+public partial class UISlider : MonoBehaviour
 {
     public Transform foreground, thumb;
     public int numberOfSteps;
@@ -190,7 +190,7 @@ public class UISlider : MonoBehaviour
     }
 }
 
-public class UIScrollBar : MonoBehaviour
+public partial class UIScrollBar : MonoBehaviour
 {
     public delegate void OnScrollBarChange(UIScrollBar sb);
     public OnScrollBarChange onChange;
@@ -200,7 +200,7 @@ public class UIScrollBar : MonoBehaviour
 }
 
 /// <summary>Lays out its children in rows or columns of cells, in name order when sorted.</summary>
-public class UIGrid : MonoBehaviour
+public partial class UIGrid : MonoBehaviour
 {
     public enum Arrangement { Horizontal, Vertical }
     public Arrangement arrangement = Arrangement.Horizontal;
@@ -233,7 +233,7 @@ public class UIGrid : MonoBehaviour
 }
 
 /// <summary>A camera that drags over the bounds of rootForBounds.</summary>
-public class UIDraggableCamera : IgnoreTimeScale
+public partial class UIDraggableCamera : IgnoreTimeScale
 {
     public Transform rootForBounds;
     public Vector2 scale = Vector2.one;
@@ -252,7 +252,7 @@ public class UIDraggableCamera : IgnoreTimeScale
 }
 
 /// <summary>Forwards drags on a widget to its draggable camera.</summary>
-public class UIDragCamera : MonoBehaviour
+public partial class UIDragCamera : MonoBehaviour
 {
     public UIDraggableCamera draggableCamera;
     void OnPress(bool down) { if (draggableCamera != null) draggableCamera.Press(down); }
@@ -261,7 +261,7 @@ public class UIDragCamera : MonoBehaviour
 }
 
 /// <summary>Keeps its own time, unaffected by Time.timeScale.</summary>
-public class IgnoreTimeScale : MonoBehaviour
+public partial class IgnoreTimeScale : MonoBehaviour
 {
     private float lastTime, delta;
     public float realTimeDelta { get { return delta; } }
@@ -276,7 +276,7 @@ public class IgnoreTimeScale : MonoBehaviour
 }
 
 /// <summary>Moves its object to target, closer each frame, then switches itself off.</summary>
-public class SpringPosition : IgnoreTimeScale
+public partial class SpringPosition : IgnoreTimeScale
 {
     public delegate void OnFinished();
     public Vector3 target = Vector3.zero;
@@ -303,7 +303,7 @@ public class SpringPosition : IgnoreTimeScale
 }
 
 /// <summary>Runs from 0 to 1 over its duration, as Once, Loop or PingPong, and reports the end.</summary>
-public abstract class UITweener : IgnoreTimeScale
+public abstract partial class UITweener : IgnoreTimeScale
 {
     public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
     public enum Style { Once, Loop, PingPong }
@@ -373,7 +373,7 @@ public abstract class UITweener : IgnoreTimeScale
     }
 }
 
-public class TweenPosition : UITweener
+public partial class TweenPosition : UITweener
 {
     public Vector3 from, to;
     public Vector3 position { get { return transform.localPosition; } set { transform.localPosition = value; } }
@@ -386,13 +386,13 @@ public class TweenPosition : UITweener
     }
 }
 
-public class TweenScale : UITweener
+public partial class TweenScale : UITweener
 {
     public Vector3 from = Vector3.one, to = Vector3.one;
     protected override void OnUpdate(float f, bool finished) { transform.localScale = from * (1f - f) + to * f; }
 }
 
-public class TweenAlpha : UITweener
+public partial class TweenAlpha : UITweener
 {
     public float from = 1f, to = 1f;
     protected override void OnUpdate(float f, bool finished)
@@ -402,7 +402,7 @@ public class TweenAlpha : UITweener
     }
 }
 
-public static class NGUITools
+public static partial class NGUITools
 {
     public static void SetActive(GameObject go, bool state)
     {

@@ -10,7 +10,7 @@ namespace UnityEngine
     public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
     public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
 
-    public class Texture : Object
+    public partial class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
@@ -19,7 +19,7 @@ namespace UnityEngine
         public int anisoLevel;
     }
 
-    public class Texture2D : Texture
+    public partial class Texture2D : Texture
     {
         private Color[] pixels;
         /// <summary>The encoded image this texture was loaded from, if any.</summary>
@@ -55,7 +55,7 @@ namespace UnityEngine
         public void Compress(bool highQuality) { }
     }
 
-    public sealed class Shader : Object
+    public sealed partial class Shader : Object
     {
         private static readonly Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
         public static Shader Find(string name)
@@ -66,7 +66,7 @@ namespace UnityEngine
         }
     }
 
-    public class Material : Object
+    public partial class Material : Object
     {
         private readonly Dictionary<string, object> props = new Dictionary<string, object>();
         public Shader shader;
@@ -93,7 +93,7 @@ namespace UnityEngine
         public bool SetPass(int pass) { return true; }
     }
 
-    public sealed class Mesh : Object
+    public sealed partial class Mesh : Object
     {
         public Vector3[] vertices = new Vector3[0];
         public int[] triangles = new int[0];
@@ -130,27 +130,27 @@ namespace UnityEngine
         }
     }
 
-    public struct CombineInstance
+    public partial struct CombineInstance
     {
         public Mesh mesh;
         public int subMeshIndex;
         public Matrix4x4 transform;
     }
 
-    public sealed class Font : Object
+    public sealed partial class Font : Object
     {
         public Material material;
         public Font() { }
         public Font(string name) { this.name = name; }
     }
 
-    public sealed class AudioClip : Object
+    public sealed partial class AudioClip : Object
     {
         public float length = 1f;
         public int samples, channels = 1, frequency = 44100;
     }
 
-    public class TextAsset : Object
+    public partial class TextAsset : Object
     {
         private readonly byte[] content;
         public TextAsset() : this(new byte[0]) { }
@@ -160,7 +160,7 @@ namespace UnityEngine
         public override string ToString() { return text; }
     }
 
-    public static class Resources
+    public static partial class Resources
     {
         /// <summary>The folder that stands for the game's Resources; files are found by path with any extension.</summary>
         public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");

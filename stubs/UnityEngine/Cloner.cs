@@ -8,17 +8,16 @@ using System.Reflection;
 namespace UnityEngine
 {
     [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
+    public sealed partial class SerializeField : Attribute { }
+    public sealed partial class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
+    public sealed partial class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute { }
+    public sealed partial class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
+    public sealed partial class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 
-    internal static class Cloner
+    internal static partial class Cloner
     {
         internal static Object Clone(Object original, Transform parent)
         {

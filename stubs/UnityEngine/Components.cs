@@ -8,7 +8,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Renderer : Component
+    public partial class Renderer : Component
     {
         private Material mat;
         private Material[] mats;
@@ -30,24 +30,24 @@ namespace UnityEngine
         public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
     }
-    public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
-    public class LineRenderer : Renderer { }
+    public partial class MeshRenderer : Renderer { }
+    public partial class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
+    public partial class LineRenderer : Renderer { }
 
-    public class MeshFilter : Component
+    public partial class MeshFilter : Component
     {
         public Mesh sharedMesh;
         public Mesh mesh { get { if (sharedMesh == null) sharedMesh = new Mesh(); return sharedMesh; } set { sharedMesh = value; } }
     }
 
-    public class Collider : Component
+    public partial class Collider : Component
     {
         public bool enabled = true;
         public bool isTrigger;
         public Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
         public virtual Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
     }
-    public class BoxCollider : Collider
+    public partial class BoxCollider : Collider
     {
         public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
@@ -56,7 +56,7 @@ namespace UnityEngine
             get { Vector3 s = transform.lossyScale; return new Bounds(transform.TransformPoint(center), new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z))); }
         }
     }
-    public class SphereCollider : Collider
+    public partial class SphereCollider : Collider
     {
         public Vector3 center = Vector3.zero;
         public float radius = 0.5f;
@@ -65,8 +65,8 @@ namespace UnityEngine
             get { Vector3 s = transform.lossyScale; float d = 2 * radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); return new Bounds(transform.TransformPoint(center), new Vector3(d, d, d)); }
         }
     }
-    public class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f, height = 2; }
-    public class MeshCollider : Collider
+    public partial class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f, height = 2; }
+    public partial class MeshCollider : Collider
     {
         public Mesh sharedMesh;
         public bool convex;
@@ -85,7 +85,7 @@ namespace UnityEngine
     public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
     public enum RigidbodyConstraints { None = 0, FreezeRotation = 112, FreezeAll = 126 }
 
-    public class Rigidbody : Component
+    public partial class Rigidbody : Component
     {
         public Vector3 velocity, angularVelocity;
         public float mass = 1, drag, angularDrag = 0.05f;
@@ -116,7 +116,7 @@ namespace UnityEngine
         public bool IsSleeping() { return velocity.sqrMagnitude == 0; }
     }
 
-    public class Collision
+    public partial class Collision
     {
         public Collider collider;
         public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
@@ -128,7 +128,7 @@ namespace UnityEngine
 
     public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
-    public class Camera : Behaviour
+    public partial class Camera : Behaviour
     {
         public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, depth, orthographicSize = 5, aspect = (float)Screen.width / Screen.height;
         public bool orthographic;
@@ -192,7 +192,7 @@ namespace UnityEngine
     }
 
     /// <summary>Finds the GUI element on top at a screen point.</summary>
-    public class GUILayer : Behaviour
+    public partial class GUILayer : Behaviour
     {
         public GUIElement HitTest(Vector3 screenPosition)
         {
@@ -207,7 +207,7 @@ namespace UnityEngine
     public enum TextAlignment { Left, Center, Right }
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
-    public class GUIElement : Behaviour
+    public partial class GUIElement : Behaviour
     {
         public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
         /// <summary>The element's rectangle on the screen.</summary>
@@ -221,7 +221,7 @@ namespace UnityEngine
         public bool HitTest(Vector3 screenPosition, Camera c) { return HitTest(screenPosition); }
     }
 
-    public class GUITexture : GUIElement
+    public partial class GUITexture : GUIElement
     {
         public Texture texture;
         public Rect pixelInset;
@@ -234,9 +234,9 @@ namespace UnityEngine
         }
     }
 
-    public class RectOffset { public int left, right, top, bottom; }
+    public partial class RectOffset { public int left, right, top, bottom; }
 
-    internal static class RectExt
+    internal static partial class RectExt
     {
         // a rectangle made from a centre-based scale and an inset, with a width that may be negative
         internal static Rect Normalized(this Rect r)
@@ -247,7 +247,7 @@ namespace UnityEngine
         }
     }
 
-    public class GUIText : GUIElement
+    public partial class GUIText : GUIElement
     {
         public string text = "";
         public Font font;
@@ -275,7 +275,7 @@ namespace UnityEngine
         }
     }
 
-    public class TextMesh : Component
+    public partial class TextMesh : Component
     {
         public string text = "";
         public Font font;
@@ -293,14 +293,14 @@ namespace UnityEngine
     public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
     public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
-    public sealed class AnimationClip : Object
+    public sealed partial class AnimationClip : Object
     {
         public float length = 1f;
         public WrapMode wrapMode;
         public float frameRate = 30;
     }
 
-    public sealed class AnimationState
+    public sealed partial class AnimationState
     {
         internal float startTime;
         public string name;
@@ -321,7 +321,7 @@ namespace UnityEngine
         }
     }
 
-    public class Animation : Behaviour, IEnumerable
+    public partial class Animation : Behaviour, IEnumerable
     {
         private readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public AnimationClip clip;
@@ -374,13 +374,13 @@ namespace UnityEngine
         public void Sample() { }
     }
 
-    public class AudioListener : Behaviour
+    public partial class AudioListener : Behaviour
     {
         public static float volume = 1;
         public static bool pause;
     }
 
-    public class AudioSource : Behaviour
+    public partial class AudioSource : Behaviour
     {
         private float playStart = -1;
         public AudioClip clip;
@@ -402,7 +402,7 @@ namespace UnityEngine
         public static void PlayClipAtPoint(AudioClip c, Vector3 p) { }
     }
 
-    public class ParticleSystem : Component
+    public partial class ParticleSystem : Component
     {
         private float playStart = -1;
         public float duration = 1, startDelay, startLifetime = 1, startSpeed = 1, startSize = 1, playbackSpeed = 1;
@@ -424,14 +424,14 @@ namespace UnityEngine
     }
 
     public enum LightType { Spot, Directional, Point }
-    public class Light : Behaviour
+    public partial class Light : Behaviour
     {
         public Color color = Color.white;
         public float intensity = 1, range = 10;
         public LightType type = LightType.Point;
     }
 
-    public static class Graphics
+    public static partial class Graphics
     {
         // nothing is drawn: the calls are counted
         public static int drawCalls;
@@ -444,7 +444,7 @@ namespace UnityEngine
 namespace UnityEngine.UI
 {
     /// <summary>Stand-in for the engine's UI namespace, which the scripts name and do not use.</summary>
-    public class Graphic : UnityEngine.Behaviour { }
+    public partial class Graphic : UnityEngine.Behaviour { }
 }
 
 namespace UnityEngine.SocialPlatforms

@@ -12,7 +12,7 @@ namespace UnityEngine
     public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319, Mouse0 = 323 }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public struct Touch
+    public partial struct Touch
     {
         public int fingerId;
         public Vector2 position, deltaPosition;
@@ -21,7 +21,7 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    public static class Input
+    public static partial class Input
     {
         private static Vector3 pointer;
         private static int downFrame = -1, upFrame = -1;
@@ -61,7 +61,7 @@ namespace UnityEngine
         public static void Key(KeyCode k) { keyFrames[k] = EngineLoop.frameCount + 1; }
     }
 
-    public struct LayerMask
+    public partial struct LayerMask
     {
         public int value;
         public static implicit operator int(LayerMask m) { return m.value; }
@@ -69,7 +69,7 @@ namespace UnityEngine
         public static int NameToLayer(string name) { return -1; }
     }
 
-    public struct RaycastHit
+    public partial struct RaycastHit
     {
         public Collider collider;
         public Vector3 point, normal;
@@ -78,7 +78,7 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
     }
 
-    public static class Physics
+    public static partial class Physics
     {
         public const int DefaultRaycastLayers = -5;
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
@@ -134,7 +134,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WWWForm
+    public sealed partial class WWWForm
     {
         internal readonly List<KeyValuePair<string, object>> fields = new List<KeyValuePair<string, object>>();
         public void AddField(string name, string value) { fields.Add(new KeyValuePair<string, object>(name, value ?? "")); }
@@ -157,7 +157,7 @@ namespace UnityEngine
 
     /// <summary>Real HTTP (and file://) loading. A frame does not begin while a request is still in flight,
     /// so a request made in one frame is done by the next.</summary>
-    public sealed class WWW : IDisposable
+    public sealed partial class WWW : IDisposable
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         private static readonly List<Task> pending = new List<Task>();

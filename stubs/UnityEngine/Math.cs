@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public struct Vector2
+    public partial struct Vector2
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
@@ -25,7 +25,7 @@ namespace UnityEngine
         public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
     }
 
-    public struct Vector3
+    public partial struct Vector3
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
@@ -102,7 +102,7 @@ namespace UnityEngine
         public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
     }
 
-    public struct Vector4
+    public partial struct Vector4
     {
         public float x, y, z, w;
         public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
@@ -112,7 +112,7 @@ namespace UnityEngine
         public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
     }
 
-    public struct Quaternion
+    public partial struct Quaternion
     {
         public float x, y, z, w;
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
@@ -204,7 +204,7 @@ namespace UnityEngine
         public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
     }
 
-    public struct Color
+    public partial struct Color
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
@@ -231,7 +231,7 @@ namespace UnityEngine
         public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
     }
 
-    public struct Rect
+    public partial struct Rect
     {
         public float x, y, width, height;
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
@@ -245,7 +245,7 @@ namespace UnityEngine
         public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
     }
 
-    public struct Bounds
+    public partial struct Bounds
     {
         public Vector3 center, extents;
         public Bounds(Vector3 center, Vector3 size) { this.center = center; this.extents = size * 0.5f; }
@@ -264,7 +264,7 @@ namespace UnityEngine
         }
     }
 
-    public struct Ray
+    public partial struct Ray
     {
         public Vector3 origin, direction;
         // the screen point a camera's ray was made from; lets Physics find what the pointer is on
@@ -273,7 +273,7 @@ namespace UnityEngine
         public Vector3 GetPoint(float d) { return origin + direction * d; }
     }
 
-    public struct Matrix4x4
+    public partial struct Matrix4x4
     {
         public Vector3 position; public Quaternion rotation; public Vector3 scale;
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) { return new Matrix4x4 { position = pos, rotation = q, scale = s }; }
@@ -281,7 +281,7 @@ namespace UnityEngine
         public Vector3 MultiplyPoint(Vector3 p) { return position + rotation * Vector3.Scale(scale, p); }
     }
 
-    public static class Mathf
+    public static partial class Mathf
     {
         public const float PI = (float)Math.PI;
         public const float Deg2Rad = PI / 180f;
@@ -361,7 +361,7 @@ namespace UnityEngine
         }
     }
 
-    public static class Random
+    public static partial class Random
     {
         private static System.Random rnd = new System.Random();
         public static float Range(float min, float max) { return min + (float)rnd.NextDouble() * (max - min); }

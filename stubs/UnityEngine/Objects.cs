@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class Object
+    public partial class Object
     {
         private string objName = "";
         internal bool destroyed;
@@ -72,7 +72,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class GameObject : Object
+    public sealed partial class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
         private readonly Transform tf;
@@ -255,7 +255,7 @@ namespace UnityEngine
 
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
-    public class Component : Object
+    public partial class Component : Object
     {
         private GameObject go;
         internal void Attach(GameObject g) { go = g; }
@@ -298,7 +298,7 @@ namespace UnityEngine
         public void BroadcastMessage(string m, object v, SendMessageOptions o) { go.BroadcastMessage(m, v, o); }
     }
 
-    public class Behaviour : Component
+    public partial class Behaviour : Component
     {
         private bool enabledFlag = true;
         public bool enabled
@@ -314,7 +314,7 @@ namespace UnityEngine
         public bool isActiveAndEnabled { get { return enabledFlag && gameObject.activeInHierarchy; } }
     }
 
-    public class MonoBehaviour : Behaviour
+    public partial class MonoBehaviour : Behaviour
     {
         internal bool awoken, started, startQueued;
 
@@ -345,7 +345,7 @@ namespace UnityEngine
     }
 
     // Finds and calls the engine's message methods (Awake, Update, SendMessage targets...) by name.
-    internal static class Messages
+    internal static partial class Messages
     {
         private static readonly Dictionary<string, MethodInfo> cache = new Dictionary<string, MethodInfo>();
         internal static MethodInfo Find(Type t, string name)
@@ -397,9 +397,9 @@ namespace UnityEngine
 
     // Which component types stand for scene or prefab content and may be added blank.
     [AttributeUsage(AttributeTargets.Assembly)]
-    public sealed class BlankPlaceholdersAttribute : Attribute { }
+    public sealed partial class BlankPlaceholdersAttribute : Attribute { }
 
-    internal static class Placeholders
+    internal static partial class Placeholders
     {
         internal static bool IsBlankable(Type t)
         {

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public static class Time
+    public static partial class Time
     {
         private static float now, real;
         /// <summary>Frames per simulated second; each frame advances the clock by its inverse.</summary>
@@ -24,7 +24,7 @@ namespace UnityEngine
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
 
-    public static class Debug
+    public static partial class Debug
     {
         /// <summary>Where the log goes; the console unless the start or a test points it elsewhere.</summary>
         public static TextWriter output = Console.Out;
@@ -47,7 +47,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android, WindowsPlayer, LinuxPlayer }
 
-    public sealed class AsyncOperation : YieldInstruction
+    public sealed partial class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
         public float progress { get { return isDone ? 1f : 0f; } }
@@ -55,7 +55,7 @@ namespace UnityEngine
         public int priority;
     }
 
-    public static class Application
+    public static partial class Application
     {
         private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         private static int loading;
@@ -109,7 +109,7 @@ namespace UnityEngine
         public static void Quit() { Debug.Log("[engine] quit"); }
     }
 
-    public static class Screen
+    public static partial class Screen
     {
         public static int width = 960;
         public static int height = 640;
@@ -118,7 +118,7 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
-    public static class PlayerPrefs
+    public static partial class PlayerPrefs
     {
         private static Dictionary<string, string> values;
         /// <summary>The file the preferences are kept in.</summary>

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public enum Space { World = 0, Self = 1 }
 
-    public class Transform : Component, IEnumerable
+    public partial class Transform : Component, IEnumerable
     {
         private Transform parentTf;
         private readonly List<Transform> children = new List<Transform>();

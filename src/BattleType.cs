@@ -1,0 +1,1 @@
+public enum BattleType { BT_REVOLT }

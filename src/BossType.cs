@@ -1,0 +1,1 @@
+public enum BossType { Golem, BigBaoQ }

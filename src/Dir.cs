@@ -1,0 +1,1 @@
+public enum Dir { L, R, U, D }

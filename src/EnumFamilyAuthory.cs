@@ -1,0 +1,1 @@
+public enum EnumFamilyAuthory { PHOTO, CAN_MODIFY_DECLARTION, CAN_MODIFY_BULLETIN }

@@ -1,0 +1,1 @@
+public enum EventType { VIEW_MY_FRIEND }

@@ -1,0 +1,1 @@
+public enum FarmOption { NONE, Water, Fertilize, Insects, Harvest, RemoveFlower }

@@ -1,0 +1,1 @@
+public enum GameType { ENUM_BigStomach, ENUM_CatchFresbee }

@@ -1,0 +1,1 @@
+public enum ItemSubType { MEAT, SWEET_BONE }

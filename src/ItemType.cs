@@ -1,0 +1,1 @@
+public enum ItemType { IN_BAG }

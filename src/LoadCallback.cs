@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void LoadCallback(WWW www, object param);

@@ -1,0 +1,1 @@
+public enum MarketObjType { Item, Pet }

@@ -1,0 +1,1 @@
+public enum MarketType { Item }

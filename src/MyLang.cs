@@ -1,0 +1,1 @@
+public enum MyLang { CN, TW, KR }

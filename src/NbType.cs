@@ -1,0 +1,1 @@
+public enum NbType { None, Prev, Curr, Next }

@@ -1,0 +1,1 @@
+public enum PlantQuality { PQ_NORMAL, PQ_GOOD, PQ_WELL }

@@ -1,0 +1,1 @@
+public enum ResourceModule { RM_ICON }

@@ -1,0 +1,1 @@
+public enum ResourceType { Prefab, Textures }

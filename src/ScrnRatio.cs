@@ -1,0 +1,1 @@
+public enum ScrnRatio { H3V2, H5V3 }

@@ -1,0 +1,1 @@
+public enum SkillField { Begin, LeftTop, LeftMid, LeftBtm, RightTop, RightMid, RightBtm }

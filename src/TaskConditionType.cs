@@ -1,0 +1,1 @@
+public enum TaskConditionType { ENTER_SHOP, USE_ITEM }

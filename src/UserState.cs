@@ -1,0 +1,1 @@
+public enum UserState { Live, Salable, Close }
