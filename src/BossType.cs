@@ -1,1 +1,4 @@
-public enum BossType { Golem, BigBaoQ }
+/// <summary>
+/// Boss kinds, as a fighter's CatID.BossType holds them.
+/// </summary>
+public enum BossType { Golem = 1, BigBaoQ = 2 }

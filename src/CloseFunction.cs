@@ -1,3 +1,2 @@
-using UnityEngine;
-
-public delegate void CloseFunction();
+/// <summary>What closing a notice runs, with the parameter kept with it.</summary>
+public delegate void CloseFunction(object param);

@@ -1,4 +1,15 @@
-using UnityEngine;
-
-public class FarmCmd {
+/// <summary>
+/// The farm requests FarmManager.UpdateServerData builds and sends.
+/// </summary>
+public enum FarmCmd {
+	GetGardenData,
+	UnLockEarth,
+	Plant,
+	Water,
+	Fertilize,
+	Insects,
+	RemoveFlower,
+	Harvest,
+	AddEarthPower,
+	QuickHarvest
 }

@@ -440,7 +440,7 @@ public class FarmManager {
 		return null;
 	}	
 	
-	public void UpdateOneCellInfo(int index, string userID, int addedCoin, int addedBindBone)
+	public void UpdateOneCellInfo(int index, string userID, int addedCoin = 0, int addedBindBone = 0)
 	{
 		if (Garden.i)
 		{

@@ -1,3 +1,6 @@
 using UnityEngine;
 
-public delegate void HitCallBack();
+/// <summary>
+/// Called when a fighter's move lands (or an effect ends); param is what the caller passed along.
+/// </summary>
+public delegate void HitCallBack(object param);

@@ -1,3 +1,4 @@
 using UnityEngine;
 
-public delegate void ImgCall(object param);
+/// <summary>Gets an image: its key, the texture and the caller's parameter.</summary>
+public delegate void ImgCall(string key, Texture tt, object param);

@@ -1,4 +1,28 @@
 using System.Collections.Generic;
 
+/// <summary>
+/// Values by key for the drag bookkeeping of the screens: Add sets, the indexer reads and sets
+/// (reading a missing key throws), Del removes and gives back what was kept.
+/// </summary>
 public class KvList<K, V> {
-}
+
+	private Dictionary<K, V> dict = new Dictionary<K, V>();
+
+	public V this[K key] {
+		get { return dict[key]; }
+		set { dict[key] = value; }
+	}
+
+	public void Add(K key, V val) {
+		dict[key] = val;
+	}
+
+	/// <summary>Removes key; gives its value, or the default when it was not kept.</summary>
+	public V Del(K key) {
+		V val;
+		if (!dict.TryGetValue(key, out val)) return default(V);
+		dict.Remove(key);
+		return val;
+	}
+
+} // KvList

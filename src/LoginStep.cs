@@ -1,1 +1,2 @@
-public enum LoginStep { Entry }
+/// <summary>The panels of the login screen.</summary>
+public enum LoginStep { Entry, Reg, Bind }

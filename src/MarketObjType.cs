@@ -1,1 +1,4 @@
-public enum MarketObjType { Item, Pet }
+/// <summary>
+/// What a listing sells (the server's obj_type).
+/// </summary>
+public enum MarketObjType { Item = 1, Pet = 2 }

@@ -1,3 +1,6 @@
 using UnityEngine;
 
-public delegate void SimpleMsgCall();
+/// <summary>
+/// Called with the reply of a request that carried it.
+/// </summary>
+public delegate void SimpleMsgCall(JSONObject jo);

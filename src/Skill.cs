@@ -1,4 +1,14 @@
 using UnityEngine;
 
-public class Skill {
+/// <summary>
+/// A battle skill a pet has learned.
+/// </summary>
+public class Skill
+{
+    public SkillTable id;
+
+    public Skill(SkillTable id)
+    {
+        this.id = id;
+    }
 }

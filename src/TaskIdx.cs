@@ -1,1 +1,4 @@
-public enum TaskIdx { Task24 }
+/// <summary>
+/// Task numbers handed to TaskManager.TaskExecute.
+/// </summary>
+public enum TaskIdx { Task24 = 24 }

@@ -1,4 +1,127 @@
+using System.Collections;
 using UnityEngine;
 
+/// <summary>
+/// The trees of the player and of the visited player: keeps their data for the tree panel and sends
+/// the shake and fruit requests ("tree" messages, answered in TreeAction).
+/// </summary>
 public class TreeMgr {
+	private static TreeMgr _i;
+	public static TreeMgr i {
+		get {
+			if (_i == null) _i = new TreeMgr();
+			return _i;
+		}
+	}
+
+	public TreeData m_myTreeData;
+	public TreeData m_friendTreeData;
+
+	/// <summary>
+	/// Takes the tree data the user data now holds (UserDataAction.ParseTreeData fills it) and shows
+	/// it on the tree panel when that is open.
+	/// </summary>
+	public void SetOwnerTreeData() {
+		if (DataFactory.MyUserData != null)
+			m_myTreeData = DataFactory.MyUserData.treeData;
+		UserData other = DataFactory.OUserData;
+		m_friendTreeData = other != null ? other.treeData : null;
+		RefreshPanel();
+	}
+
+	/// <summary>The owner of the tree on screen: the player at home, else the visited player.</summary>
+	private string TreeOwnerId {
+		get { return Global.i.IsMyRoom ? DataFactory.MyUserId : DataFactory.VisitUserId; }
+	}
+
+	/// <summary>
+	/// Shakes the ripe tree paying bones: type says which stage's shake (4..6), cost the bones it takes.
+	/// </summary>
+	public void SendShakeTreeRQ(int shakeType, int cost) {
+		if (DataFactory.MyUserData.allRMB < cost) {
+			TipDlg.i.AlertMsg(LocalLang.TreeConst.BONE_NOT_ENOUGH);
+			return;
+		}
+		GameUtils.SendMsg(ProtocolConstants.TreeAttr.MSG_VAL, ProtocolConstants.TreeAttr.CMD_SHAKE,
+			ProtocolConstants.TreeAttr.SHAKED_TREE_OWNER_ID, TreeOwnerId,
+			ProtocolConstants.TreeAttr.SHAKE_TREE_TYPE, shakeType,
+			ProtocolConstants.TreeAttr.SHAKE_COST_BONE_TIMES, cost);
+	}
+
+	/// <summary>Picks the fruit of the given kind from the tree on screen.</summary>
+	public void SendPickFruitRQ(int fruitType) {
+		GameUtils.SendMsg(ProtocolConstants.TreeAttr.MSG_VAL, ProtocolConstants.TreeAttr.CMD_PICK_FRUIT,
+			ProtocolConstants.TreeAttr.FRUIT_OWNER_ID, TreeOwnerId,
+			ProtocolConstants.TreeAttr.FRUIT_TYPE, fruitType);
+	}
+
+	/// <summary>
+	/// A shake went through: the money left, the shake count and the things that fell ("sga") go to
+	/// the player, and the panel shows the new counts.
+	/// </summary>
+	public void DealShakeTreeRS(JSONObject json) {
+		SetMoney(json);
+		string ownerId = json.GetSend<string>(ProtocolConstants.TreeAttr.SHAKED_TREE_OWNER_ID);
+		TreeData data = ownerId == DataFactory.MyUserId ? m_myTreeData : m_friendTreeData;
+		if (data != null) {
+			if (json.RecdHasKey(ProtocolConstants.TreeAttr.SHAKE_TREE_TIMES))
+				data.m_shakeTreeData.m_nMyShakeTimes = json.GetRecd<int>(ProtocolConstants.TreeAttr.SHAKE_TREE_TIMES);
+			else
+				data.m_shakeTreeData.m_nMyShakeTimes++;
+		}
+		string items = AddItems(json, ProtocolConstants.TreeAttr.SHAKE_GET_ARRAY);
+		if (!CommonUtils.IsEmpty(items))
+			TipDlg.i.AlertMsg(items);
+		RefreshPanel();
+	}
+
+	/// <summary>The picked fruit ("bd") goes into the bag and is named to the player.</summary>
+	public void DealFruitRS(JSONObject json) {
+		SetMoney(json);
+		string items = AddItems(json, "bd");
+		if (!CommonUtils.IsEmpty(items))
+			TipDlg.i.AlertMsg(items);
+		RefreshPanel();
+	}
+
+	/// <summary>The player's money after the request ("md": gm, rmb).</summary>
+	private void SetMoney(JSONObject json) {
+		Hashtable md = json.RecdHasKey("md") ? json.GetRecd<object>("md") as Hashtable : null;
+		if (md == null) return;
+		if (md.ContainsKey("gm")) DataFactory.MyUserData.gameMoney = md.GetVal<int>("gm");
+		if (md.ContainsKey("rmb")) DataFactory.MyUserData.rmbMoney = md.GetVal<int>("rmb");
+	}
+
+	/// <summary>
+	/// Puts the items under key into the bag: one item ({i, idx}), a table or a list of them. Gives
+	/// the "count name" text of what was added.
+	/// </summary>
+	private string AddItems(JSONObject json, string key) {
+		if (!json.RecdHasKey(key)) return string.Empty;
+		object v = json.GetRecd<object>(key);
+		ArrayList list = new ArrayList();
+		Hashtable one = v as Hashtable;
+		if (one != null && one.ContainsKey("i")) list.Add(one);
+		else if (one != null) list.AddRange(one.Values);
+		else if (v is ArrayList) list = (ArrayList)v;
+
+		string items = string.Empty;
+		foreach (object o in list) {
+			Hashtable h = o as Hashtable;
+			if (h == null) continue;
+			string id = h.GetVal<string>("i");
+			if (CommonUtils.IsEmpty(id)) continue;
+			BagMgr.i.AddItem(id, h.GetVal<string>("idx"));
+			int num = h.ContainsKey("n") ? h.GetVal<int>("n") : 1;
+			StdItem std = ItemMgr.i[id];
+			items += string.Format(LocalLang.ITEM_NUM, num, std != null ? std.name : id);
+		}
+		return items;
+	}
+
+	private void RefreshPanel() {
+		if (TreeInfoUI.i == null || !TreeInfoUI.i.gameObject.activeInHierarchy) return;
+		TreeData data = Global.i.IsMyRoom ? m_myTreeData : m_friendTreeData;
+		if (data != null) TreeInfoUI.i.UpdateTreeInfo();
+	}
 }

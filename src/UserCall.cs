@@ -1,3 +1,6 @@
 using UnityEngine;
 
-public delegate void UserCall();
+/// <summary>
+/// Called with the user read from a reply and the value the request carried.
+/// </summary>
+public delegate void UserCall(User user, object param);

@@ -440,3 +440,29 @@ public static partial class NGUITools
     }
     public static void Destroy(UnityEngine.Object obj) { if (obj != null) UnityEngine.Object.Destroy(obj); }
 }
+
+/// <summary>A text field: the text typed into it, shown by its label; OnSubmit goes to eventReceiver.</summary>
+public partial class UIInput : MonoBehaviour
+{
+    public UILabel label;
+    public string defaultText = "";
+    public int maxChars;
+    public bool isPassword;
+    public GameObject eventReceiver;
+    public string functionName = "OnSubmit";
+    private string typed = "";
+    public string text
+    {
+        get { return typed; }
+        set
+        {
+            typed = value ?? "";
+            if (maxChars > 0 && typed.Length > maxChars) typed = typed.Substring(0, maxChars);
+            if (label != null) label.text = typed.Length == 0 ? defaultText : isPassword ? new string('*', typed.Length) : typed;
+        }
+    }
+    public void Submit()
+    {
+        if (eventReceiver != null) eventReceiver.SendMessage(functionName, typed, SendMessageOptions.DontRequireReceiver);
+    }
+}

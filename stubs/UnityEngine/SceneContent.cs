@@ -23,6 +23,17 @@ namespace UnityEngine
             return c;
         }
 
+        /// <summary>Adds a script of the given type as a scene would hold it.</summary>
+        public static Component Add(GameObject go, Type type)
+        {
+            bool wasActive = go.activeSelf;
+            go.SetActive(false);
+            Component c = go.AddComponent(type);
+            Fill(c);
+            go.SetActive(wasActive);
+            return c;
+        }
+
         /// <summary>Fills the null serialized fields of a component with blank content.</summary>
         public static void Fill(Component c)
         {
