@@ -4,7 +4,7 @@ using UnityEngine;
 /// Script on every pet model: the item the pet goes for, its bed, its walk in the street scenes,
 /// and the attribute changes it reports to the server. The model is named after its GameData key.
 /// </summary>
-public class BaseDogScript : MonoBehaviour
+public class BaseDogScript : MouseGo
 {
 	public Transform TargetItem;                        // 目标物品
 	public BagItem targetData;
@@ -21,6 +21,12 @@ public class BaseDogScript : MonoBehaviour
 	{
 		anim = GetComponent<Animation>();
 		MouthCubeTf = transform.Find("MouthCube");
+	}
+
+	/// <summary>A click on a passer-by opens (or closes) its owner's info.</summary>
+	public override void MouseUp(Transform tf, Vector3 posi)
+	{
+		if (pDog != null) pDog.Toggle();
 	}
 
 	/// <summary>Name the pet's AnimationManager is kept under.</summary>
@@ -40,10 +46,11 @@ public class BaseDogScript : MonoBehaviour
 		targetData = null;
 	}
 
-	/// <summary>Busy while going for an item, or too sick to play.</summary>
+	/// <summary>Busy while a ball round runs, while holding the frisbee, or too sick to play.</summary>
 	public bool IsBusing()
 	{
-		return TargetItem != null || data.IsSick;
+		AiAnim ai = GetComponent<AiAnim>();
+		return data.IsSick || Ball.playBall || (ai != null && ai.IsCatched);
 	}
 
 	/// <summary>The ball was let go: the pet runs for it.</summary>

@@ -1,4 +1,297 @@
 using UnityEngine;
+using System.Collections.Generic;
 
-public class BattleBagUI {
+/// <summary>
+/// The battle bag of a pet (curCatData): the gear it wears and its six skill slots, and a list
+/// chosen by the tabs (curCheckType): the gear of the battle bag, the skills learned, the other
+/// battle items, or the pet's master and servants. Each row carries a BagItemEvent with its entry
+/// and a child with the row's buttons (DetailsItem, SkillItem, OtherItem, EquipItem), which read
+/// the entry from it; a worn-gear or slot row is an EquipItem row, and pressing a slot row picks
+/// the slot (skillFieId) its take-off button works on. A pressed master or servant row is
+/// curClickGameData. Built in code; the scene "BattleBag" holds it.
+/// </summary>
+public class BattleBagUI : MonoBehaviour
+{
+    public static BattleBagUI i;
+
+    public GameData curCatData;
+    public BattleUiCheckType curCheckType = BattleUiCheckType.CUR_CHECK_TYPE_EQUIPMENT;
+    public GameData curClickGameData;
+    public SkillField skillFieId = SkillField.Begin;
+
+    public Transform wornRoot;
+    public Transform slotRoot;
+    public Transform listRoot;
+
+    public void Awake()
+    {
+        i = this;
+        if (Global.i != null && transform.parent == null)
+        {
+            transform.parent = Global.i.transform;
+        }
+        if (curCatData == null)
+        {
+            curCatData = DataFactory.GetData<GameData>(DogMgr.mySltName);
+        }
+        Tab("tabEquip", BattleUiCheckType.CUR_CHECK_TYPE_EQUIPMENT);
+        Tab("tabSkill", BattleUiCheckType.CUR_CHECK_TYPE_SKILL);
+        Tab("tabItem", BattleUiCheckType.CUR_CHECK_TYPE_ITEM);
+        Tab("tabRelation", BattleUiCheckType.CUR_CHECK_TYPE_RELATION);
+        wornRoot = Child("worn", transform);
+        slotRoot = Child("slots", transform);
+        listRoot = Child("list", transform);
+    }
+
+    public void Start()
+    {
+        // The servants' records are asked for once a pet (BattleUI caches them).
+        BattleUI.curCatData = curCatData;
+        BattleUI.RequireCurSelectDogXiaodiInfo();
+        ShowTab(curCheckType);
+    }
+
+    public void OnDestroy()
+    {
+        if (i == this)
+        {
+            i = null;
+        }
+    }
+
+    /// <summary>Shows the list of type.</summary>
+    public void ShowTab(BattleUiCheckType type)
+    {
+        curCheckType = type;
+        switch (type)
+        {
+            case BattleUiCheckType.CUR_CHECK_TYPE_SKILL: FreshSkillUI(); break;
+            case BattleUiCheckType.CUR_CHECK_TYPE_ITEM: FreshOtherUI(); break;
+            case BattleUiCheckType.CUR_CHECK_TYPE_RELATION: FreshRelationUI(); break;
+            default: FreshEquipUI(); break;
+        }
+    }
+
+    BattleData Data
+    {
+        get { return ClientBattleManager.i.GetDogBattleData(curCatData.UserId, curCatData.dogId); }
+    }
+
+    /// <summary>
+    /// Redraws the gear worn and, on the gear tab, the gear of the battle bag.
+    /// </summary>
+    public void FreshEquipUI()
+    {
+        Clear(wornRoot);
+        foreach (KeyValuePair<EquimentIdx, Equipment> pair in Data.equipments)
+        {
+            BagItemEvent ev = Row(wornRoot, "worn_" + pair.Key, NameOf(pair.Value.id));
+            ButtonsEquip(ev.transform);
+        }
+        if (curCheckType != BattleUiCheckType.CUR_CHECK_TYPE_EQUIPMENT)
+        {
+            return;
+        }
+        Clear(listRoot);
+        List<BagItem> bag = DataFactory.MyUserData.userBattleData.bagList;
+        for (int n = 0; n < bag.Count; n++)
+        {
+            BagItem item = bag[n];
+            if (item.equipment == null)
+            {
+                continue;
+            }
+            BagItemEvent ev = Row(listRoot, "equip_" + n, NameOf(item.sId));
+            ev.equipment = item;
+            ev.bagIndex = n;
+            GameObject btns = Btns(ev.transform);
+            DetailsItem d = btns.AddComponent<DetailsItem>();
+            d.txt_Check = Text(Button(btns.transform, "btnCheck", d.OnClickCheck));
+            d.txt_Equip = Text(Button(btns.transform, "btnEquip", d.OnClickEquip));
+            d.txt_Stregth = Text(Button(btns.transform, "btnStregth", d.OnClickStregth));
+            btns.SetActive(true);
+        }
+    }
+
+    /// <summary>
+    /// Redraws the six skill slots and, on the skill tab, the skills learned.
+    /// </summary>
+    public void FreshSkillUI()
+    {
+        Clear(slotRoot);
+        foreach (KeyValuePair<SkillField, SkillFieldInfo> pair in Data.selectSkills)
+        {
+            SkillFieldInfo info = pair.Value;
+            string text = !info.isUnLock ? "-" : (info.skill == null ? string.Empty : ((int)info.skill.id).ToString());
+            BagItemEvent ev = Row(slotRoot, "slot_" + pair.Key, text);
+            ev.skill = info.skill;
+            SkillField field = pair.Key;
+            UIEventListener.Get(ev.gameObject).onClick = delegate(GameObject go) { skillFieId = field; };
+            if (info.skill != null)
+            {
+                ButtonsEquip(ev.transform);
+            }
+        }
+        if (curCheckType != BattleUiCheckType.CUR_CHECK_TYPE_SKILL)
+        {
+            return;
+        }
+        Clear(listRoot);
+        foreach (Skill s in Data.skills)
+        {
+            BagItemEvent ev = Row(listRoot, "skill_" + (int)s.id, ((int)s.id).ToString());
+            ev.skill = s;
+            ButtonsSkill(ev.transform);
+        }
+    }
+
+    /// <summary>
+    /// On the item tab, redraws the battle items that are not gear.
+    /// </summary>
+    public void FreshOtherUI()
+    {
+        if (curCheckType != BattleUiCheckType.CUR_CHECK_TYPE_ITEM)
+        {
+            return;
+        }
+        Clear(listRoot);
+        List<BagItem> bag = DataFactory.MyUserData.userBattleData.bagList;
+        for (int n = 0; n < bag.Count; n++)
+        {
+            BagItem item = bag[n];
+            if (item.equipment != null)
+            {
+                continue;
+            }
+            BagItemEvent ev = Row(listRoot, "item_" + n, NameOf(item.sId));
+            ev.data = item;
+            ev.bagIndex = n;
+            GameObject btns = Btns(ev.transform);
+            OtherItem o = btns.AddComponent<OtherItem>();
+            o.bg = Child("bg", btns.transform).gameObject.AddComponent<UISprite>();
+            GameObject check = Button(btns.transform, "btnCheck", o.OnClickCheck);
+            GameObject use = Button(btns.transform, "btnUse", o.OnClickDown);
+            o.bg_Check = check;
+            o.bg_Use = use;
+            o.txt_Check = Text(check);
+            o.txt_Use = Text(use);
+            btns.SetActive(true);
+        }
+    }
+
+    // The relation tab: the master served and the servants; a pressed row is curClickGameData.
+    void FreshRelationUI()
+    {
+        Clear(listRoot);
+        ServantData sd = Data.servantData;
+        List<CatID> cats = new List<CatID>();
+        if (sd.IsServant)
+        {
+            cats.Add(sd.MasterInfo);
+        }
+        cats.AddRange(sd.GetServantList().Keys);
+        foreach (CatID cat in cats)
+        {
+            GameData gd;
+            if (!sd.servantGameData.TryGetValue(cat, out gd))
+            {
+                gd = new GameData();
+                gd.UserId = cat.userId;
+                gd.dogId = cat.index;
+            }
+            BagItemEvent ev = Row(listRoot, "cat_" + cat, CommonUtils.IsEmpty(gd.Name) ? cat.ToString() : gd.Name);
+            GameData clicked = gd;
+            UIEventListener.Get(ev.gameObject).onClick = delegate(GameObject go) { curClickGameData = clicked; };
+            ButtonsSkill(ev.transform);
+        }
+    }
+
+    //==============================================================
+    // Rows
+
+    BagItemEvent Row(Transform parent, string n, string text)
+    {
+        Transform row = Child(n, parent);
+        row.gameObject.AddComponent<BoxCollider>();
+        Child("text", row).gameObject.AddComponent<UILabel>().text = text;
+        return row.gameObject.AddComponent<BagItemEvent>();
+    }
+
+    // A row's button holder, kept off until its script's fields are set (its Awake reads them).
+    GameObject Btns(Transform row)
+    {
+        GameObject btns = Child("btns", row).gameObject;
+        btns.SetActive(false);
+        return btns;
+    }
+
+    void ButtonsEquip(Transform row)
+    {
+        GameObject btns = Btns(row);
+        EquipItem e = btns.AddComponent<EquipItem>();
+        e.txt_Check = Text(Button(btns.transform, "btnCheck", e.OnClickCheck));
+        e.txt_Down = Text(Button(btns.transform, "btnDown", e.OnClickDown));
+        btns.SetActive(true);
+    }
+
+    void ButtonsSkill(Transform row)
+    {
+        GameObject btns = Btns(row);
+        SkillItem s = btns.AddComponent<SkillItem>();
+        s.txt_Check = Text(Button(btns.transform, "btnCheck", s.OnClickCheck));
+        s.txt_Equip = Text(Button(btns.transform, "btnEquip", s.OnClickEquip));
+        btns.SetActive(true);
+    }
+
+    delegate void Click();
+
+    GameObject Button(Transform parent, string n, Click click)
+    {
+        GameObject b = Child(n, parent).gameObject;
+        b.AddComponent<BoxCollider>();
+        UIEventListener.Get(b).onClick = delegate(GameObject go) { click(); };
+        return b;
+    }
+
+    static TextMesh Text(GameObject button)
+    {
+        GameObject t = new GameObject("text");
+        t.transform.parent = button.transform;
+        t.layer = button.layer;
+        return t.AddComponent<TextMesh>();
+    }
+
+    void Tab(string n, BattleUiCheckType type)
+    {
+        GameObject b = Child(n, transform).gameObject;
+        b.AddComponent<BoxCollider>();
+        UIEventListener.Get(b).onClick = delegate(GameObject go) { ShowTab(type); };
+    }
+
+    Transform Child(string n, Transform parent)
+    {
+        Transform t = new GameObject(n).transform;
+        t.parent = parent;
+        t.localPosition = Vector3.zero;
+        t.localScale = Vector3.one;
+        t.gameObject.layer = gameObject.layer;
+        return t;
+    }
+
+    void Clear(Transform root)
+    {
+        for (int k = root.childCount - 1; k >= 0; k--)
+        {
+            Transform c = root.GetChild(k);
+            // Taken off at once, so the new rows never sit beside the old ones.
+            c.parent = null;
+            Destroy(c.gameObject);
+        }
+    }
+
+    static string NameOf(string itemId)
+    {
+        StdItem std = ItemMgr.i[itemId];
+        return std != null && !CommonUtils.IsEmpty(std.name) ? std.name : itemId;
+    }
 }

@@ -228,11 +228,11 @@ public class BeautyPark: MouseGo
     public static void iEnterPark() { if (i == null) return; i.EnterPark(); }
     public static void iEnterButy() { if (i == null) return; i.EnterButy(); }
     public static void iUpdUnit() { if (i == null) return; i.UpdUnit(); }
-    public static void FixNbPosi(int id, bool isRdm)
+    public static void FixNbPosi(int id, bool isRdm = false)
     {
 
     }
-    public static void FixPyPosi(int id, bool isRdm)
+    public static void FixPyPosi(int id, bool isRdm = true)
     {
  
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Receives server replies for the street. Successful replies go to BeautyParkMgr; on failure the

@@ -748,7 +748,7 @@ public class BeautyParkMgr : AbstractBaseAction
             DarkUi.i.isAct = true;
             if (ScreenShot.InScreenShot()) ScreenShot.Hide();
 
-            AchieveData.AddValAndSendMsg("1");
+            AchieveData.AddValAndSendMsg("1", 1);
         }
         else SettleMgr.ReqSettleTime(id);
         return true;

@@ -1,4 +1,106 @@
 using UnityEngine;
 
-public class CheckUI {
+/// <summary>
+/// The detail panel of the battle bag (NGUI): what the checked piece of gear, skill, pet or item
+/// is. The Check* calls fill it with their subject; InitUI shows it again for a list's check
+/// button. The panel builds itself on first use.
+/// </summary>
+public class CheckUI : MonoBehaviour {
+
+	private static CheckUI _i;
+	public static CheckUI i {
+		get {
+			if (_i == null) {
+				GameObject go = new GameObject("CheckUI");
+				if (Global.i != null) go.transform.parent = Global.i.transform;
+				go.AddComponent<CheckUI>();
+			}
+			return _i;
+		}
+	}
+
+	private BattleUiCheckType curType;
+	private UILabel txtTitle;
+	private UILabel txtName;
+	private UILabel txtContent;
+
+	void Awake() {
+		_i = this;
+		txtTitle = Label("txtTitle", new Vector3(0f, 120f, 0f));
+		txtName = Label("txtName", new Vector3(0f, 70f, 0f));
+		txtContent = Label("txtContent", Vector3.zero);
+		txtContent.lineWidth = 300;
+		Transform btnClose = Child("btnClose", new Vector3(150f, 120f, 0f));
+		btnClose.gameObject.AddComponent<BoxCollider>();
+		Label(btnClose, "label", Vector3.zero).text = LocalLang.UITxtConst.BTNCLOSE;
+		UIEventListener.Get(btnClose.gameObject).onClick = OnClickClose;
+		NGUITools.SetActive(gameObject, false);
+	}
+
+	void OnDestroy() {
+		if (_i == this) _i = null;
+	}
+
+	/// <summary>Shows the panel for a list of the battle bag with what was checked last.</summary>
+	public void InitUI(BattleUiCheckType type) {
+		curType = type;
+		switch (curType) {
+		case BattleUiCheckType.CUR_CHECK_TYPE_EQUIPMENT: txtTitle.text = LocalLang.Battle.Battle_Equip; break;
+		case BattleUiCheckType.CUR_CHECK_TYPE_ITEM: txtTitle.text = LocalLang.Battle.Battle_Use; break;
+		default: txtTitle.text = LocalLang.Battle.Battle_Check; break;
+		}
+		NGUITools.SetActive(gameObject, true);
+	}
+
+	/// <summary>A piece of gear: its item's name, description and attributes.</summary>
+	public void CheckEquip(Equipment equip) {
+		if (equip == null) return;
+		StdItem std = ItemMgr.i[equip.id];
+		txtName.text = std != null ? std.name : equip.id;
+		string s = std != null ? Tool.BreakLine(std.des ?? string.Empty, 20) : string.Empty;
+		if (std != null && std.equipmentAttrs != null) {
+			foreach (string attr in std.equipmentAttrs) s += "\n" + attr;
+		}
+		txtContent.text = s;
+		InitUI(BattleUiCheckType.CUR_CHECK_TYPE_EQUIPMENT);
+	}
+
+	/// <summary>A skill: its name in the skill table.</summary>
+	public void CheckSkill(Skill skill) {
+		if (skill == null) return;
+		txtName.text = skill.id.ToString();
+		txtContent.text = "No. " + (int)skill.id;
+		InitUI(BattleUiCheckType.CUR_CHECK_TYPE_SKILL);
+	}
+
+	/// <summary>A pet of the battle team: its name, level and sex.</summary>
+	public void CheckRelation(GameData gd) {
+		if (gd == null) return;
+		txtName.text = gd.Name;
+		txtContent.text = LocalLang.PhbConst.PHB_LEVEL + " " + gd.Level + "\n" + (gd.IsBoy ? "♂" : "♀");
+		InitUI(BattleUiCheckType.CUR_CHECK_TYPE_RELATION);
+	}
+
+	private void OnClickClose(GameObject go) {
+		NGUITools.SetActive(gameObject, false);
+	}
+
+	private Transform Child(string name, Vector3 posi) {
+		GameObject go = new GameObject(name);
+		go.transform.parent = transform;
+		go.transform.localPosition = posi;
+		go.transform.localScale = Vector3.one;
+		return go.transform;
+	}
+
+	private UILabel Label(string name, Vector3 posi) {
+		return Child(name, posi).gameObject.AddComponent<UILabel>();
+	}
+
+	private UILabel Label(Transform parent, string name, Vector3 posi) {
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		go.transform.localPosition = posi;
+		return go.AddComponent<UILabel>();
+	}
 }

@@ -1,8 +1,9 @@
 using UnityEngine;
 
-/// <summary>What a pet is doing now (its animation state), kept by pet key.</summary>
+/// <summary>What a pet is doing now, kept by pet key: its animation state and the step inside it.</summary>
 public class CmdData {
 
 	public string NowState = string.Empty;
+	public string NowBehav = string.Empty;
 
 } // CmdData

@@ -113,6 +113,11 @@ public static class CommonUtils {
 		return 0;
 	}
 
+	/// <summary>A number in the given base (2, 8, 10 or 16; hex in small letters, as item ids are).</summary>
+	public static string ToString(int value, int toBase) {
+		return Convert.ToString(value, toBase);
+	}
+
 	public static float ParseFloat(string s) {
 		if (string.IsNullOrEmpty(s)) return 0f;
 		float v;

@@ -38,11 +38,22 @@ public class DataFactory {
 		get { return CommonUtils.IsEmpty(visitUserId) ? null : GetData<UserData>(visitUserId); }
 	}
 
-	/// <summary>The player's main pet: the one the user data names, else the first one kept.</summary>
+	/// <summary>
+	/// The player's pet now: the chosen one, else the main one, else the first one kept. Before the
+	/// player has a pet it is the (blank) data of the main pet, which no pet list holds.
+	/// </summary>
 	public static GameData MyGameData {
 		get {
 			UserData ud = MyUserData;
-			return ud == null ? null : ud.currDog;
+			if (ud == null) return null;
+			GameData gd = ud.currDog;
+			if (gd != null) return gd;
+			gd = GetData<GameData>(GenKey(myUserId, ud.mainDogId));
+			if (CommonUtils.IsEmpty(gd.UserId)) {
+				gd.UserId = myUserId;
+				gd.dogId = ud.mainDogId;
+			}
+			return gd;
 		}
 	}
 
@@ -75,7 +86,11 @@ public class DataFactory {
 		T data = new T();
 		table[key] = data;
 		UserData ud = data as UserData;
-		if (ud != null) ud.ID = key;
+		if (ud != null) {
+			ud.ID = key;
+			// The login asks for the player's data first; the user data reply confirms the id.
+			if (CommonUtils.IsEmpty(myUserId)) myUserId = key;
+		}
 		return data;
 	}
 

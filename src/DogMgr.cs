@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Keeps the pets shown in the scene: builds their models from GameData (skin, clothes, size),
+/// Keeps the pets shown in the scene: builds their models from GameData (skin and clothes),
 /// places them in the house, dresses them in the shop and recycles them when the player moves.
 /// Each model is named after its GameData key and carries a BaseDogScript.
 /// </summary>
@@ -20,9 +20,7 @@ public class DogMgr
 	public static int outOptType = House.OPT_NONE;
 
 	const string MODEL_PATH = "DogRes/";
-	const float BABY_SCALE = 0.7f;                      // 宝宝体型
 	const float OUT_SCALE = 0.8f;                       // 公园/街道体型
-	const float NEAR_DIST = 400f;                       // 感应范围
 
 	/// <summary>Every pet model in the scene, keyed by pet key.</summary>
 	public Dictionary<string, Transform> AllDogs = new Dictionary<string, Transform>();
@@ -110,24 +108,6 @@ public class DogMgr
 		return GetDog(nowSltName);
 	}
 
-	/// <summary>Nearest healthy pet within reach of posi, or null.</summary>
-	public Transform GetNearDog(Vector3 posi)
-	{
-		Transform ret = null;
-		float best = NEAR_DIST * NEAR_DIST;
-		foreach (Transform d in AllDogs.Values)
-		{
-			if (d == null || DataFactory.GetData<GameData>(d.name).IsSick) continue;
-			float dist = (d.position - posi).sqrMagnitude;
-			if (dist < best)
-			{
-				best = dist;
-				ret = d;
-			}
-		}
-		return ret;
-	}
-
 	/// <summary>Key of the player's first pet living on the current floor, or empty.</summary>
 	public string GetDogNowFloorFirst()
 	{
@@ -205,7 +185,6 @@ public class DogMgr
 			DogSkin skin;
 			dog = BldModel(gd, Global.i.transform, out skin);
 			dog.gameObject.AddComponent<BaseDogScript>();
-			dog.gameObject.AddComponent<CursorHit>();
 			dog.gameObject.AddComponent<AiAnim>();
 			AllDogs[gd.key] = dog;
 			Place(dog);
@@ -276,20 +255,15 @@ public class DogMgr
 				if (!CommonUtils.IsEmpty(sId)) Character.i.PutOnItem(go.transform, sId);
 			}
 		}
-		go.transform.localScale = Vector3.one * AgeScale(gd);
+		go.transform.localScale = Vector3.one;
 		return go.transform;
-	}
-
-	static float AgeScale(GameData gd)
-	{
-		return gd.babyTime < ProtocolConstants.DogData.BABY_NONE_VAL ? BABY_SCALE : 1f;
 	}
 
 	/// <summary>Sizes the leading pet for the street scenes.</summary>
 	public void ScaleIDog()
 	{
 		if (iDog == null) return;
-		iDog.localScale = Vector3.one * OUT_SCALE * AgeScale(DataFactory.GetData<GameData>(iDog.name));
+		iDog.localScale = Vector3.one * OUT_SCALE;
 	}
 
 	void SetIDog(Transform dog)
@@ -383,6 +357,7 @@ public class DogMgr
 			dressBackRot = dog.rotation;
 		}
 		SetIDog(dog);
+		mySltName = key;
 		ResetDress();
 	}
 

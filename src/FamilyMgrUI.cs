@@ -42,8 +42,10 @@ public class FamilyMgrUI : FamilyPanel {
 	}
 
 	/// <summary>The panel's transform with its component, made hidden where the scene lacks it.</summary>
-	private static Transform Panel<T>(Transform t, Transform dad, string name) where T : FamilyPanel {
+	private Transform Panel<T>(Transform t, Transform dad, string name) where T : FamilyPanel {
 		if (t == null) t = Child(dad, name);
+		// a panel inside the menu would hide with it
+		else if (t.parent == transform) t.parent = dad;
 		if (t.GetComponent<T>() == null) {
 			t.gameObject.SetActive(false);
 			t.gameObject.AddComponent<T>();

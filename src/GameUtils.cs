@@ -131,7 +131,7 @@ public class GameUtils {
 			// paramVals are read as key/value pairs: index 0 is a key, 1 its value, 2 the next
 			// key, and so on. Callers must pass an even count.
 			for(int i=0, j=paramVals.Length; i<j; i+=2) {
-				obj.Add(paramVals[i], paramVals[i+1]);
+				obj.Add((string)paramVals[i], paramVals[i+1]);
 			}
 		}
 		return obj;
@@ -519,7 +519,7 @@ public class GameUtils {
 		return root;
 	}
 	
-	public static void SimpleMove(GameObject target, Vector3 targetPos, float t, bool sphere){
+	public static void SimpleMove(GameObject target, Vector3 targetPos, float t, bool sphere = false){
 		if(sphere){
 			target.transform.position = Vector3.Slerp(target.transform.position, targetPos, t);  
 		} else {
@@ -995,7 +995,7 @@ public class GameUtils {
 	/// 本地有文件则直接加载
 	/// 否则删除旧版本文件并下载
 	/// </summary>
-	public static void GetWWW(ImgData imgData, LoadCallback callback, object param) {
+	public static void GetWWW(ImgData imgData, LoadCallback callback, object param = null) {
 		// LoadCnt is the number of tries left. At 0 nothing is loaded, not even a local file.
 		if(imgData.LoadCnt <= 0) return;
 		string filePath = imgData.GetImgNativePath();
@@ -1302,6 +1302,7 @@ public class GameUtils {
 	public static GUIText GetGUITextOrgMat(Transform parent, string name, TextAnchor anchor){
 		return GetGUITextOrgMat(parent, name, anchor, 0, 0);
 	}
+	public static GUIText GetGUITextOrgMat(Transform parent, string name){ return GetGUITextOrgMat(parent, name, TextAnchor.MiddleCenter); }
 	
 	public static void AlertLiteVer() {
 		MsgConfirmUI.i.Alert(true, new OkFunction(MobileNative.i.UpdLiteVer), null, "10118");

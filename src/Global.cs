@@ -115,6 +115,7 @@ public class Global : MonoBehaviour {
 		FixUi.i.OnEnterGame();
 		House.i.Enter();
 		SoundManager.Instance.PlayMusic();
+		AchieveManager.SendGetMsg(DataFactory.MyUserId);
 		Debug.Log("[Global.EnterScene] " + DataFactory.MyUserData.NickName + " entered " + loc);
 	}
 
@@ -130,7 +131,7 @@ public class Global : MonoBehaviour {
 
 	/// <summary>Leaving home is not allowed while the guide runs or before the game is entered.</summary>
 	public bool IsForbidOut() {
-		return !isEnterGame || TaskManager.IsOnGuide();
+		return !isEnterGame || TaskManager.IsOnGuide;
 	}
 
 	/// <summary>Hides the home's toolbars (another place takes the screen).</summary>
@@ -212,7 +213,7 @@ public class Global : MonoBehaviour {
 	public static void ImproveItem(BaseItem item) {
 		item.nId = Tool.Parse16(item.sId);
 		item.sub = item.nId & 0x7FF00000;
-		item.type = item.nId & 0x7F000000;
+		item.type = item.nId & 0x70000000;
 	}
 
 } // Global

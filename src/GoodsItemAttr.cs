@@ -104,7 +104,7 @@ public class GoodsItemAttr : IgnoreTimeScale {
     /// Type -1 draws a previous-page cell, 1 a next-page cell and 0 a real item; the object is
     /// renamed to the bag key or shop id so it can be found by that name.
     /// </summary>
-    public void InitUI(BaseItem data, int type)
+    public void InitUI(BaseItem data, int type = 0)
     {
         if (data is BagItem)
         {

@@ -52,8 +52,8 @@ public class JSONObject {
 	public JSONObject GetField(string key) { return Wrap(recd[key]); }
 
 	/// <summary>The sent fields as JSON (the JustAdd values stay out).</summary>
-	public string SendDataJosn { get { return ToJson(send); } }
-	public string RecdDataJosn { get { return ToJson(recd); } }
+	public string SendDataJosn { get { return ToString(send); } }
+	public string RecdDataJosn { get { return ToString(recd); } }
 
 	public override string ToString() { return SendDataJosn; }
 
@@ -111,7 +111,7 @@ public class JSONObject {
 	}
 
 	/// <summary>A value as JSON: tables as objects, lists as arrays, numbers as numbers, the rest as text.</summary>
-	public static string ToJson(object v) {
+	public static string ToString(object v) {
 		StringBuilder sb = new StringBuilder();
 		Write(sb, v);
 		return sb.ToString();

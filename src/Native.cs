@@ -70,7 +70,7 @@ public class Native {
 		bool paid = PhoneDevice.Buy(item.sId);
 		if (callback == "BuyReceiveMsg") BuyReceiveMsg(paid, item);
 	}
-	public void DoOppoBuy(int amount, string serverUrl, string orderId, string product, string name, string count, string type) {
+	public void DoOppoBuy(string amount, string serverUrl, string orderId, string product, string name, string count, string type) {
 		bool paid = PhoneDevice.Buy(product);
 		if (!paid) TipDlg.i.AlertMsg(LocalLang.BUY_NOT_PAID);
 	}

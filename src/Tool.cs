@@ -99,7 +99,7 @@ public static class Tool {
 		comp.transform.position = new Vector3(x, p.y, p.z);
 	}
 	/// <summary>Moves along x by delta and gives the new x.</summary>
-	public static float CompDeltaX<T>(T comp, float delta) where T : Component {
+	public static float CompDeltaX<T>(this T comp, float delta) where T : Component {
 		Vector3 p = comp.transform.position;
 		p.x += delta;
 		comp.transform.position = p;
@@ -151,6 +151,12 @@ public static class Tool {
 		SetInset(gt, x, y, path);
 		return gt;
 	}
+	/// <summary>As above, w game pixels wide (the picture's height kept).</summary>
+	public static GUITexture BldGuiTt(Texture tt, float x, float y, float w, Component parent, string path) {
+		GUITexture gt = BldGuiTt(tt, x, y, parent, path);
+		GuiTtPxH(gt, w);
+		return gt;
+	}
 	public static GUITexture BldGuiTt(Texture tt, float x, float y, Component parent) {
 		return BldGuiTt(tt, x, y, parent, null);
 	}
@@ -159,6 +165,10 @@ public static class Tool {
 	}
 	public static GUITexture BldGuiTt(Texture tt, Component parent) {
 		return BldGuiTt(tt, 0, 0, parent, null);
+	}
+	/// <summary>An empty GUITexture under parent, for a picture set later.</summary>
+	public static GUITexture BldGuiTt(Component parent) {
+		return BldGuiTt(null, 0, 0, parent, null);
 	}
 	/// <summary>A see-through area of w x h at (x, y): a click target without a picture.</summary>
 	public static GUITexture BldGuiTt(float x, float y, float w, float h, Component parent) {
@@ -324,7 +334,10 @@ public static class Tool {
 		if (string.IsNullOrEmpty(s)) return new T[0];
 		string[] parts = s.Split(sep);
 		T[] ret = new T[parts.Length];
-		for (int n = 0; n < parts.Length; n++) ret[n] = CommonUtils.GetVal<T>(parts[n].Trim());
+		for (int n = 0; n < parts.Length; n++) {
+			string p = parts[n].Trim();
+			ret[n] = p.Length == 0 ? default(T) : (T)Convert.ChangeType(p, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+		}
 		return ret;
 	}
 	/// <summary>Both arrays one after the other; a null array counts as empty.</summary>
