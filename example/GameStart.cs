@@ -21,6 +21,7 @@ public static class GameStart
         PhoneDevice.idFile = Path.Combine(dataDir, "device-id");
         UrlMgr.SetServer(server);
         RegisterScenes();
+        RegisterPrefabs();
         Application.LoadLevel("Login");
         EngineLoop.Frames(2);
     }
@@ -30,7 +31,7 @@ public static class GameStart
     {
         Application.RegisterScene("Login", () => Root("Global", typeof(Global)));
         Application.RegisterScene("Ref", () => Root("Ref", typeof(ResRef)));
-        Application.RegisterScene("Ui", () => Scene("Ui", typeof(FixUi), typeof(RMenuUi), typeof(UserUi)));
+        Application.RegisterScene("Ui", BuildUi);
         Application.RegisterScene("House", BuildHouse);
         Application.RegisterScene("OptUI", () => Scene("OptUI", typeof(OptUI)));
         Application.RegisterScene("AdUi", () => Scene("AdUi", typeof(AdUi)));
@@ -54,6 +55,14 @@ public static class GameStart
         Application.RegisterScene("TaskUI", () => Scene("TaskUI", typeof(TaskUI)));
     }
 
+    // ---- the prefab table: prefabs that hold the game's scripts ----
+    private static void RegisterPrefabs()
+    {
+        Resources.RegisterPrefab("other/NumberGO", go => go.AddComponent<NumberGO>());
+        Resources.RegisterPrefab("other/shalou", go => go.AddComponent<Shalou>());
+        Resources.RegisterPrefab("ItemRes/firework/FireWorkMgr", go => go.AddComponent<FireWorkMgr>());
+    }
+
     private static GameObject Root(string name, Type script)
     {
         GameObject go = new GameObject(name);
@@ -74,6 +83,25 @@ public static class GameStart
         return root;
     }
 
+    // The toolbars' scene holds the two frames of the care robot's icon.
+    private static void BuildUi()
+    {
+        GameObject root = Scene("Ui", typeof(FixUi), typeof(RMenuUi));
+        GameObject go = new GameObject("UserUi");
+        go.transform.SetParent(root.transform, false);
+        go.SetActive(false);
+        UserUi user = (UserUi)SceneContent.Add(go, typeof(UserUi));
+        user.picRobot = Blanks("picRobot", 2);
+        go.SetActive(true);
+    }
+
+    private static Texture2D[] Blanks(string name, int n)
+    {
+        Texture2D[] a = new Texture2D[n];
+        for (int i = 0; i < n; i++) a[i] = Blank(name + i);
+        return a;
+    }
+
     // The house's scene holds two floors' door textures and a wall with two materials.
     private static void BuildHouse()
     {
@@ -83,7 +111,34 @@ public static class GameStart
         house.picDors = new[] { Blank("door1"), Blank("door2") };
         foreach (Transform wall in new[] { house.m_firstWall, house.m_secondWall, house.wall })
             wall.GetComponent<Renderer>().sharedMaterials = new[] { new Material(Shader.Find("Diffuse")), new Material(Shader.Find("Diffuse")) };
+        BuildGarden(house.yard);
         root.SetActive(true);
+    }
+
+    // The yard's garden: twelve plots, each with its earth, plant, care icon and timer, and the
+    // way into planting.
+    private static void BuildGarden(Transform yard)
+    {
+        GameObject go = new GameObject("Garden");
+        go.transform.SetParent(yard, false);
+        go.SetActive(false);
+        Garden garden = (Garden)SceneContent.Add(go, typeof(Garden));
+        garden.landCells = new Transform[12];
+        for (int n = 0; n < 12; n++)
+        {
+            GameObject cell = new GameObject("landCell" + (n + 1));
+            cell.transform.SetParent(go.transform, false);
+            cell.transform.localPosition = new Vector3(n % 4 * 100, 0, n / 4 * 100);
+            cell.AddComponent<BoxCollider>();
+            landCell lc = (landCell)SceneContent.Add(cell, typeof(landCell));
+            SceneContent.Add(lc.earth.gameObject, typeof(Earth));
+            SceneContent.Add(lc.flower.gameObject, typeof(Flower));
+            SceneContent.Add(lc.think.gameObject, typeof(CarePlant));
+            SceneContent.Add(lc.show.gameObject, typeof(ShowTime));
+            garden.landCells[n] = cell.transform;
+        }
+        SceneContent.Add(garden.enterFarm.gameObject, typeof(EnterPlant));
+        go.SetActive(true);
     }
 
     private static Texture2D Blank(string name)

@@ -20,7 +20,7 @@ public class FUpgradeMgr {
 		int[] bases = { 2000, 1000, 1000 };
 		for (int kind = KIND_FAMILY; kind <= KIND_SHOP; kind++) {
 			costDic[kind] = new Dictionary<int, int>();
-			for (int lv = 1; lv < FDeviceMgrMsg.MAX_LV; lv++) costDic[kind][lv] = bases[kind] * lv;
+			for (int lv = 0; lv < FDeviceMgrMsg.MAX_LV; lv++) costDic[kind][lv] = bases[kind] * (lv + 1);
 		}
 	}
 

@@ -90,11 +90,19 @@ public class Global : MonoBehaviour {
 				if (loc == Locale.Room) House.i.EnterRoom();
 				else House.i.EnterYard();
 			} else if (BeautyPark.i != null && value == BeautyPark.i.cam) {
-				if (oldLoc == Locale.Room && House.i != null) House.i.LeaveRoom();
-				if (oldLoc == Locale.Yard && House.i != null) House.i.LeaveYard();
+				LeaveHouse(oldLoc);
 				loc = BeautyPark.loc;
+			} else if (Park.i != null && value == Park.i.cam) {
+				// the park sets the place itself as it starts
+				LeaveHouse(oldLoc);
 			}
 		}
+	}
+
+	private void LeaveHouse(Locale oldLoc) {
+		if (House.i == null) return;
+		if (oldLoc == Locale.Room) House.i.LeaveRoom();
+		if (oldLoc == Locale.Yard) House.i.LeaveYard();
 	}
 
 	/// <summary>Builds the player's pets; they are ready when the scene loads.</summary>
@@ -116,7 +124,19 @@ public class Global : MonoBehaviour {
 		House.i.Enter();
 		SoundManager.Instance.PlayMusic();
 		AchieveManager.SendGetMsg(DataFactory.MyUserId);
+		StartCoroutine(Poll());
 		Debug.Log("[Global.EnterScene] " + DataFactory.MyUserData.NickName + " entered " + loc);
+	}
+
+	/// <summary>Seconds between two polls of the server.</summary>
+	public const float POLL_SPAN = 60f;
+
+	/// <summary>While in the game, the server is polled for the online time and a change of day.</summary>
+	private IEnumerator Poll() {
+		while (isEnterGame) {
+			yield return new WaitForSeconds(POLL_SPAN);
+			GameUtils.SendMsg(ProtocolConstants.PollerConst.MSG_VAL, ProtocolConstants.PollerConst.CMD_NEW);
+		}
 	}
 
 	/// <summary>The server's day changed: the player's data is asked for again.</summary>
@@ -175,6 +195,10 @@ public class Global : MonoBehaviour {
 		NPaintUI.LogoutGC();
 		FMainPageMgr.GC();
 		MarketUI.GC();
+		DogMgr.LogoutGC();
+		ParkMgr.LogoutGC();
+		Park.LogoutGC();
+		EmailMng.LogoutGC();
 		foreach (Transform t in transform) if (!own.Contains(t)) Destroy(t.gameObject);
 		actCam = null;
 		actBaseCam = null;
@@ -209,11 +233,17 @@ public class Global : MonoBehaviour {
 		return v;
 	}
 
-	/// <summary>Derives an item's number, type and sub type from its hex id.</summary>
+	/// <summary>
+	/// Fills in what an item's hex id gives: its number, type, sub type and tab index (the shop's
+	/// exceptions applied), and its definition from the item table.
+	/// </summary>
 	public static void ImproveItem(BaseItem item) {
 		item.nId = Tool.Parse16(item.sId);
 		item.sub = item.nId & 0x7FF00000;
 		item.type = item.nId & 0x70000000;
+		item.subIdx = ItemSub2Idx(item.sub);
+		ShopMgr.ParseSub(item);
+		if (item.std == null) item.std = ItemMgr.i[item.sId];
 	}
 
 } // Global

@@ -26,11 +26,8 @@ public class LoadUi : MonoBehaviour {
 	/// <summary>Logged in: the screen shows and the login stage is passed.</summary>
 	public void Go() {
 		NGUITools.SetActive(gameObject, true);
-		if (!going) {
-			going = true;
-			progress = 0;
-			StartCoroutine(Progress());
-		}
+		going = true;
+		StartCoroutine(Progress());
 		Checker.i.LoginOk();
 	}
 
@@ -44,6 +41,13 @@ public class LoadUi : MonoBehaviour {
 			progressLbl.text = string.Format(LocalLang.LoadUi.progress, Mathf.FloorToInt(progress * 100));
 			yield return null;
 		}
+	}
+
+	/// <summary>Back to the login screen: the loading screen hides and starts over.</summary>
+	public void Hide() {
+		going = false;
+		progress = 0;
+		NGUITools.SetActive(gameObject, false);
 	}
 
 	/// <summary>The scene is entered: the screen goes.</summary>

@@ -22,7 +22,7 @@ public class LoginUi : MonoBehaviour {
 	/// <summary>Shows the login screen at a step, opening it if it is not shown.</summary>
 	public static void iActStep(LoginStep s) {
 		if (i == null) {
-			if (LoadUi.i != null) LoadUi.i.Unact();
+			if (LoadUi.i != null) LoadUi.i.Hide();
 			new GameObject("LoginUi").AddComponent<LoginUi>();
 		}
 		i.ActStep(s);

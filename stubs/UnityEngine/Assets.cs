@@ -165,6 +165,10 @@ namespace UnityEngine
         /// <summary>The folder that stands for the game's Resources; files are found by path with any extension.</summary>
         public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
         private static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+        private static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>();
+
+        /// <summary>The prefab table: what a prefab holds beyond blank content (the game's scripts on it), by path.</summary>
+        public static void RegisterPrefab(string path, Action<GameObject> fill) { prefabs[path] = fill; }
 
         public static Object Load(string path)
         {
@@ -187,7 +191,13 @@ namespace UnityEngine
                 if (bytes == null) return null;
                 o = new TextAsset(bytes);
             }
-            else if (type == typeof(GameObject) || type == typeof(Object)) o = new GameObject(Path.GetFileName(path), true);
+            else if (type == typeof(GameObject) || type == typeof(Object))
+            {
+                GameObject prefab = new GameObject(Path.GetFileName(path), true);
+                Action<GameObject> fill;
+                if (prefabs.TryGetValue(path, out fill)) fill(prefab);
+                o = prefab;
+            }
             else if (typeof(Texture).IsAssignableFrom(type))
             {
                 Texture2D tt = new Texture2D(2, 2);

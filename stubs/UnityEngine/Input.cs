@@ -199,7 +199,8 @@ namespace UnityEngine
             {
                 if (u.StartsWith("file://"))
                 {
-                    string path = new Uri(u).LocalPath;
+                    // file:///tmp/x and file:////tmp/x both name /tmp/x
+                    string path = "/" + u.Substring("file://".Length).TrimStart('/');
                     if (File.Exists(path)) body = await File.ReadAllBytesAsync(path).ConfigureAwait(false);
                     else error = "Couldn't open file " + path;
                     return;

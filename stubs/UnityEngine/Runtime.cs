@@ -77,8 +77,9 @@ namespace UnityEngine
         /// <summary>The scene table: a level's name and how to build its root objects.</summary>
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
-        public static void LoadLevel(string name) { Load(name, false); }
-        public static void LoadLevelAdditive(string name) { Load(name, true); }
+        // As in the engine, a level asked for is loaded at the start of the next frame.
+        public static void LoadLevel(string name) { LoadAsync(name, false); }
+        public static void LoadLevelAdditive(string name) { LoadAsync(name, true); }
         public static AsyncOperation LoadLevelAsync(string name) { return LoadAsync(name, false); }
         public static AsyncOperation LoadLevelAdditiveAsync(string name) { return LoadAsync(name, true); }
 
