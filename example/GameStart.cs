@@ -33,34 +33,28 @@ public static class GameStart
         Application.RegisterScene("Ref", () => Root("Ref", typeof(ResRef)));
         Application.RegisterScene("Ui", BuildUi);
         Application.RegisterScene("House", BuildHouse);
-        Application.RegisterScene("OptUI", () => Scene("OptUI", typeof(OptUI)));
-        Application.RegisterScene("AdUi", () => Scene("AdUi", typeof(AdUi)));
-        Application.RegisterScene("Activity", () => Scene("Activity", typeof(ActivityUI)));
-        Application.RegisterScene("BeautyPark", () => Scene("BeautyPark", typeof(BeautyPark)));
-        Application.RegisterScene("PhbUI", () => Scene("PhbUI", typeof(CPhbUI)));
-        Application.RegisterScene("CatShopUI", () => Scene("CatShopUI", typeof(CatShopUI)));
-        Application.RegisterScene("CommonActivityUI", () => Scene("CommonActivityUI", typeof(CommonActivityUI)));
-        Application.RegisterScene("CreateFamily", () => Scene("CreateFamily", typeof(CreateFamilyUI)));
-        Application.RegisterScene("Family", () => Scene("Family", typeof(FamilyUI)));
-        Application.RegisterScene("FarmCreation", () => Scene("FarmCreation", typeof(FarmCreationUI)));
-        Application.RegisterScene("Friend", () => Scene("Friend", typeof(Friend)));
-        Application.RegisterScene("MarketUI", () => Scene("MarketUI", typeof(MarketUI)));
-        Application.RegisterScene("NActEgg", () => Scene("NActEgg", typeof(NActEgg)));
-        Application.RegisterScene("NActivity", () => Scene("NActivity", typeof(NActivity)));
-        Application.RegisterScene("NPaintUI", () => Scene("NPaintUI", typeof(NPaintUI)));
-        Application.RegisterScene("NewTipUI", () => Scene("NewTipUI", typeof(NewTipUI)));
-        Application.RegisterScene("Package", () => Scene("Package", typeof(PackageUI)));
-        Application.RegisterScene("PaintUi", () => Scene("PaintUi", typeof(PaintUi)));
+        Application.RegisterScene("Park", () => Scene("Park", typeof(Park), typeof(NbInfo), typeof(ParkUi)));
+        Application.RegisterScene("BeautyPark", BuildBeautyPark);
+        Application.RegisterScene("Family", BuildFamily);
+        Application.RegisterScene("CreateFamily", BuildCreateFamily);
+        Application.RegisterScene("MarketUI", BuildMarket);
+        Application.RegisterScene("NewTipUI", BuildNewTip);
+        Application.RegisterScene("BattleBag", () => Scene("BattleBag", typeof(BattleBag), typeof(BattleBagUI)));
+        Application.RegisterScene("RobotUI", () => Scene("RobotUI", typeof(CareRobotMgr)));
         Application.RegisterScene("RobotUINew", () => Scene("RobotUINew", typeof(RobotUI)));
-        Application.RegisterScene("TaskUI", () => Scene("TaskUI", typeof(TaskUI)));
-    }
-
-    // ---- the prefab table: prefabs that hold the game's scripts ----
-    private static void RegisterPrefabs()
-    {
-        Resources.RegisterPrefab("other/NumberGO", go => go.AddComponent<NumberGO>());
-        Resources.RegisterPrefab("other/shalou", go => go.AddComponent<Shalou>());
-        Resources.RegisterPrefab("ItemRes/firework/FireWorkMgr", go => go.AddComponent<FireWorkMgr>());
+        Application.RegisterScene("SettleUI", () => Scene("SettleUI", typeof(SettleUi)));
+        Application.RegisterScene("PhbUI", () => Scene("PhbUI", typeof(CPhbUI)));
+        Application.RegisterScene("FarmCreation", () => Scene("FarmCreation", typeof(FarmCreationUI)));
+        Application.RegisterScene("Package", () => Scene("Package", typeof(PackageUI)));
+        Application.RegisterScene("Activity", () => Scene("Activity", typeof(ActivityUI)));
+        foreach (Type t in new[] { typeof(OptUI), typeof(AdUi), typeof(CatShopUI), typeof(CommonActivityUI), typeof(Friend),
+            typeof(NActEgg), typeof(NActivity), typeof(NPaintUI), typeof(PaintUi), typeof(TaskUI), typeof(StorageUI),
+            typeof(RwdUI), typeof(BabyUI), typeof(SelfInfo), typeof(ScreenShot), typeof(GiftUI), typeof(NewsUI),
+            typeof(LeaveMsgUI), typeof(Sport) })
+        {
+            Type script = t;
+            Application.RegisterScene(script.Name, () => Scene(script.Name, script));
+        }
     }
 
     private static GameObject Root(string name, Type script)
@@ -74,25 +68,27 @@ public static class GameStart
     private static GameObject Scene(string name, params Type[] scripts)
     {
         GameObject root = new GameObject(name);
-        foreach (Type t in scripts)
-        {
-            GameObject go = new GameObject(t.Name);
-            go.transform.SetParent(root.transform, false);
-            SceneContent.Add(go, t);
-        }
+        foreach (Type t in scripts) Obj(root.transform, t.Name, t, true, null);
         return root;
     }
 
-    // The toolbars' scene holds the two frames of the care robot's icon.
-    private static void BuildUi()
+    /// <summary>A child holding a script, its fields wired before it wakes, shown or hidden.</summary>
+    private static Component Obj(Transform parent, string name, Type script, bool active, Action<Component> wire)
     {
-        GameObject root = Scene("Ui", typeof(FixUi), typeof(RMenuUi));
-        GameObject go = new GameObject("UserUi");
-        go.transform.SetParent(root.transform, false);
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent, false);
         go.SetActive(false);
-        UserUi user = (UserUi)SceneContent.Add(go, typeof(UserUi));
-        user.picRobot = Blanks("picRobot", 2);
-        go.SetActive(true);
+        Component c = SceneContent.Add(go, script);
+        if (wire != null) wire(c);
+        go.SetActive(active);
+        return c;
+    }
+
+    private static Texture2D Blank(string name)
+    {
+        Texture2D t = new Texture2D(2, 2);
+        t.name = name;
+        return t;
     }
 
     private static Texture2D[] Blanks(string name, int n)
@@ -102,7 +98,23 @@ public static class GameStart
         return a;
     }
 
-    // The house's scene holds two floors' door textures and a wall with two materials.
+    // A button child as the scene holds it: a label and a sprite under it.
+    private static void Button(GameObject go)
+    {
+        Transform bg = go.transform.Find("Background");
+        bg.GetComponent<UISprite>();
+        bg.Find("Label").GetComponent<UILabel>();
+        go.GetComponent<BoxCollider>();
+    }
+
+    // The toolbars' scene holds the two frames of the care robot's icon.
+    private static void BuildUi()
+    {
+        GameObject root = Scene("Ui", typeof(FixUi), typeof(RMenuUi));
+        Obj(root.transform, "UserUi", typeof(UserUi), true, c => ((UserUi)c).picRobot = Blanks("picRobot", 2));
+    }
+
+    // The house's scene holds two floors' door textures, a wall with two materials, and the garden.
     private static void BuildHouse()
     {
         GameObject root = new GameObject("House");
@@ -119,33 +131,128 @@ public static class GameStart
     // way into planting.
     private static void BuildGarden(Transform yard)
     {
-        GameObject go = new GameObject("Garden");
-        go.transform.SetParent(yard, false);
-        go.SetActive(false);
-        Garden garden = (Garden)SceneContent.Add(go, typeof(Garden));
-        garden.landCells = new Transform[12];
-        for (int n = 0; n < 12; n++)
+        Obj(yard, "Garden", typeof(Garden), true, c =>
         {
-            GameObject cell = new GameObject("landCell" + (n + 1));
-            cell.transform.SetParent(go.transform, false);
-            cell.transform.localPosition = new Vector3(n % 4 * 100, 0, n / 4 * 100);
-            cell.AddComponent<BoxCollider>();
-            landCell lc = (landCell)SceneContent.Add(cell, typeof(landCell));
-            SceneContent.Add(lc.earth.gameObject, typeof(Earth));
-            SceneContent.Add(lc.flower.gameObject, typeof(Flower));
-            SceneContent.Add(lc.think.gameObject, typeof(CarePlant));
-            SceneContent.Add(lc.show.gameObject, typeof(ShowTime));
-            garden.landCells[n] = cell.transform;
-        }
-        SceneContent.Add(garden.enterFarm.gameObject, typeof(EnterPlant));
-        go.SetActive(true);
+            Garden garden = (Garden)c;
+            garden.landCells = new Transform[12];
+            for (int n = 0; n < 12; n++)
+            {
+                landCell lc = (landCell)Obj(garden.transform, "landCell" + (n + 1), typeof(landCell), false, null);
+                lc.transform.localPosition = new Vector3(n % 4 * 100, 0, n / 4 * 100);
+                lc.gameObject.AddComponent<BoxCollider>();
+                SceneContent.Add(lc.earth.gameObject, typeof(Earth));
+                SceneContent.Add(lc.flower.gameObject, typeof(Flower));
+                SceneContent.Add(lc.think.gameObject, typeof(CarePlant));
+                SceneContent.Add(lc.show.gameObject, typeof(ShowTime));
+                lc.gameObject.SetActive(true);
+                garden.landCells[n] = lc.transform;
+            }
+            SceneContent.Add(garden.enterFarm.gameObject, typeof(EnterPlant));
+        });
     }
 
-    private static Texture2D Blank(string name)
+    // The street: its unit of three houses with their numbers and ticket counts.
+    private static void BuildBeautyPark()
     {
-        Texture2D t = new Texture2D(2, 2);
-        t.name = name;
-        return t;
+        GameObject root = new GameObject("BeautyPark");
+        Obj(root.transform, "BeautyParkUi", typeof(BeautyParkUi), true, null);
+        Obj(root.transform, "BeautyParkNbInfo", typeof(BeautyParkNbInfo), true, null);
+        Obj(root.transform, "BeautyParkBoxDad", typeof(BeautyParkBoxDad), true, null);
+        Obj(root.transform, "BeautyPark", typeof(BeautyPark), true, c =>
+        {
+            BeautyPark park = (BeautyPark)c;
+            park.currUnit = (BeautyParkUnit)Obj(park.transform, "currUnit", typeof(BeautyParkUnit), true, u =>
+            {
+                BeautyParkUnit unit = (BeautyParkUnit)u;
+                unit.rooms = new BeautyParkUnitRoom[BeautyParkUnit.ROOM_CNT];
+                unit.nums = new TextMesh[BeautyParkUnit.ROOM_CNT];
+                for (int n = 0; n < BeautyParkUnit.ROOM_CNT; n++)
+                {
+                    unit.rooms[n] = (BeautyParkUnitRoom)Obj(unit.transform, "room" + n, typeof(BeautyParkUnitRoom), true, null);
+                    unit.nums[n] = unit.transform.Find("num" + n).GetComponent<TextMesh>();
+                }
+            });
+        });
+    }
+
+    // The club: the main page, and beside it its panels, hidden until the main page shows one.
+    private static void BuildFamily()
+    {
+        GameObject root = new GameObject("Family");
+        Transform r = root.transform;
+        Obj(r, "FamilyUI", typeof(FamilyUI), true, null);
+        Transform delcare = Obj(r, "FDelcareUI", typeof(FDelcareUI), false, null).transform;
+        Transform storage = Obj(r, "FStorageUI", typeof(FStorageUI), false, null).transform;
+        Transform look = Obj(r, "FMemberLookUI", typeof(FMemberLookUI), false, null).transform;
+        Transform members = Obj(r, "FMembermgrUI", typeof(FMembermgrUI), false, null).transform;
+        Transform info = Obj(r, "FInfoMgrUI", typeof(FInfoMgrUI), false, c => ((FInfoMgrUI)c).tfDelcareUI = delcare).transform;
+        Transform juanxian = Obj(r, "FJuanXianUI", typeof(FJuanXianUI), false, null).transform;
+        Transform devices = Obj(r, "FDeviceMgrUI", typeof(FDeviceMgrUI), false, null).transform;
+        Transform mgr = Obj(r, "FamilyMgrUI", typeof(FamilyMgrUI), false, null).transform;
+        Transform tree = Obj(r, "FamilyTreeUI", typeof(FamilyTreeUI), false, null).transform;
+        Obj(r, "FMainPageUI", typeof(FMainPageUI), true, c =>
+        {
+            FMainPageUI page = (FMainPageUI)c;
+            page.t_FStorageUI = storage;
+            page.t_FMemberLookUI = look;
+            page.t_FMemberMgrUI = members;
+            page.tfFInfoMgrUI = info;
+            page.t_FJuanXianUI = juanxian;
+            page.t_FDeviceMgrUI = devices;
+            page.t_FamilyMgrUI = mgr;
+            page.t_FamilyTreeUI = tree;
+        });
+    }
+
+    // The club list: its page, the create panel it opens, and the full-screen close button.
+    private static void BuildCreateFamily()
+    {
+        GameObject root = new GameObject("CreateFamily");
+        Transform r = root.transform;
+        Obj(r, "FamilyHomePageUI", typeof(FamilyHomePageUI), true, null);
+        Transform create = Obj(r, "CreateFamilyUI", typeof(CreateFamilyUI), false, null).transform;
+        BgClose bg = (BgClose)Obj(r, "BgClose", typeof(BgClose), true, null);
+        Obj(r, "HomePageUI", typeof(HomePageUI), true, c =>
+        {
+            HomePageUI page = (HomePageUI)c;
+            page.t_CreateFamilyUI = create;
+            page.bgClose = bg;
+        });
+    }
+
+    // The market: four tabs, and buttons with a label and a sprite under them.
+    private static void BuildMarket()
+    {
+        GameObject root = new GameObject("MarketUI");
+        Obj(root.transform, "MarketUI", typeof(MarketUI), true, c =>
+        {
+            MarketUI m = (MarketUI)c;
+            for (int n = 0; n < m.m_tabs.Length; n++) m.m_tabs[n] = m.transform.Find("tab" + n).gameObject;
+            foreach (GameObject b in m.m_tabs) Button(b);
+            foreach (GameObject b in new[] { m.m_btnAdd, m.m_btnAddObj, m.m_btnAddPet, m.m_gLockTip }) Button(b);
+        });
+    }
+
+    // The tip's OK button sends OnClickOK to the tip, as its prefab wires it.
+    private static void BuildNewTip()
+    {
+        GameObject root = new GameObject("NewTipUI");
+        Obj(root.transform, "NewTipUI", typeof(NewTipUI), true, c =>
+        {
+            NewTipUI tip = (NewTipUI)c;
+            UIButtonMessage msg = tip.textBtnOK.GetComponent<UIButtonMessage>();
+            msg.target = tip.gameObject;
+            msg.functionName = "OnClickOK";
+            tip.textBtnOK.GetComponent<BoxCollider>();
+        });
+    }
+
+    // ---- the prefab table: prefabs that hold the game's scripts ----
+    private static void RegisterPrefabs()
+    {
+        Resources.RegisterPrefab("other/NumberGO", go => go.AddComponent<NumberGO>());
+        Resources.RegisterPrefab("other/shalou", go => go.AddComponent<Shalou>());
+        Resources.RegisterPrefab("ItemRes/firework/FireWorkMgr", go => go.AddComponent<FireWorkMgr>());
     }
 
     // ---- input commands ----

@@ -221,6 +221,7 @@ public class CatParkUnit : MonoBehaviour
             users[begin] = u2;
 
             CatUnitRoom r2 = rooms[begin];
+            r2.name = u2.sNum;
             // A user who is not live gets a fixed default furniture set, so the room is never
             // shown bare.
             if (u2.state == UserState.Live)
