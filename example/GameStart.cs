@@ -9,7 +9,7 @@ using UnityEngine;
 /// root with the game's scripts on it, as the scene files would hold them), opens the first scene,
 /// runs frames and applies input commands: click PATH, type PATH TEXT, wait N, dump [PATH], quit.
 /// </summary>
-public static class GameStart
+public static partial class GameStart
 {
     /// <summary>Points the game at a server and a data folder, registers the scenes, opens the first.</summary>
     public static void Boot(string server, string dataDir)
@@ -55,6 +55,9 @@ public static class GameStart
             Type script = t;
             Application.RegisterScene(script.Name, () => Scene(script.Name, script));
         }
+        // each area's own scene builders (RegisterScenes_<Area> in Scenes.<Area>.cs) come last
+        foreach (System.Reflection.MethodInfo m in typeof(GameStart).GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+            if (m.Name.StartsWith("RegisterScenes_")) m.Invoke(null, null);
     }
 
     private static GameObject Root(string name, Type script)
