@@ -126,6 +126,11 @@ public static partial class GameStart
         house.picDors = new[] { Blank("door1"), Blank("door2") };
         foreach (Transform wall in new[] { house.m_firstWall, house.m_secondWall, house.wall })
             wall.GetComponent<Renderer>().sharedMaterials = new[] { new Material(Shader.Find("Diffuse")), new Material(Shader.Find("Diffuse")) };
+        foreach (Transform door in new[] { house.m_firstDoor, house.m_secondDoor })
+        {
+            door.GetComponent<BoxCollider>();
+            SceneContent.Add(door.gameObject, typeof(RoomDoor));
+        }
         BuildGarden(house.yard);
         root.SetActive(true);
     }
@@ -256,6 +261,13 @@ public static partial class GameStart
         Resources.RegisterPrefab("other/NumberGO", go => go.AddComponent<NumberGO>());
         Resources.RegisterPrefab("other/shalou", go => go.AddComponent<Shalou>());
         Resources.RegisterPrefab("ItemRes/firework/FireWorkMgr", go => go.AddComponent<FireWorkMgr>());
+        // a pet model: its body and its eyes, each drawn by a skinned mesh
+        foreach (string model in new[] { "DogRes/BorderCollie", "DogRes/Dog" })
+            Resources.RegisterPrefab(model, go =>
+            {
+                go.transform.Find("body").GetComponent<SkinnedMeshRenderer>();
+                go.transform.Find("eye").GetComponent<SkinnedMeshRenderer>();
+            });
     }
 
     // ---- input commands ----
@@ -386,8 +398,20 @@ public static partial class GameStart
         if (!t.gameObject.activeSelf) sb.Append(" (off)");
         string text = TextOf(t.gameObject);
         if (text != null) sb.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
+        string tex = TextureOf(t.gameObject);
+        if (tex != null) sb.Append(" [").Append(tex).Append(']');
         sb.AppendLine();
         for (int i = 0; i < t.childCount; i++) Dump(t.GetChild(i), depth + 1, sb);
+    }
+
+    // the picture an object shows: its GUI texture's, or its renderer's main texture
+    private static string TextureOf(GameObject go)
+    {
+        GUITexture[] gui = go.GetComponents<GUITexture>();
+        if (gui.Length > 0) return gui[0].texture != null ? gui[0].texture.name : null;
+        Renderer[] r = go.GetComponents<Renderer>();
+        if (r.Length > 0 && r[0].materials.Length > 0 && r[0].materials[0] != null && r[0].materials[0].mainTexture != null) return r[0].materials[0].mainTexture.name;
+        return null;
     }
 
     private static string TextOf(GameObject go)

@@ -85,8 +85,9 @@ public class Global : MonoBehaviour {
 			Locale oldLoc = loc;
 			if (House.i != null && (value == House.i.yardCam || value == House.i.roomCam || value == House.i.m_firstCamera || value == House.i.m_secondCamera)) {
 				loc = value == House.i.yardCam ? Locale.Yard : Locale.Room;
-				if (old != value && oldLoc == Locale.Room) House.i.LeaveRoom();
-				if (old != value && oldLoc == Locale.Yard) House.i.LeaveYard();
+				// entering the place shown again (House.Enter after House.Start) leaves it first, so nothing is built twice
+				if (old != null && oldLoc == Locale.Room) House.i.LeaveRoom();
+				if (old != null && oldLoc == Locale.Yard) House.i.LeaveYard();
 				if (loc == Locale.Room) House.i.EnterRoom();
 				else House.i.EnterYard();
 			} else if (BeautyPark.i != null && value == BeautyPark.i.cam) {
@@ -116,10 +117,10 @@ public class Global : MonoBehaviour {
 		Native.i.LoadLv("Ref");
 	}
 
-	/// <summary>All scenes are ready: the loading screen goes and the game is entered.</summary>
+	/// <summary>All scenes are ready: the loading screen hides and the game is entered.</summary>
 	public void EnterScene() {
 		isEnterGame = true;
-		if (LoadUi.i != null) LoadUi.i.Unact();
+		if (LoadUi.i != null) LoadUi.i.Hide();
 		FixUi.i.OnEnterGame();
 		House.i.Enter();
 		SoundManager.Instance.PlayMusic();

@@ -43,18 +43,11 @@ public class LoadUi : MonoBehaviour {
 		}
 	}
 
-	/// <summary>Back to the login screen: the loading screen hides and starts over.</summary>
+	/// <summary>The game is entered, or the login screen is back: the loading screen hides and starts over.</summary>
 	public void Hide() {
 		going = false;
 		progress = 0;
 		NGUITools.SetActive(gameObject, false);
-	}
-
-	/// <summary>The scene is entered: the screen goes.</summary>
-	public void Unact() {
-		going = false;
-		i = null;
-		Destroy(gameObject);
 	}
 
 } // LoadUi

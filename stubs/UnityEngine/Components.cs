@@ -196,6 +196,8 @@ namespace UnityEngine
     {
         public GUIElement HitTest(Vector3 screenPosition)
         {
+            // a press the start aimed at a scene object meets that object, not a GUI element
+            if (Input.pointed != null && screenPosition == Input.mousePosition) return null;
             GUIElement best = null;
             foreach (GUIElement e in Object.FindObjectsOfType<GUIElement>())
                 if (e.enabled && e.HitTest(screenPosition) && (best == null || e.transform.position.z >= best.transform.position.z)) best = e;

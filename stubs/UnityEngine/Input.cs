@@ -102,6 +102,7 @@ namespace UnityEngine
         public static RaycastHit[] RaycastAll(Ray ray, float dist, int mask)
         {
             List<RaycastHit> hits = new List<RaycastHit>();
+            HashSet<Collider> meantHits = new HashSet<Collider>();
             bool fromPress = ray.screenPoint.HasValue && ray.screenPoint.Value == Input.mousePosition && Input.pointed != null;
             foreach (Collider c in Object.FindObjectsOfType<Collider>())
             {
@@ -111,8 +112,10 @@ namespace UnityEngine
                 if (meant) d = 0;
                 else if (!Intersect(ray, c.bounds, out d) || d > dist) continue;
                 hits.Add(new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d), normal = -ray.direction });
+                if (meant) meantHits.Add(c);
             }
-            hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+            // the object pressed comes before anything else at its distance
+            hits.Sort((a, b) => a.distance != b.distance ? a.distance.CompareTo(b.distance) : meantHits.Contains(b.collider).CompareTo(meantHits.Contains(a.collider)));
             return hits.ToArray();
         }
         private static bool Intersect(Ray r, Bounds b, out float dist)
