@@ -7,7 +7,8 @@ using UnityEngine;
 /// <summary>
 /// The start: it does the engine's part and no more. It registers the scene table (each scene's
 /// root with the game's scripts on it, as the scene files would hold them), opens the first scene,
-/// runs frames and applies input commands: click PATH, type PATH TEXT, wait N, dump [PATH], quit.
+/// runs frames and applies input commands: click PATH, drag PATH TOPATH, type PATH TEXT, wait N,
+/// pause SECONDS, pos PATH, dump [PATH], quit.
 /// </summary>
 public static partial class GameStart
 {
@@ -259,8 +260,6 @@ public static partial class GameStart
     private static void RegisterPrefabs()
     {
         Resources.RegisterPrefab("other/NumberGO", go => go.AddComponent<NumberGO>());
-        Resources.RegisterPrefab("other/shalou", go => go.AddComponent<Shalou>());
-        Resources.RegisterPrefab("ItemRes/firework/FireWorkMgr", go => go.AddComponent<FireWorkMgr>());
         // a pet model: its body and its eyes, each drawn by a skinned mesh
         foreach (string model in new[] { "DogRes/BorderCollie", "DogRes/Dog" })
             Resources.RegisterPrefab(model, go =>
@@ -286,6 +285,17 @@ public static partial class GameStart
                 break;
             case "click":
                 Click(parts.Length > 1 ? parts[1] : "", output);
+                break;
+            case "drag":
+                Drag(parts.Length > 1 ? parts[1] : "", parts.Length > 2 ? parts[2] : "", output);
+                break;
+            case "pos":
+                GameObject at = Find(parts.Length > 1 ? parts[1] : "");
+                output.WriteLine("pos " + (parts.Length > 1 ? parts[1] : "") + " " + (at != null ? at.transform.position.ToString() : "?"));
+                break;
+            case "pause":
+                // real time passes, for the game's code that reads the clock
+                System.Threading.Thread.Sleep((int)(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) * 1000));
                 break;
             case "type":
                 Type(parts.Length > 1 ? parts[1] : "", parts.Length > 2 ? parts[2] : "", output);
@@ -327,27 +337,43 @@ public static partial class GameStart
     {
         GameObject go = Find(path);
         if (go == null || !go.activeInHierarchy) { output.WriteLine("? no active object at " + path); return; }
-        GUIElement gui = go.GetComponents<GUIElement>().Length > 0 ? go.GetComponents<GUIElement>()[0] : null;
-        if (gui != null)
-        {
-            Rect r = gui.GetScreenRect();
-            Press(new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0), null);
-        }
-        else if (IsWidget(go)) { UICamera.Click(go); EngineLoop.Frame(); }
-        else
-        {
-            Camera cam = Camera.main;
-            Vector3 p = cam != null ? cam.WorldToScreenPoint(go.transform.position) : Vector3.zero;
-            Press(new Vector3(p.x, p.y, 0), go);
-        }
-    }
-
-    private static void Press(Vector3 screen, GameObject target)
-    {
-        Input.Press(screen, target);
+        if (!IsGui(go) && IsWidget(go)) { UICamera.Click(go); EngineLoop.Frame(); return; }
+        Input.Press(ScreenPoint(go), IsGui(go) ? null : go);
         EngineLoop.Frame();
         Input.Release();
         EngineLoop.Frame();
+    }
+
+    // A press on one object, the finger moved to where another shows, and the release there.
+    private static void Drag(string path, string toPath, TextWriter output)
+    {
+        GameObject go = Find(path), to = Find(toPath);
+        if (go == null || !go.activeInHierarchy || to == null) { output.WriteLine("? no active object at " + (go == null || !go.activeInHierarchy ? path : toPath)); return; }
+        Vector3 from = ScreenPoint(go), end = ScreenPoint(to);
+        if (!IsGui(go) && IsWidget(go)) { UICamera.Drag(go, end - from); EngineLoop.Frame(); return; }
+        Input.Press(from, IsGui(go) ? null : go);
+        EngineLoop.Frame();
+        Input.Move(end);
+        EngineLoop.Frame();
+        Input.Release();
+        EngineLoop.Frame();
+    }
+
+    private static bool IsGui(GameObject go) { return go.GetComponents<GUIElement>().Length > 0; }
+
+    // where an object shows on the screen: a GUI element's middle, a scene object's point as the
+    // main camera sees it
+    private static Vector3 ScreenPoint(GameObject go)
+    {
+        GUIElement[] gui = go.GetComponents<GUIElement>();
+        if (gui.Length > 0)
+        {
+            Rect r = gui[0].GetScreenRect();
+            return new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
+        }
+        Camera cam = Camera.main;
+        Vector3 p = cam != null ? cam.WorldToScreenPoint(go.transform.position) : Vector3.zero;
+        return new Vector3(p.x, p.y, 0);
     }
 
     // an NGUI widget, or anything that answers NGUI's click messages
@@ -404,14 +430,17 @@ public static partial class GameStart
         for (int i = 0; i < t.childCount; i++) Dump(t.GetChild(i), depth + 1, sb);
     }
 
-    // the picture an object shows: its GUI texture's, or its renderer's main texture
+    // the picture an object shows: its GUI texture's, its renderer's main texture, or its material's name
     private static string TextureOf(GameObject go)
     {
         GUITexture[] gui = go.GetComponents<GUITexture>();
         if (gui.Length > 0) return gui[0].texture != null ? gui[0].texture.name : null;
         Renderer[] r = go.GetComponents<Renderer>();
-        if (r.Length > 0 && r[0].materials.Length > 0 && r[0].materials[0] != null && r[0].materials[0].mainTexture != null) return r[0].materials[0].mainTexture.name;
-        return null;
+        if (r.Length == 0 || r[0].materials.Length == 0 || r[0].materials[0] == null) return null;
+        Material m = r[0].materials[0];
+        if (m.mainTexture != null) return m.mainTexture.name;
+        // a material that shows no texture (a digit's, say) is named after what it shows
+        return string.IsNullOrEmpty(m.name) ? null : m.name;
     }
 
     private static string TextOf(GameObject go)

@@ -24,11 +24,12 @@ public static partial class GameStart
         Application.RegisterScene("NActivity", BuildNActivity);
         Application.RegisterScene("NActEgg", BuildNActEgg);
         Application.RegisterScene("TaskUI", BuildTaskUI);
+        Application.RegisterScene("Ui", BuildActivityUi);
 
         Resources.RegisterPrefab(ActRechargeRow, BuildRechargeRow);
         Resources.RegisterPrefab(ActExchangeCard, BuildExchangeCard);
-        Resources.RegisterPrefab(ActRegisterRow, go => BuildActivityRow(go, typeof(ActivityItemUI)));
-        Resources.RegisterPrefab(ActTopUpRow, go => BuildActivityRow(go, typeof(ActivityRechargeItemUI)));
+        Resources.RegisterPrefab(ActRegisterRow, BuildRegisterRow);
+        Resources.RegisterPrefab(ActTopUpRow, BuildTopUpRow);
         Resources.RegisterPrefab(ActAwardIcon, BuildAwardIcon);
         Resources.RegisterPrefab(ActAwardSmallIcon, BuildAwardIcon);
         Resources.RegisterPrefab(ActTaskRow, go =>
@@ -239,28 +240,37 @@ public static partial class GameStart
     }
 
     // A row of the limited-time event's lists: its text, the award icons' place, and the receive
-    // button (its click goes to the screen, which the screen sets) with its label in two looks.
-    private static void BuildActivityRow(GameObject go, Type rowType)
+    // button (the screen points its click at itself) with its label in two looks.
+    private static void BuildRegisterRow(GameObject go)
     {
-        Component row = go.AddComponent(rowType);
+        ActivityItemUI row = go.AddComponent<ActivityItemUI>();
         go.AddComponent<UIDragCamera>();
-        Transform t = go.transform;
-        GameObject btn = t.Find("Btn_receive").gameObject;
+        row.m_direction = ActPart<TextMesh>(go.transform, "lbl_direction");
+        row.m_btn_receive = BuildReceiveButton(go.transform);
+        row.m_awardParent = go.transform.Find("awards");
+        row.m_awardPrefab = Resources.Load<GameObject>(ActAwardIcon);
+    }
+
+    private static void BuildTopUpRow(GameObject go)
+    {
+        ActivityRechargeItemUI row = go.AddComponent<ActivityRechargeItemUI>();
+        go.AddComponent<UIDragCamera>();
+        row.m_direction = ActPart<TextMesh>(go.transform, "lbl_direction");
+        row.m_btn_receive = BuildReceiveButton(go.transform);
+        row.m_awardParent = go.transform.Find("awards");
+        row.m_awardPrefab = Resources.Load<GameObject>(ActAwardIcon);
+        row.m_awardSmallPrefab = Resources.Load<GameObject>(ActAwardSmallIcon);
+    }
+
+    private static GameObject BuildReceiveButton(Transform row)
+    {
+        GameObject btn = row.Find("Btn_receive").gameObject;
         btn.AddComponent<BoxCollider>();
         btn.AddComponent<UIButtonMessage>().functionName = "OnReceiveAward";
         btn.transform.Find("Background").GetComponent<UISprite>();
         TextMesh label = ActPart<TextMesh>(btn.transform, "lbl_receive");
         label.GetComponent<MeshRenderer>().materials = new[] { new Material(Shader.Find("Diffuse")), new Material(Shader.Find("Diffuse")) };
-        foreach (string f in new[] { "m_direction", "m_btn_receive", "m_awardPrefab", "m_awardSmallPrefab", "m_awardParent" })
-        {
-            System.Reflection.FieldInfo field = rowType.GetField(f);
-            if (field == null) continue;
-            if (f == "m_direction") field.SetValue(row, ActPart<TextMesh>(t, "m_direction"));
-            else if (f == "m_btn_receive") field.SetValue(row, btn);
-            else if (f == "m_awardPrefab") field.SetValue(row, Resources.Load<GameObject>(ActAwardIcon));
-            else if (f == "m_awardSmallPrefab") field.SetValue(row, Resources.Load<GameObject>(ActAwardSmallIcon));
-            else field.SetValue(row, t.Find("awards"));
-        }
+        return btn;
     }
 
     // an award icon: the item's picture and its count
@@ -321,8 +331,42 @@ public static partial class GameStart
             ui.m_itemParent = ui.m_listView.transform.Find("m_itemParent");
             ui.m_camera = ActPart<UIDraggableCamera>(ui.m_listView.transform, "m_camera");
             ui.m_taskItemPrefab = Resources.Load<GameObject>(ActTaskRow);
-            ui.m_taskInfoUI = ActObj<TaskInfo>(t, "TaskInfo", null);
+            ui.m_taskInfoUI = ActObj<TaskInfo>(t, "TaskInfo", info =>
+            {
+                Transform panel = info.transform.Find("panel");
+                info.m_spriteBg1 = ActPart<UISprite>(info.transform, "bg1");
+                info.m_panel = panel.gameObject;
+                info.m_txtName = ActPart<TextMesh>(panel, "lbl_name");
+                info.m_txtDes = ActPart<TextMesh>(panel, "lbl_des");
+                info.m_txtProgress = ActPart<TextMesh>(panel, "lbl_progress");
+                info.m_txtAward = ActPart<TextMesh>(panel, "lbl_award");
+                info.m_btnBack = panel.Find("btn_back").gameObject;
+                info.m_btnCommit = panel.Find("btn_commit").gameObject;
+            });
             ActButton(t, "btnExit", ui.gameObject, "OnClickExit");
+        });
+    }
+
+    // ---- the award notice ----
+
+    // The toolbars' scene as BuildUi builds it, and beside the toolbars the notice of an
+    // achievement reached: title, text, the award's picture, the OK and close buttons.
+    private static void BuildActivityUi()
+    {
+        BuildUi();
+        GameObject[] roots = EngineLoop.Roots();
+        Transform ui = null;
+        foreach (GameObject r in roots) if (r.name == "Ui") ui = r.transform;
+        ActObj<AwardTip>(ui, "AwardTip", tip =>
+        {
+            Transform t = tip.transform;
+            tip.txt_title = ActPart<TextMesh>(t, "txt_title");
+            tip.txt_content = ActPart<TextMesh>(t, "txt_content");
+            tip.pic = ActPart<UITexture>(t, "pic");
+            tip.pic.material = new Material(Shader.Find("Unlit/Transparent Colored"));
+            GameObject mid = ActButton(t, "btnMid", tip.gameObject, "OnClickMid");
+            tip.txt_btnMid = ActPart<TextMesh>(mid.transform, "txt_btnMid");
+            ActButton(t, "btnClose", tip.gameObject, "OnClose");
         });
     }
 

@@ -1,15 +1,26 @@
 using UnityEngine;
 
 /// <summary>
-/// The farm's part of the house scene: what the scene file holds on the garden beyond the scripts
-/// the start's BuildGarden adds (colliders the touches land on, the yard camera the icons turn to,
-/// the quick-harvest button on each timer, the care icon's picture).
+/// Area 6 (farm): what the house scene holds on the garden beyond the scripts the start's
+/// BuildGarden adds (colliders the touches land on, the yard camera the icons turn to, the
+/// quick-harvest button on each timer, the care icon's picture), the yard's tree with its info
+/// panel; the flower exchange's scene; the Christmas tree decoration's prefab.
 /// </summary>
 public static partial class GameStart
 {
     private static void RegisterScenes_Farm()
     {
         Application.RegisterScene("House", BuildFarmHouse);
+        Application.RegisterScene("FarmCreation", BuildFarmCreation);
+        // the Christmas tree decoration carries its shake and gain buttons
+        Resources.RegisterPrefab("ItemRes/paint/40430003", go =>
+        {
+            ChristmasTree tree = (ChristmasTree)SceneContent.Add(go.transform.Find("ChristmasUI").gameObject, typeof(ChristmasTree));
+            tree.btnShake.transform.localPosition = new Vector3(-30, 80, 0);
+            tree.btnGain.transform.localPosition = new Vector3(30, 80, 0);
+            tree.btnShake.GetComponent<BoxCollider>();
+            tree.btnGain.GetComponent<BoxCollider>();
+        });
     }
 
     // The house as BuildHouse builds it, then the garden's scene content.
@@ -18,11 +29,11 @@ public static partial class GameStart
         BuildHouse();
         Transform yardCam = House.i.yardCam;
         Garden garden = House.i.yard.Find("Garden").GetComponent<Garden>();
-        Destroy(garden.cameraToLookAt);
+        FarmDropBlank(garden.cameraToLookAt);
         garden.cameraToLookAt = yardCam.GetComponent<Camera>();
 
         EnterPlant enter = garden.enterFarm.GetComponent<EnterPlant>();
-        Destroy(enter.yardCam);
+        FarmDropBlank(enter.yardCam);
         enter.yardCam = yardCam;
         enter.GetComponent<BoxCollider>();
 
@@ -33,17 +44,67 @@ public static partial class GameStart
             lc.flower.GetComponent<BoxCollider>();
             lc.think.GetComponent<BoxCollider>();
             CarePlant care = lc.think.GetComponent<CarePlant>();
-            Destroy(care.yardCam);
+            FarmDropBlank(care.yardCam);
             care.yardCam = yardCam;
             lc.think.Find("icon").GetComponent<Renderer>().material.mainTexture = Blank("icon");
             ShowTime show = lc.show.GetComponent<ShowTime>();
             SceneContent.Add(show.btnQuickHarvest.gameObject, typeof(BtnQuickHarvest));
             show.btnQuickHarvest.GetComponent<BoxCollider>();
         }
+
+        // The yard's tree and its info panel: a title to tap, and under it the panel with the
+        // tree's stage, level and bar, the waterings or shakes, the colour leaves, the shake and
+        // exchange buttons.
+        Transform tree = new GameObject("tree").transform;
+        tree.SetParent(House.i.yard, false);
+        Obj(tree, "TreeInfoUI", typeof(TreeInfoUI), true, c =>
+        {
+            TreeInfoUI info = (TreeInfoUI)c;
+            foreach (TextMesh label in new[] { info.m_treeStage, info.m_treeLevel, info.m_myWaterTimes, info.m_friendWaterTimes, info.m_shakeTreeTimes, info.m_leafLabel, info.m_btnLabel, info.m_btnDuihuan })
+                label.transform.SetParent(info.m_panel, false);
+            info.m_progressCtrl = (ProgressCtrl)Obj(info.m_panel, "m_progressCtrl", typeof(ProgressCtrl), true, null);
+            FarmWire(info.transform.Find("title").gameObject, info.gameObject, "OnClickTitle");
+            FarmWire(info.m_btnLabel.gameObject, info.gameObject, "OnClickShakeByBones");
+            FarmWire(info.m_btnDuihuan.gameObject, info.gameObject, "OnClickDuihuanBtn");
+            info.m_panel.gameObject.SetActive(false);
+        });
+    }
+
+    // The flower exchange: its slots of things to make (each a button showing the pick), the pick
+    // with the flowers it takes, its price, and the make and close buttons.
+    private static void BuildFarmCreation()
+    {
+        GameObject root = new GameObject("FarmCreation");
+        Obj(root.transform, "FarmCreationUI", typeof(FarmCreationUI), true, c =>
+        {
+            FarmCreationUI ui = (FarmCreationUI)c;
+            ui.showItemArray = new FarmCreationShowItem[4];
+            for (int n = 0; n < ui.showItemArray.Length; n++)
+            {
+                ui.showItemArray[n] = (FarmCreationShowItem)Obj(ui.grid.transform, "showItem" + n, typeof(FarmCreationShowItem), true, null);
+                ui.showItemArray[n].sprSel.SetActive(false);
+                FarmWire(ui.showItemArray[n].gameObject, ui.showItemArray[n].gameObject, "OnClickItem");
+            }
+            ui.creatItemArray = new FarmCreationItem[3];
+            for (int n = 0; n < ui.creatItemArray.Length; n++)
+                ui.creatItemArray[n] = (FarmCreationItem)Obj(ui.transform, "creatItem" + n, typeof(FarmCreationItem), true, null);
+            ui.targetItem = (FarmCreationItem)Obj(ui.transform, "targetItem", typeof(FarmCreationItem), true, null);
+            FarmWire(ui.sprBtnCreat.gameObject, ui.gameObject, "OnClickCreat");
+            FarmWire(ui.transform.Find("btnClose").gameObject, ui.gameObject, "OnClickClose");
+        });
+    }
+
+    // A button as NGUI scenes wire it: a collider and a message to the handler's object.
+    private static void FarmWire(GameObject button, GameObject target, string function)
+    {
+        button.GetComponent<BoxCollider>();
+        UIButtonMessage msg = button.AddComponent<UIButtonMessage>();
+        msg.target = target;
+        msg.functionName = function;
     }
 
     // a blank child the scene content stood in with, now that the real object is wired
-    private static void Destroy(Component c)
+    private static void FarmDropBlank(Component c)
     {
         if (c != null) Object.DestroyImmediate(c.gameObject);
     }

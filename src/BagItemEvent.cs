@@ -8,7 +8,7 @@ using UnityEngine;
 public class BagItemEvent : MonoBehaviour {
 	// the bag item that carries the equipment
 	public BagItem equipment;
-	// its place in the battle bag list
+	// its index in the bag (the item's idx)
 	public int bagIndex;
 	public Skill skill;
 	// the row's item for the other-items list

@@ -23,10 +23,12 @@ public class BaseDogScript : MouseGo
 		MouthCubeTf = transform.Find("MouthCube");
 	}
 
-	/// <summary>A click on a passer-by opens (or closes) its owner's info.</summary>
+	/// <summary>A click on a passer-by opens (or closes) its owner's info; on one of the player's
+	/// pets in the house, the pet's info panel.</summary>
 	public override void MouseUp(Transform tf, Vector3 posi)
 	{
 		if (pDog != null) pDog.Toggle();
+		else InfoUi.Act(transform);
 	}
 
 	/// <summary>Name the pet's AnimationManager is kept under.</summary>

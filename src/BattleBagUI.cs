@@ -8,20 +8,27 @@ using System.Collections.Generic;
 /// and a child with the row's buttons (DetailsItem, SkillItem, OtherItem, EquipItem), which read
 /// the entry from it; a worn-gear or slot row is an EquipItem row, and pressing a slot row picks
 /// the slot (skillFieId) its take-off button works on. A pressed master or servant row is
-/// curClickGameData. Built in code; the scene "BattleBag" holds it.
+/// curClickGameData. Built in code; the scene "BattleBag" holds it, opened from the pet's info
+/// panel (OpenUI). While it is open the toolbars keep out of the way; its close button (BattleUI's
+/// OnCloseBag) takes the scene away and brings them back.
 /// </summary>
 public class BattleBagUI : MonoBehaviour
 {
     public static BattleBagUI i;
+
+    public const string SCENE = "BattleBag";
+
+    // the pet the bag opens for
+    private static GameData openCat;
 
     public GameData curCatData;
     public BattleUiCheckType curCheckType = BattleUiCheckType.CUR_CHECK_TYPE_EQUIPMENT;
     public GameData curClickGameData;
     public SkillField skillFieId = SkillField.Begin;
 
-    public Transform wornRoot;
-    public Transform slotRoot;
-    public Transform listRoot;
+    private Transform wornRoot;
+    private Transform slotRoot;
+    private Transform listRoot;
 
     public void Awake()
     {
@@ -32,8 +39,9 @@ public class BattleBagUI : MonoBehaviour
         }
         if (curCatData == null)
         {
-            curCatData = DataFactory.GetData<GameData>(DogMgr.mySltName);
+            curCatData = openCat ?? DataFactory.GetData<GameData>(DogMgr.mySltName);
         }
+        openCat = null;
         Tab("tabEquip", BattleUiCheckType.CUR_CHECK_TYPE_EQUIPMENT);
         Tab("tabSkill", BattleUiCheckType.CUR_CHECK_TYPE_SKILL);
         Tab("tabItem", BattleUiCheckType.CUR_CHECK_TYPE_ITEM);
@@ -43,8 +51,22 @@ public class BattleBagUI : MonoBehaviour
         listRoot = Child("list", transform);
     }
 
+    /// <summary>Opens the battle bag of a pet.</summary>
+    public static void OpenUI(GameData gd)
+    {
+        if (i != null || gd == null)
+        {
+            return;
+        }
+        openCat = gd;
+        Native.i.LoadLv(SCENE);
+    }
+
     public void Start()
     {
+        FixUi.i.OnBattleBag();
+        UserUi.i.OnBattleBag();
+        FillBag();
         // The servants' records are asked for once a pet (BattleUI caches them).
         BattleUI.curCatData = curCatData;
         BattleUI.RequireCurSelectDogXiaodiInfo();
@@ -53,9 +75,49 @@ public class BattleBagUI : MonoBehaviour
 
     public void OnDestroy()
     {
-        if (i == this)
+        if (i != this)
         {
-            i = null;
+            return;
+        }
+        i = null;
+        // back to the place's toolbars
+        if (Global.i == null || FixUi.i == null || UserUi.i == null)
+        {
+            return;
+        }
+        if (Global.i.loc == Locale.Yard)
+        {
+            FixUi.i.OnYard();
+            UserUi.i.OnYard();
+        }
+        else if (Global.i.loc == Locale.Room)
+        {
+            FixUi.i.OnRoom();
+            UserUi.i.OnRoom();
+        }
+    }
+
+    // The battle bag holds the battle gear of the player's bag, each with its equipment, and the
+    // battle stones.
+    void FillBag()
+    {
+        List<BagItem> list = DataFactory.MyUserData.userBattleData.bagList;
+        list.Clear();
+        foreach (List<BagItem> items in BagMgr.i.itemTypeList.Values)
+        {
+            foreach (BagItem item in items)
+            {
+                Equipment equip;
+                if (Equipment.IsAddToBattleBag(item.sId) && BattleDataCons.equipmentTable.TryGetValue(item.sId, out equip))
+                {
+                    item.equipment = equip;
+                    list.Add(item);
+                }
+                else if (item.nId == (int)ItemKey.Item_BattleStone)
+                {
+                    list.Add(item);
+                }
+            }
         }
     }
 
@@ -103,7 +165,7 @@ public class BattleBagUI : MonoBehaviour
             }
             BagItemEvent ev = Row(listRoot, "equip_" + n, NameOf(item.sId));
             ev.equipment = item;
-            ev.bagIndex = n;
+            ev.bagIndex = CommonUtils.ParseInt(item.idx);
             GameObject btns = Btns(ev.transform);
             DetailsItem d = btns.AddComponent<DetailsItem>();
             d.txt_Check = Text(Button(btns.transform, "btnCheck", d.OnClickCheck));
@@ -165,7 +227,7 @@ public class BattleBagUI : MonoBehaviour
             }
             BagItemEvent ev = Row(listRoot, "item_" + n, NameOf(item.sId));
             ev.data = item;
-            ev.bagIndex = n;
+            ev.bagIndex = CommonUtils.ParseInt(item.idx);
             GameObject btns = Btns(ev.transform);
             OtherItem o = btns.AddComponent<OtherItem>();
             o.bg = Child("bg", btns.transform).gameObject.AddComponent<UISprite>();
@@ -176,6 +238,7 @@ public class BattleBagUI : MonoBehaviour
             o.txt_Check = Text(check);
             o.txt_Use = Text(use);
             btns.SetActive(true);
+            o.HideUserButton(item.sId);
         }
     }
 

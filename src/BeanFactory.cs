@@ -14,6 +14,7 @@ public class BeanFactory {
 		{ ProtocolConstants.ActType.ACTTYPE_USER, () => ParkMgr.i },
 		{ ProtocolConstants.ActType.BEAUTY_PARK, () => new BeautyParkAction() },
 		{ ProtocolConstants.ActType.ACTTYPE_SHOP, () => ShopMgr.i },
+		{ ProtocolConstants.ActType.ACTTYPE_DOG, () => new DogAction() },
 		{ ProtocolConstants.ActType.ACTTYPE_MONEY, () => new PayAction() },
 		{ ProtocolConstants.ActType.ACTTYPE_PAY, () => new PayAction() },
 		{ ProtocolConstants.ActType.ACTTYPE_ACHIEVE, () => AchieveManager.i },

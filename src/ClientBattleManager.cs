@@ -284,6 +284,7 @@ public class ClientBattleManager : AbstractBaseAction
                     if (data != null)
                     {
                         GetDogBattleData(jo.GetSend<string>(ProtocolConstants.BattleMsg.T_USER_ID), jo.GetSend<int>(ProtocolConstants.BattleMsg.DOG_ID)).Parse(data);
+                        FreshBag();
                     }
                 }
                 break;
@@ -301,6 +302,7 @@ public class ClientBattleManager : AbstractBaseAction
                     if (bd != null && jo.GetSend<BattleType>("type") == BattleType.BT_REVOLT && winner.Equals(friend))
                     {
                         bd.servantData.SetMaster(null, DateTime.MinValue);
+                        FreshBag();
                     }
                     StartFight(recd, false);
                 }
@@ -318,20 +320,32 @@ public class ClientBattleManager : AbstractBaseAction
                 if (BattleUI.curCatData != null && BattleUI.curCatData.dogId == dogId)
                 {
                     BattleUI.InitRalation(jo);
+                    FreshBag();
                 }
                 break;
             case ProtocolConstants.BattleMsg.CMD_REQ_FREE_XIAODI:
                 if (bd != null)
                 {
                     bd.servantData.FreeServant(jo.GetSend<CatID>("servant"));
+                    FreshBag();
                 }
                 break;
             case ProtocolConstants.BattleMsg.CMD_REQ_USE_SKILL_BOOK:
                 if (bd != null)
                 {
                     bd.LearnSkill((SkillTable)jo.GetRecd<int>(ProtocolConstants.BattleMsg.EQUIPMENT_SKILL_ID));
+                    FreshBag();
                 }
                 break;
+        }
+    }
+
+    // An open battle bag shows what a reply changed.
+    private void FreshBag()
+    {
+        if (BattleBagUI.i != null)
+        {
+            BattleBagUI.i.ShowTab(BattleBagUI.i.curCheckType);
         }
     }
 
@@ -367,5 +381,6 @@ public class ClientBattleManager : AbstractBaseAction
                 }
                 break;
         }
+        FreshBag();
     }
 }

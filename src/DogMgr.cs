@@ -20,6 +20,7 @@ public class DogMgr
 	public static int outOptType = House.OPT_NONE;
 
 	const string MODEL_PATH = "DogRes/";
+	const string BABY_ICON_PATH = "other/babyIcon";    // 生宝宝图标
 	const float OUT_SCALE = 0.8f;                       // 公园/街道体型
 
 	/// <summary>Every pet model in the scene, keyed by pet key.</summary>
@@ -189,8 +190,24 @@ public class DogMgr
 			AllDogs[gd.key] = dog;
 			Place(dog);
 			DogStand(dog);
+			BldBabyIcon(dog, gd);
 		}
 		return dog.GetComponent<BaseDogScript>();
+	}
+
+	/// <summary>
+	/// A pet expecting a baby (its baby time runs, BABY_ALL_MIN_VAL minutes at most) carries the
+	/// breeding icon over its head; the icon opens the breeding screen once the time is over.
+	/// </summary>
+	void BldBabyIcon(Transform dog, GameData gd)
+	{
+		if (gd.babyTime > ProtocolConstants.DogData.BABY_ALL_MIN_VAL) return;
+		GameObject icon = Store.i.GetGo(BABY_ICON_PATH, dog);
+		icon.name = "babyIcon";
+		icon.transform.localPosition = Vector3.up * 40;
+		BabyIcon babyIcon = icon.GetComponent<BabyIcon>();
+		if (babyIcon == null) babyIcon = icon.AddComponent<BabyIcon>();
+		babyIcon.dogName = gd.key;
 	}
 
 	/// <summary>Builds the player's pet and makes it the leading one.</summary>

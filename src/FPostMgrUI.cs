@@ -126,12 +126,14 @@ public class FPostMgrUI : FamilyPanel {
 		}
 	}
 
-	/// <summary>While a row is renamed (false) the other rows' right buttons take no clicks.</summary>
+	/// <summary>While a row is renamed (false) the other rows' right buttons take no clicks; once
+	/// the rename is saved (true) the rows show the names as they now stand.</summary>
 	public void FreshRightClick(bool canClick) {
 		for (int n = 0; n < t_posts.childCount; n++) {
 			FPLItemEvent ev = t_posts.GetChild(n).GetComponent<FPLItemEvent>();
 			if (ev == null || ev.isEdit()) continue;
 			ev.btn_right.GetComponent<BoxCollider>().enabled = canClick;
+			if (canClick && ev.data != null) ev.txt_name.text = ev.data.postName;
 		}
 	}
 

@@ -9,6 +9,8 @@ public class FamilyAssignUI : FamilyPanel {
 	public static FamilyAssignUI i { get { return _i; } }
 
 	private RowList<FamilyPerson> members;
+	// how many members the list was made from
+	private int shownCnt = -1;
 
 	void Awake() {
 		_i = this;
@@ -27,11 +29,17 @@ public class FamilyAssignUI : FamilyPanel {
 		if (FamilyMembersMgr.i.fmembersDic[105].Count == 0) {
 			GameUtils.SendMsg("familypeople", "4", "id", DataFactory.MyUserData.family_id);
 		}
+		shownCnt = FamilyMembersMgr.i.currentListDic[105].Count;
 		List<FamilyPerson> list = new List<FamilyPerson>();
 		foreach (FamilyPerson p in FamilyMembersMgr.i.currentListDic[105]) {
 			if (p.t_userid != DataFactory.MyUserId) list.Add(p);
 		}
 		members.Show(list);
+	}
+
+	/// <summary>The members asked for in FreshUI come with a later reply: the list is made again then.</summary>
+	void Update() {
+		if (FamilyMembersMgr.i.currentListDic[105].Count != shownCnt) FreshUI();
 	}
 
 	private void ClickOk(GameObject go) {

@@ -11,6 +11,24 @@ public class FamilyPostMgr {
 	/// <summary>True once the post list came from the server.</summary>
 	public bool isGetFromNet;
 
+	// post ids: 100 the leader ... 105 a member, 106 an applicant
+	private const int LEADER = 100;
+	private const int APPLICANT = 106;
+
+	/// <summary>
+	/// Until the server's list comes, every post is known without a name: the leader holds every
+	/// permission (no one can take one from it), the others none.
+	/// </summary>
+	private FamilyPostMgr() {
+		for (int post = LEADER; post <= APPLICANT; post++) {
+			FamilyPostAuthory p = new FamilyPostAuthory();
+			p.postId = post;
+			p.postName = string.Empty;
+			p.authory = post == LEADER ? ~0 : 0;
+			postAuthoryDic[post] = p;
+		}
+	}
+
 	public static void GC() {
 		_i = null;
 	}

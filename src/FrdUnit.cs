@@ -46,7 +46,7 @@ public class FrdUnit : MonoBehaviour {
     }
 
     public void UpdCell() {
-        if (type == NbType.Curr) {
+        if (type == NbType.None) {
             return;
         } else {
             // A Prev page refills from its current maxIdx and any other page from its minIdx, so

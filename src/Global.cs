@@ -216,11 +216,14 @@ public class Global : MonoBehaviour {
 		bonePlat.Clear();
 	}
 
-	/// <summary>Where an item sub type stands among the sub types of its type (1 for the first).</summary>
+	/// <summary>
+	/// Where an item sub type stands among the sub types of its type (0 for the first, 0x..1):
+	/// the shop's tab 1 shows sub index 0 (the house's walls 0x701, the bones 0x601).
+	/// </summary>
 	public static int ItemSub2Idx(int sub) {
 		int v;
 		if (subIdx.TryGetValue(sub, out v)) return v;
-		v = (sub >> 20) & 0xF;
+		v = Mathf.Max(0, ((sub >> 20) & 0xF) - 1);
 		subIdx[sub] = v;
 		return v;
 	}
@@ -243,8 +246,27 @@ public class Global : MonoBehaviour {
 		item.sub = item.nId & 0x7FF00000;
 		item.type = item.nId & 0x70000000;
 		item.subIdx = ItemSub2Idx(item.sub);
+		item.sTypeIdx = ItemType2ShopIdx(item.nId);
 		ShopMgr.ParseSub(item);
 		if (item.std == null) item.std = ItemMgr.i[item.sId];
+	}
+
+	/// <summary>
+	/// The shop (and bag) category an item is listed under, by its type: clothes; food, drinks and
+	/// toys; paint; the yard's crops, seeds and trees; the house; bones; the rest are props.
+	/// </summary>
+	public static int ItemType2ShopIdx(int nId) {
+		int head = nId & 0x7F000000;
+		if (head == ItemType.PAINT_CROP || head == ItemType.SEED || head == ItemType.TREE) return ShopMgr.YARD;
+		switch (nId & 0x70000000) {
+		case ItemType.DRESSABLE: return ShopMgr.DRESS;
+		case ItemType.PLAYABLE:
+		case ItemType.FOOD_DRINK: return ShopMgr.FEED;
+		case ItemType.PAINTABLE: return ShopMgr.PAINT;
+		case ItemType.HOUSEBLE: return ShopMgr.HOUSE;
+		case ItemType.BONE: return ShopMgr.BONE;
+		}
+		return ShopMgr.PROP;
 	}
 
 } // Global

@@ -2,14 +2,15 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Values by key for the drag bookkeeping of the screens: Add sets, the indexer reads and sets
-/// (reading a missing key throws), Del removes and gives back what was kept.
+/// (a missing key reads as the default: the ranking screen reads it for every element released),
+/// Del removes and gives back what was kept.
 /// </summary>
 public class KvList<K, V> {
 
 	private Dictionary<K, V> dict = new Dictionary<K, V>();
 
 	public V this[K key] {
-		get { return dict[key]; }
+		get { V val; return dict.TryGetValue(key, out val) ? val : default(V); }
 		set { dict[key] = value; }
 	}
 

@@ -303,6 +303,7 @@ public static class LocalLang {
 
 	public static class Battle {
 		public const string Battle_Buy = "Buy";
+		public const string Battle_Bag = "Battle bag";
 		public const string Battle_Check = "View";
 		public const string Battle_Down = "Unequip";
 		public const string Battle_Equip = "Equip";

@@ -67,7 +67,8 @@ public class Park : MouseGo
 		if (isLoadLv)
 		{
 			if (lo == loc) return;
-			if (i != null) i.Leave();
+			// the street left goes at the end of the frame: it must not reset the place asked for now
+			if (i != null) { i.Leave(); i = null; }
 		}
 		if (House.i.isCaming || Global.i.IsForbidOut()) return;
 		isLoadLv = true;
@@ -217,7 +218,11 @@ public class Park : MouseGo
 		}
 		DogStop();
 		if (loc == Locale.Buty) ParkMgr.i.InitPy();
-		else ParkMgr.i.InitNb();
+		else
+		{
+			ParkMgr.i.InitNb();
+			Friend.Act();                               // 公园底部的好友列表
+		}
 	}
 
 	void EnterPark()

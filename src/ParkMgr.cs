@@ -344,6 +344,7 @@ public class ParkMgr : AbstractBaseAction
 			if (Callback != null) Callback();
 			return;
 		}
+		prevFrdTime = Time.time;                        // 请求中的列表也算新的, 不重复请求
 		ReqFrd(1, Callback);
 		SendBlackListRQ(1, Callback);
 	}
@@ -568,6 +569,8 @@ public class ParkMgr : AbstractBaseAction
 		UserData uData = DataFactory.GetData<UserData>(id);
 		UserDataAction.ParseVisitUserData(uData, jo.GetRecd<Hashtable>("d"));
 		UserDataAction.ParseUserPropData(uData, jo.GetRecd<Hashtable>("upda"));
+		// the visited player's tree (the yard's tree panel shows it)
+		UserDataAction.ParseTreeData(uData, jo.GetRecd<Hashtable>("upda"));
 		UserDataAction.ParseDogData(uData, jo.GetRecd<ArrayList>("dd"));
 		UserDataAction.ParseCareDogData(uData, jo.GetRecd<ArrayList>("dcared"));
 		if (jo.RecdHasKey("black"))

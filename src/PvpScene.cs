@@ -7,8 +7,10 @@ using System.Collections.Generic;
 /// BattleAI), their hit points, and the effects and weapons of the moves. Play builds it from a
 /// battle record (ProtocolConstants.BattleMsg RECD_* keys: the friend and enemy pets, the winner,
 /// the starting hit points, and the turns: attacker, damage, damage state flags, skill used) and
-/// plays the turns one after another; at the end the loser falls, and the field goes away and
-/// tells ClientBattleManager.
+/// plays the turns one after another. A turn with a skill plays the skill's effect on the attacker
+/// (battle/Particle/SKILL), which lasts EFFECT_TIME seconds and EFFECT_BOUTS turns and reports its
+/// end (OnEffectEnd). At the end the loser falls, the field waits for the effects to end, then goes
+/// away and tells ClientBattleManager.
 /// </summary>
 public class PvpScene : MonoBehaviour
 {
@@ -18,6 +20,9 @@ public class PvpScene : MonoBehaviour
     public const float HIT_GAP = 30f;                       //攻击时与对手的距离
     public const float RUN_TIME = 0.6f;                     //冲刺时间
     public const float END_TIME = 2.0f;                     //结束后停留时间
+    public const string EFFECT_PATH = "battle/Particle/";   //技能特效
+    public const float EFFECT_TIME = 1.0f;                  //技能特效时长
+    public const int EFFECT_BOUTS = 1;                      //技能特效回合
 
     public Transform cam;
     public int curParticleNumber;
@@ -29,7 +34,7 @@ public class PvpScene : MonoBehaviour
     private CatID enemy;
     private CatID winner;
     private ArrayList turns;
-    private List<BaseDogScript> models = new List<BaseDogScript>();
+    private Dictionary<Transform, DogSkin> models = new Dictionary<Transform, DogSkin>();
 
     /// <summary>Builds the field for the record and plays it.</summary>
     public static void Play(Hashtable recd)
@@ -64,14 +69,14 @@ public class PvpScene : MonoBehaviour
         StartCoroutine(PlayTurns());
     }
 
-    // A fighter: the pet's model with a BattleAI, standing at x and facing the other side.
+    // A fighter: a model of the pet (the pet itself stays where it is) with a BattleAI, standing at
+    // x and facing the other side.
     void AddFighter(CatID id, float x, float angleY, int hp)
     {
         GameData gd = DataFactory.GetData<UserData>(id.userId).GetGameData(id.index);
-        BaseDogScript model = DogMgr.i.BldDog(gd);
-        models.Add(model);
-        Transform tf = model.transform;
-        tf.parent = transform;
+        DogSkin skin;
+        Transform tf = DogMgr.i.BldButyDog(gd, transform, out skin);
+        models[tf] = skin;
         tf.localPosition = new Vector3(x, 0, 0);
         tf.localEulerAngles = new Vector3(0, angleY, 0);
         tf.gameObject.AddComponent<BattleAI>();
@@ -102,6 +107,8 @@ public class PvpScene : MonoBehaviour
             }
             def = fighters[attacker.Equals(friend) ? enemy : friend];
             BattleAI ai = att.tf.GetComponent<BattleAI>();
+            // a new turn: the effects of the turns before have one turn less to last
+            UpdateBouts();
 
             Vector3 home = att.tf.localPosition;
             Vector3 homeAngles = att.tf.localEulerAngles;
@@ -113,7 +120,15 @@ public class PvpScene : MonoBehaviour
                 ShowState(att, skill);
             }
             yield return StartCoroutine(ai.RunToTargetPos(att.tf, front, RUN_TIME, homeAngles));
-            yield return StartCoroutine(ai.PlayPreAnim("attack_pai", WrapMode.Once, 0.5f, OnHit, new object[] { def, turn }, false));
+            if (skill != SkillTable.None)
+            {
+                // the skill's effect shows on the attacker as it strikes
+                yield return StartCoroutine(ai.PlayPreAnim("attack_pai", WrapMode.Once, 0.5f, 0f, EFFECT_PATH + (int)skill, att, Vector3.zero, EFFECT_TIME, EFFECT_BOUTS, 0, OnHit, new object[] { def, turn }));
+            }
+            else
+            {
+                yield return StartCoroutine(ai.PlayPreAnim("attack_pai", WrapMode.Once, 0.5f, OnHit, new object[] { def, turn }, false));
+            }
             yield return StartCoroutine(ai.RunToTargetPos(att.tf, home, RUN_TIME, false));
             att.tf.localEulerAngles = homeAngles;
             ai.PlayAnim("attack_wait", WrapMode.Loop);
@@ -125,8 +140,30 @@ public class PvpScene : MonoBehaviour
             BattleAI ai = f.tf.GetComponent<BattleAI>();
             ai.PlayAnim(f.id.Equals(winner) ? "attack_wait" : "fail", WrapMode.Loop);
         }
+        // the last turn is over too; the field stays until every effect has ended
+        UpdateBouts();
         yield return new WaitForSeconds(END_TIME / ClientBattleManager.i.RecdDisplaySpeed);
+        while (curParticleNumber > 0)
+        {
+            yield return null;
+        }
+        Debug.Log("[PvpScene] " + winner + " won against " + (winner.Equals(friend) ? enemy : friend));
         Gc();
+    }
+
+    void UpdateBouts()
+    {
+        foreach (particleLifeMgr life in GetComponentsInChildren<particleLifeMgr>())
+        {
+            life.UpdateBoutCount();
+        }
+    }
+
+    /// <summary>An effect has ended (param: the fighter it was on).</summary>
+    public void OnEffectEnd(object param)
+    {
+        IDTransform owner = param as IDTransform;
+        Debug.Log("[PvpScene] effect of " + (owner != null ? owner.id.ToString() : string.Empty) + " ended");
     }
 
     // The hit lands: the target takes the damage, shows how it took it, and flinches.
@@ -139,6 +176,11 @@ public class PvpScene : MonoBehaviour
         int state = CommonUtils.GetVal<int>(turn, ProtocolConstants.BattleMsg.TURNS_DAMAGE_STATE);
         hps[def.id] = Mathf.Max(0, hps[def.id] - damage);
         hpLabels[def.id].text = hps[def.id].ToString();
+        // an effect on the target that lasts some hits has one hit less to last
+        foreach (particleLifeMgr life in def.tf.GetComponentsInChildren<particleLifeMgr>())
+        {
+            life.UpdateEffectCount();
+        }
         ShowState(def, StateOf(state));
         if (StateOf(state) == DamageStateType.Hit)
         {
@@ -219,6 +261,8 @@ public class PvpScene : MonoBehaviour
         life.liftSeconds = duration / ClientBattleManager.i.RecdDisplaySpeed;
         life.lifBouts = bout;
         life.effectCount = effectCount;
+        life.hitCall = OnEffectEnd;
+        life.param = parient;
         curParticleNumber++;
         return go;
     }
@@ -265,12 +309,9 @@ public class PvpScene : MonoBehaviour
     /// <summary>The battle is over: the fighters and the field go.</summary>
     public void Gc()
     {
-        foreach (BaseDogScript m in models)
+        foreach (KeyValuePair<Transform, DogSkin> m in models)
         {
-            if (m != null)
-            {
-                DogMgr.i.GcDog(m);
-            }
+            DogMgr.i.GcButyDog(m.Key, m.Value);
         }
         models.Clear();
         fighters.Clear();

@@ -127,6 +127,7 @@ public class StorageUI : MonoBehaviour {
 		}
 		for (int n = dogs.Count; n < rows.Count; n++) {
 			rows[n].gameData = null;
+			rows[n].name = "row" + n;
 			NGUITools.SetActive(rows[n].gameObject, false);
 		}
 	}
@@ -147,9 +148,9 @@ public class StorageUI : MonoBehaviour {
 		row.photoMat = new Material(Shader.Find("Unlit/Transparent Colored"));
 		row.chooseBg = Child(go.transform, "chooseBg");
 		row.upOrDown = RowButton(go, "upOrDown");
-		row.txtUpDown = row.upOrDown.GetComponentInChildren<TextMesh>();
+		row.txtUpDown = row.upOrDown.Find("text").GetComponent<TextMesh>();
 		row.storeDog = RowButton(go, "storeDog");
-		row.txtStoreDog = row.storeDog.GetComponentInChildren<TextMesh>();
+		row.txtStoreDog = row.storeDog.Find("text").GetComponent<TextMesh>();
 		go.SetActive(true);
 		UIEventListener.Get(go).onClick = OnClickRow;
 		return row;

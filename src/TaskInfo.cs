@@ -39,9 +39,12 @@ public class TaskInfo : MonoBehaviour {
 		if (i == this) i = null;
 	}
 
+	/// <summary>Closes the detail panel (back, or the task handed in): the task list shows again.</summary>
 	public void HideTask() {
 		m_taskProp = null;
 		NGUITools.SetActive(m_panel, false);
+		TaskUI.m_bIsShowTaskDetail = false;
+		if (TaskUI.i != null) NGUITools.SetActive(TaskUI.i.m_listView, true);
 	}
 
 	public void SetTaskPropData(TaskProp prop) {
@@ -58,8 +61,6 @@ public class TaskInfo : MonoBehaviour {
 
 	void OnClickBack(GameObject go) {
 		HideTask();
-		TaskUI.m_bIsShowTaskDetail = false;
-		if (TaskUI.i != null) NGUITools.SetActive(TaskUI.i.m_listView, true);
 	}
 
 	void OnClickCommit(GameObject go) {

@@ -15,6 +15,10 @@ public static class TaskManager {
 
 	static SortedList<string, TaskData> tasks = new SortedList<string, TaskData>();
 
+	const string TASK_XML = "xml/task";
+	// the task table (read on first use): each task's name, description and reward, by id
+	static Dictionary<string, TaskProp> table;
+
 	#region data
 
 	/// <summary>The tasks came ("at"/"1", "td": a list or a table of task records).</summary>
@@ -78,7 +82,37 @@ public static class TaskManager {
 		prop.TargetVal = data.target;
 		prop.CurVal = data.val;
 		prop.IsComplete = data.isComplete;
+		TaskProp std;
+		if (Table.TryGetValue(data.id, out std)) {
+			prop.Name = std.Name;
+			prop.Des = std.Des;
+			prop.AwardGold = std.AwardGold;
+			prop.AwardExp = std.AwardExp;
+		}
 		return prop;
+	}
+
+	// rows: <task id="20001" name="..." des="..." gold="100" exp="20"/>
+	static Dictionary<string, TaskProp> Table {
+		get {
+			if (table == null) {
+				table = new Dictionary<string, TaskProp>();
+				System.Xml.XmlNode root = XMLFactory.ParseXML(Store.i.GetRes<string>(TASK_XML));
+				if (root != null) {
+					foreach (System.Xml.XmlNode row in root.ChildNodes) {
+						if (row.Attributes == null || row.Attributes["id"] == null) continue;
+						TaskProp std = new TaskProp();
+						std.Id = row.Attributes["id"].Value;
+						if (row.Attributes["name"] != null) std.Name = row.Attributes["name"].Value;
+						if (row.Attributes["des"] != null) std.Des = row.Attributes["des"].Value;
+						if (row.Attributes["gold"] != null) std.AwardGold = CommonUtils.ParseInt(row.Attributes["gold"].Value);
+						if (row.Attributes["exp"] != null) std.AwardExp = CommonUtils.ParseInt(row.Attributes["exp"].Value);
+						table[std.Id] = std;
+					}
+				}
+			}
+			return table;
+		}
 	}
 
 	#endregion

@@ -28,7 +28,7 @@ public class TimelimitActivityMgr
 	private const string MSG = ProtocolConstants.TimelimitActivityMsg.MSG_VAL;
 	private const string CFG_PATH = "xml/cfg_timelimit_activity";
 	/// <summary>The one-time gift pair shown when the server names none: its left gift.</summary>
-	private const string DEFAULT_BUY_ITEM_LEFT_ID = "20e10001";
+	private const string DEFAULT_BUY_ITEM_LEFT_ID = "6010a001";
 	/// <summary>The candy the events hand out.</summary>
 	private const string CANDY_ITEM_ID = "20910002";
 

@@ -14,18 +14,21 @@ public class TreeMgr {
 		}
 	}
 
-	public TreeData m_myTreeData;
-	public TreeData m_friendTreeData;
+	/// <summary>The player's tree, as the user data keeps it (UserDataAction.ParseTreeData fills it from the login data on).</summary>
+	public TreeData m_myTreeData {
+		get { return DataFactory.MyUserData != null ? DataFactory.MyUserData.treeData : null; }
+	}
+
+	/// <summary>The visited player's tree, null when nobody is visited.</summary>
+	public TreeData m_friendTreeData {
+		get { return DataFactory.OUserData != null ? DataFactory.OUserData.treeData : null; }
+	}
 
 	/// <summary>
-	/// Takes the tree data the user data now holds (UserDataAction.ParseTreeData fills it) and shows
-	/// it on the tree panel when that is open.
+	/// The user data now holds new tree data (UserDataAction.ParseTreeData): the tree panel shows it
+	/// when that is open.
 	/// </summary>
 	public void SetOwnerTreeData() {
-		if (DataFactory.MyUserData != null)
-			m_myTreeData = DataFactory.MyUserData.treeData;
-		UserData other = DataFactory.OUserData;
-		m_friendTreeData = other != null ? other.treeData : null;
 		RefreshPanel();
 	}
 

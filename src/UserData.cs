@@ -48,8 +48,11 @@ public class UserData {
 	public bool lvlUp;
 
 	// ---- money ----
-	public int gameMoney;
-	public int rmbMoney;
+	// what a reply sets shows on the player's user bar at once
+	private int _gameMoney;
+	private int _rmbMoney;
+	public int gameMoney { get { return _gameMoney; } set { _gameMoney = value; FreshMoney(); } }
+	public int rmbMoney { get { return _rmbMoney; } set { _rmbMoney = value; FreshMoney(); } }
 	/// <summary>Bones bound to the player (spent first, not tradable).</summary>
 	public int bindRMB;
 
@@ -169,8 +172,8 @@ public class UserData {
 
 	/// <summary>Takes money; isFresh false leaves the user bar as it is.</summary>
 	public void SubGameMoney(int val, bool isFresh = true) {
-		gameMoney -= val;
-		if (gameMoney < 0) gameMoney = 0;
+		_gameMoney -= val;
+		if (_gameMoney < 0) _gameMoney = 0;
 		if (isFresh) FreshMoney();
 	}
 

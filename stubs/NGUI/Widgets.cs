@@ -104,6 +104,18 @@ public partial class UICamera : MonoBehaviour
         currentTouch = null;
         return true;
     }
+
+    /// <summary>Delivers a drag on go as NGUI does: OnPress(true), OnDrag(delta), OnPress(false), no click.</summary>
+    public static bool Drag(GameObject go, Vector2 delta)
+    {
+        if (go == null || !go.activeInHierarchy) return false;
+        currentTouch = new MouseOrTouch { current = go, pressed = go, delta = delta };
+        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        currentTouch = null;
+        return true;
+    }
 }
 
 public partial class UIButtonColor : MonoBehaviour

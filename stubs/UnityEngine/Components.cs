@@ -20,7 +20,8 @@ namespace UnityEngine
         public Material material
         {
             get { if (mat == null) { mat = new Material(Shader.Find("Diffuse")); mats = new[] { mat }; } return mat; }
-            set { mat = value; mats = new[] { value }; }
+            // as in the engine, only the first of the materials is replaced
+            set { mat = value; if (mats == null || mats.Length == 0) mats = new[] { value }; else mats[0] = value; }
         }
         public Material[] materials
         {
@@ -219,7 +220,8 @@ namespace UnityEngine
             return new Rect(p.x * Screen.width - s.x * Screen.width / 2, p.y * Screen.height - s.y * Screen.height / 2, s.x * Screen.width, s.y * Screen.height);
         }
         public Rect GetScreenRect(Camera c) { return GetScreenRect(); }
-        public bool HitTest(Vector3 screenPosition) { return gameObject.activeInHierarchy && enabled && GetScreenRect().Contains(screenPosition); }
+        // where the element's rectangle is, shown or not; GUILayer.HitTest takes the shown ones
+        public bool HitTest(Vector3 screenPosition) { return GetScreenRect().Contains(screenPosition); }
         public bool HitTest(Vector3 screenPosition, Camera c) { return HitTest(screenPosition); }
     }
 

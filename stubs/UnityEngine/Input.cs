@@ -111,7 +111,9 @@ namespace UnityEngine
                 bool meant = fromPress && c.transform.IsChildOf(Input.pointed.transform);
                 if (meant) d = 0;
                 else if (!Intersect(ray, c.bounds, out d) || d > dist) continue;
-                hits.Add(new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d), normal = -ray.direction });
+                // the object pressed is met at its middle
+                Vector3 point = meant ? c.bounds.center : ray.GetPoint(d);
+                hits.Add(new RaycastHit { collider = c, distance = d, point = point, normal = -ray.direction });
                 if (meant) meantHits.Add(c);
             }
             // the object pressed comes before anything else at its distance

@@ -44,6 +44,8 @@ namespace UnityEngine
                 {
                     if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) continue;
                     if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                    // a field hidden from the editor has nothing set in the scene
+                    if (f.IsDefined(typeof(HideInInspector), false)) continue;
                     if (f.GetValue(c) != null) continue;
                     object v = Blank(f.FieldType, f.Name, c.transform);
                     if (v != null) f.SetValue(c, v);

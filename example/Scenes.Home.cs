@@ -1,0 +1,108 @@
+using UnityEngine;
+
+/// <summary>
+/// Area 2 (home): what the home's prefab files hold beyond blank content: the hourglass over a
+/// coin furniture (it takes touches), the breeding icon over an expecting pet, the firework
+/// manager with its particle effects (each with its sound timing), the treasure chest model (its
+/// opening animation, its box mesh), the toy rocket (a touch starts its flight, as its prefab's
+/// button message wires it); the parts of the toolbars' scene that belong to the home: the
+/// picture viewer, the pets' alert icons, the memory overlay; and the draggable info text of the
+/// event screen.
+/// </summary>
+public static partial class GameStart
+{
+    private static void RegisterScenes_Home()
+    {
+        AddToSceneHome("Ui", HomeUiParts);
+        // the event screen's info text is dragged to scroll it, and its scroll bar follows
+        AddToSceneHome("CommonActivityUI", () =>
+        {
+            Transform text = Find("CommonActivityUI/CommonActivityUI/InfoPage/textContent").transform;
+            text.GetComponent<BoxCollider>();
+            text.gameObject.AddComponent<DraggableText>();
+        });
+        Resources.RegisterPrefab("other/shalou", go =>
+        {
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<Shalou>();
+        });
+        Resources.RegisterPrefab("ItemRes/firework/simple1", go => FireWorkEffect(go, 0.5f, 1f, 2f));
+        Resources.RegisterPrefab("ItemRes/firework/normal1", go => FireWorkEffect(go, 0.5f, 1.5f, 3f));
+        Resources.RegisterPrefab("ItemRes/firework/FireWorkMgr", go =>
+        {
+            FireWorkMgr mgr = go.AddComponent<FireWorkMgr>();
+            mgr.simpleParticles = new[] { Resources.Load<GameObject>("ItemRes/firework/simple1") };
+            mgr.normalParticles = new[] { Resources.Load<GameObject>("ItemRes/firework/normal1") };
+        });
+        // the treasure chest (item 50300001): closed until touched, then its lid opens
+        Resources.RegisterPrefab("ItemRes/prop/50300001", go =>
+        {
+            go.AddComponent<Rigidbody>();
+            go.AddComponent<MeshCollider>();
+            Animation anim = go.AddComponent<Animation>();
+            AnimationClip open = new AnimationClip();
+            open.name = "Take 001";
+            open.length = 1f;
+            anim.AddClip(open, "Take 001");
+            go.transform.Find("xiang").GetComponent<MeshFilter>();
+            go.AddComponent<Chest>();
+        });
+        // the breeding icon over an expecting pet: its picture, and it takes touches
+        Resources.RegisterPrefab("other/babyIcon", go =>
+        {
+            go.AddComponent<MeshRenderer>().material.mainTexture = Blank("baby");
+            go.AddComponent<BoxCollider>().size = new Vector3(12, 12, 1);
+            go.AddComponent<BabyIcon>();
+        });
+        // the toy rocket (item 20600001): its button message starts the flight
+        Resources.RegisterPrefab("ItemRes/toy/20600001", go =>
+        {
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<Rocket>();
+            UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
+            msg.target = go;
+            msg.functionName = "run";
+        });
+    }
+
+    // The toolbars' scene also holds the picture viewer of the room's picture frames, the alert
+    // icons over the pets (TepmUI) and the memory overlay: three texts and the handle it is
+    // dragged by.
+    private static void HomeUiParts()
+    {
+        Transform ui = Find("Ui").transform;
+        Obj(ui, "PicViewUi", typeof(PicViewUi), true, null);
+        Obj(ui, "TepmUI", typeof(TepmUI), true, null);
+        Obj(ui, "MemoryInfo", typeof(MemoryInfoUI), true, c =>
+        {
+            MemoryInfoUI mem = (MemoryInfoUI)c;
+            // the overlay's own camera looks at it far above the scene
+            mem.transform.localPosition = new Vector3(0, 10000, 0);
+            mem.leftLable.transform.localPosition = new Vector3(0, 0, 0);
+            mem.totalLable.transform.localPosition = new Vector3(0, -20, 0);
+            mem.percentLable.transform.localPosition = new Vector3(0, -40, 0);
+            GameObject handle = mem.transform.Find("handle").gameObject;
+            handle.AddComponent<BoxCollider>().size = new Vector3(120, 60, 1);
+            handle.AddComponent<MemoryUiCtrl>();
+        });
+    }
+
+    // What a scene of the table holds, and more: the scene's builder as registered so far, then more.
+    private static void AddToSceneHome(string name, System.Action more)
+    {
+        System.Action build = Application.SceneBuilder(name);
+        Application.RegisterScene(name, () => { if (build != null) build(); else new GameObject(name); more(); });
+    }
+
+    // A firework effect: its particles and the sound that follows them (delay, rise, pause).
+    private static void FireWorkEffect(GameObject go, float delay, float upTime, float interval)
+    {
+        go.AddComponent<ParticleSystem>();
+        FireWorkSound sound = go.AddComponent<FireWorkSound>();
+        sound.delay = delay;
+        sound.upTime = upTime;
+        sound.interval = interval;
+        sound.audioUp = Resources.Load<AudioClip>("Sound/firework_up");
+        sound.audioExplore = Resources.Load<AudioClip>("Sound/firework_explore");
+    }
+}

@@ -1,0 +1,97 @@
+using UnityEngine;
+
+/// <summary>
+/// Area 3 (shop): the cat shop's scene as its scene file holds it: the type tabs and the twenty
+/// goods cells (each a prefab with its parts), the item detail panel, and the buttons wired to the
+/// shop's handlers.
+/// </summary>
+public static partial class GameStart
+{
+    private static void RegisterScenes_Shop()
+    {
+        Application.RegisterScene("CatShopUI", BuildCatShop);
+    }
+
+    // The shop: tabs by category (row lengths: the category's sub tabs and the "all" tab before
+    // them), the goods list with its grid and draggable camera, the detail panel, the buttons.
+    private static void BuildCatShop()
+    {
+        GameObject root = new GameObject("CatShopUI");
+        Obj(root.transform, "CatShopUI", typeof(CatShopUI), true, c =>
+        {
+            CatShopUI shop = (CatShopUI)c;
+            shop.picFoodsType = Blanks("picFoodsType", 10);
+            shop.picClothesType = Blanks("picClothesType", 9);
+            shop.picPaintType = Blanks("picPaintType", 15);
+            shop.picHouseType = Blanks("picHouseType", 9);
+            shop.picBoneType = Blanks("picBoneType", 3);
+            shop.ttOffs = Blanks("ttOffs", 5);
+            GameObject target = shop.gameObject;
+            shop.goodsGrid = shop.t_goodsLVParent.GetComponent<UIGrid>();
+            shop.typeGrid = shop.t_typesLVParent.GetComponent<UIGrid>();
+            shop.moveCamera.GetComponent<Camera>();
+            shop.moveCamera.rootForBounds = shop.t_goodsLVParent;
+            shop.cursorCamera.GetComponent<Camera>();
+
+            for (int n = 0; n < 15; n++)
+            {
+                Obj(shop.t_typesLVParent, "type" + n, typeof(TypeItemAttr), true, t => ShopWire(t.gameObject, target, "ClickGoodsType"));
+            }
+            for (int n = 0; n < CatShopUI.ITEM_NUM; n++)
+            {
+                Obj(shop.t_goodsLVParent, "goods" + n, typeof(GoodsItemAttr), true, g => ShopGoodsCell((GoodsItemAttr)g, shop));
+            }
+            shop.detail = (ItemDetailUI)Obj(shop.transform, "detail", typeof(ItemDetailUI), false, d => ShopDetailPanel((ItemDetailUI)d));
+
+            ShopWire(shop.tfBag.gameObject, target, "ClickBag");
+            ShopWire(shop.tfShop.gameObject, target, "ClickShop");
+            ShopWire(shop.tfBtnBack.gameObject, target, "OnClickBack");
+            ShopWire(shop.tfBtnReset.gameObject, target, "OnClickReset");
+            ShopWire(shop.tfBtnChg.gameObject, target, "OnClickChg");
+            ShopWire(shop.tfBtnGoto.gameObject, target, "OnClickGoto");
+            ShopWire(shop.ttMyCard.gameObject, target, "OnClickMyCard");
+            ShopWire(shop.ttFreeBone.gameObject, target, "OnClickFreeBone");
+            ShopWire(shop.transform.Find("btnClose").gameObject, target, "OnClickClose");
+        });
+    }
+
+    // A goods cell: the item part (icon, price, lock, used mark, VIP badge, count, progress bar,
+    // bag mark, sale button) and the page part (previous / next) over a background.
+    private static void ShopGoodsCell(GoodsItemAttr cell, CatShopUI shop)
+    {
+        Transform item = cell.t_itemParent;
+        ShopMove(item, cell.goodsTexture, cell.tfMoney, cell.tfLock, cell.tfUsed, cell.uiVIP, cell.itemNum, cell.bag, cell.btnBack);
+        ShopMove(cell.tfMoney, cell.spriteTag, cell.txt_money);
+        ShopMove(cell.t_pageParent, cell.txt_page);
+        cell.yxProgress = (YxProgress)Obj(item, "yxProgress", typeof(YxProgress), true, null);
+        UnityEngine.Object.DestroyImmediate(cell.draggableCamera.gameObject);
+        cell.draggableCamera = shop.moveCamera;
+        ShopWire(cell.btnBack.gameObject, cell.gameObject, "OnClickItemBack");
+        ShopWire(cell.gameObject, shop.gameObject, "ClickGoodsItem");
+    }
+
+    // The detail panel: picture, price, name, description, the condition line, and its buy,
+    // close and get-bones buttons, each sending ClickFunc to the panel.
+    private static void ShopDetailPanel(ItemDetailUI d)
+    {
+        ShopMove(d.detailMoney, d.detailMoneyTag, d.detailMoneyTxt);
+        ShopMove(d.btnBuy, d.detailBuyTxt);
+        ShopMove(d.btnGetBone, d.detailGetBoneTxt);
+        foreach (Transform b in new[] { d.btnBuy, d.btnClose, d.btnGetBone }) ShopWire(b.gameObject, d.gameObject, "ClickFunc");
+    }
+
+    // Parts of a prefab sit under their own parent, not straight under the script.
+    private static void ShopMove(Transform parent, params Component[] parts)
+    {
+        foreach (Component p in parts) p.transform.SetParent(parent, false);
+    }
+
+    // A button as NGUI scenes wire it: a collider and a message to the handler's object.
+    private static void ShopWire(GameObject button, GameObject target, string function)
+    {
+        button.GetComponent<BoxCollider>();
+        UIButtonMessage msg = button.AddComponent<UIButtonMessage>();
+        msg.target = target;
+        msg.functionName = function;
+    }
+}

@@ -1,0 +1,223 @@
+using System;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+/// <summary>
+/// Area 8 (games): the ball game, the frisbee and big-stomach mini-games, the battle bag and a
+/// battle, each run from the start.
+/// </summary>
+public class GamesTests
+{
+    // the login reply with the player's bag ("bd") replaced, and further replies beside it
+    private static string Bag(string bd, string more = null)
+    {
+        JObject ud = (JObject)GameRun.Replies()["ud"];
+        ud["bd"] = JArray.Parse(bd);
+        JObject o = more != null ? JObject.Parse(more) : new JObject();
+        o["ud"] = ud;
+        return o.ToString();
+    }
+
+    // the dumps printed after each "dump PATH", in order
+    private static string[] Dumps(GameRun run, string path)
+    {
+        string cmd = "> dump " + path + "\n";
+        System.Collections.Generic.List<string> dumps = new System.Collections.Generic.List<string>();
+        for (int at = run.Output.IndexOf(cmd, StringComparison.Ordinal); at >= 0; at = run.Output.IndexOf(cmd, at + 1, StringComparison.Ordinal))
+        {
+            int start = at + cmd.Length;
+            int end = run.Output.IndexOf("\n> ", start, StringComparison.Ordinal);
+            dumps.Add(end < 0 ? run.Output.Substring(start) : run.Output.Substring(start, end - start));
+        }
+        return dumps.ToArray();
+    }
+
+    private static string LastDump(GameRun run, string path)
+    {
+        string[] dumps = Dumps(run, path);
+        return dumps.Length > 0 ? dumps[dumps.Length - 1] : "";
+    }
+
+    // ---- job 1: the ball game ----
+
+    private const string BallBag = "[{\"i\":\"20100001\",\"idx\":\"1\",\"n\":5,\"p\":\"0_0_1\"}]";
+    private const string Ball = "Global/itemTier/20100001_1";
+    // the guide's ball task: two hits in a round
+    private const string BallGuide = "{\"at/1\": {\"td\": [{\"i\":\"10007\",\"tt\":6,\"t\":2,\"v\":0,\"c\":0,\"r\":0}]}}";
+
+    [Fact]
+    public void ABallRoundStartedByADoubleTapCountsItsHitsToTheGuideTask()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + "wait 30\ndump Global/GuideUI\n" +
+            // a throw: the pet runs for the ball; then a double tap starts the round
+            "click " + Ball + "\nwait 15\nclick " + Ball + "\nclick " + Ball + "\nwait 2\ndump Global/GuideUI\ndump Global/NoticeUi\n" +
+            // two hits: the first comes back off the pet's head, the second ends on the floor
+            "wait 13\nclick " + Ball + "\nwait 20\nclick " + Ball + "\nwait 10",
+            Bag(BallBag, BallGuide));
+        Assert.Contains("des \"" + LocalLang.TaskConst.TASK_BALL_CLICK_DOUBLE + "\"", run.DumpAfter("Global/GuideUI"));
+        Assert.Contains("des (off)", LastDump(run, "Global/GuideUI"));
+        Assert.Contains("\"" + LocalLang.TaskConst.TASK_BALL_TEACH + "\"", run.DumpAfter("Global/NoticeUi"));
+        JObject task = run.Sent("at/2").Single(r => (string)r["i"] == "10007");
+        Assert.Equal(2, (int)task["v"]);
+        // the pet's joy grows by two a hit; the first hit does not use the ball up
+        JObject pet = run.Sent("d/2").Single();
+        Assert.Equal("20100001", (string)pet["use_item"]);
+        Assert.Equal(1, (int)pet["num"]);
+        Assert.Equal(74, (int)pet["j"]);
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    // ---- job 2: the frisbee and big-stomach games ----
+
+    private const string GamesBag = "[{\"i\":\"0x41210001\",\"idx\":\"1\",\"n\":1,\"p\":\"1_1_1\"},{\"i\":\"0x41210002\",\"idx\":\"2\",\"n\":1,\"p\":\"3_1_1\"}]";
+
+    [Fact]
+    public void AFrisbeeRoundAsksTheStakeAndTheCatchWinsItsBones()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + "click Global/paintTier/0x41210001_1\nwait 5\ndump Global/FresbeeGame\n" +
+            "click Global/FresbeeGame/btnThrow\nwait 80\ndump Global/FresbeeGame/result\nclick Global/FixUi/yardTt\nwait 10\ndump Global/UserUi",
+            Bag(GamesBag));
+        JObject stake = run.Sent("game/1").Single();
+        Assert.Equal("3", (string)stake["game_type"]);
+        Assert.Equal("0x41210001", (string)stake["i"]);
+        Assert.Contains("bone \"" + LocalLang.CommConst.STR_BONE + " 5\"", run.DumpAfter("Global/FresbeeGame"));
+        Assert.Equal("3", (string)run.Sent("game/2").Single()["game_type"]);
+        Assert.Contains("\"" + LocalLang.CommConst.STR_BONE + " +5\"", run.DumpAfter("Global/FresbeeGame/result"));
+        // back in the yard the toolbar shows the money the reply gave
+        Assert.Contains("\"55\"", run.DumpAfter("Global/UserUi"));
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
+    public void ABigStomachRoundSendsTheFeedsWhenTheTimeIsUp()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + "click Global/paintTier/0x41210002_2\nwait 5\nclick Global/BigStomachGame/btnStart\n" +
+            "click Global/BigStomachGame/btnFeed\nclick Global/BigStomachGame/btnFeed\nclick Global/BigStomachGame/btnFeed\n" +
+            "dump Global/BigStomachGame/click\nwait 300\ndump Global/BigStomachGame",
+            Bag(GamesBag, "{\"game/2\": {\"result\": \"8\", \"bc_10\": 5}}"));
+        Assert.Equal("4", (string)run.Sent("game/1").Single()["game_type"]);
+        Assert.Contains("\"3\"", run.DumpAfter("Global/BigStomachGame/click"));
+        JObject result = run.Sent("game/2").Single();
+        Assert.Equal(3, (int)result[ProtocolConstants.GameAttr.CLICK_COUNT]);
+        // a lost round wins nothing, and a new one may start
+        string after = run.DumpAfter("Global/BigStomachGame");
+        Assert.Contains("result \"" + LocalLang.CommConst.STR_BONE + " +0\"", after);
+        Assert.Contains("btnFeed (off)", after);
+        Assert.DoesNotContain("btnStart (off)", after);
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
+    public void AFrisbeeRoundCannotBeLeftUntilThePetIsBack()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + "click Global/paintTier/0x41210001_1\nwait 5\nclick Global/FresbeeGame/btnThrow\n" +
+            "click Global/FixUi/yardTt\nwait 3\ndump Global/FresbeeGame/result\nwait 80\nclick Global/FixUi/yardTt\nwait 5\ndump Global/FresbeeGame",
+            Bag(GamesBag));
+        Assert.Contains("result \"\"", run.DumpAfter("Global/FresbeeGame/result"));
+        Assert.Contains("? no object at Global/FresbeeGame", LastDump(run, "Global/FresbeeGame"));
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    // ---- job 3: the battle bag ----
+
+    private const string BattleBag = "[{\"i\":\"10c10001\",\"idx\":\"1\",\"n\":1},{\"i\":\"10c20001\",\"idx\":\"2\",\"n\":1},{\"i\":\"50f00001\",\"idx\":\"3\",\"n\":2}]";
+    private const string OpenBag = "click Global/100001_1\nclick Global/InfoUi/btnBattleBag\nwait 10\n";
+    private const string Bb = "Global/BattleBag/BattleBagUI/";
+
+    [Fact]
+    public void TheBattleBagOfAPetEquipsGearAndSkillsChecksAndUsesItems()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + OpenBag + "dump " + Bb + "list\n" +
+            "click " + Bb + "list/equip_0/btns/btnEquip\nwait 3\ndump " + Bb + "worn\n" +
+            "click " + Bb + "list/equip_0/btns/btnCheck\ndump Global/CheckUI/txtName\n" +
+            "click " + Bb + "tabSkill\nclick " + Bb + "list/skill_5/btns/btnEquip\nwait 3\n" +
+            "click " + Bb + "slots/slot_LeftTop\nclick " + Bb + "slots/slot_LeftTop/btns/btnDown\nwait 3\ndump " + Bb + "slots\n" +
+            "click " + Bb + "tabItem\nclick " + Bb + "list/item_2/btns/btnUse\nwait 3\nclick " + Bb + "tabSkill\ndump " + Bb + "list",
+            Bag(BattleBag));
+        JObject data = run.Sent("battlemsg/1").Single();
+        Assert.Equal("100001", (string)data["t_user_id"]);
+        Assert.Equal(1, (int)data["dog_id"]);
+        string list = run.DumpAfter(Bb + "list");
+        Assert.Contains("\"Wooden sword\"", list);
+        Assert.Contains("\"Iron helmet\"", list);
+        JObject equip = run.Sent("battlemsg/10").Single();
+        Assert.Equal("10c10001", (string)equip[ProtocolConstants.BattleMsg.USE_ITEM_ID]);
+        Assert.Equal("1", (string)equip[ProtocolConstants.BattleMsg.ITEM_BAG_INDEX]);
+        Assert.Contains("worn_Weapon", run.DumpAfter(Bb + "worn"));
+        Assert.Contains("\"Wooden sword\"", run.DumpAfter("Global/CheckUI/txtName"));
+        // skill 5 goes into the first open empty slot; the skill of the left top slot is taken off
+        JObject[] skills = run.Sent("battlemsg/12").ToArray();
+        Assert.Equal(2, skills.Length);
+        Assert.Equal(5, (int)skills[0][ProtocolConstants.BattleMsg.EQUIPMENT_SKILL_ID]);
+        Assert.Equal((int)SkillField.LeftMid, (int)skills[0][ProtocolConstants.BattleMsg.EQUIPMENT_SKILL_FIELD]);
+        Assert.Equal(0, (int)skills[1][ProtocolConstants.BattleMsg.EQUIPMENT_SKILL_ID]);
+        Assert.Equal((int)SkillField.LeftTop, (int)skills[1][ProtocolConstants.BattleMsg.EQUIPMENT_SKILL_FIELD]);
+        string slots = run.DumpAfter(Bb + "slots");
+        Assert.Contains("slot_LeftTop\n    text \"\"", slots);
+        Assert.Contains("slot_LeftMid\n    text \"5\"", slots);
+        // the battle stone read: the skill the reply names is learned
+        Assert.Equal("50f00001", (string)run.Sent("battlemsg/19").Single()[ProtocolConstants.BattleMsg.USE_ITEM_ID]);
+        Assert.Contains("skill_7", LastDump(run, Bb + "list"));
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
+    public void GearTheServerRefusesIsTakenOffAgain()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + OpenBag + "click " + Bb + "list/equip_0/btns/btnEquip\nwait 3\ndump " + Bb + "worn",
+            Bag(BattleBag, "{\"battlemsg/10\": {\"rm\": \"1\"}}"));
+        Assert.Single(run.Sent("battlemsg/10"));
+        Assert.Equal("worn", run.DumpAfter(Bb + "worn").Trim());
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
+    public void TheToolbarsMakeWayWhileTheBattleBagIsOpen()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + OpenBag + "dump Global/UserUi\nclick Global/BattleBag/btnClose\nwait 3\ndump Global/BattleBag\ndump Global/UserUi");
+        Assert.Contains("GUIText (off) \"1000\"", run.DumpAfter("Global/UserUi"));
+        Assert.Contains("? no object at Global/BattleBag", run.DumpAfter("Global/BattleBag"));
+        Assert.Contains("GUIText \"1000\"", LastDump(run, "Global/UserUi"));
+    }
+
+    // ---- job 4: a battle ----
+
+    private const string Revolt = "click " + Bb + "tabRelation\nclick " + Bb + "list/cat_100003_2\nclick " + Bb + "list/cat_100003_2/btns/btnEquip\n";
+
+    [Fact]
+    public void ARevoltAgainstTheMasterPlaysItsTurnsAndFreesThePet()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + OpenBag + "click " + Bb + "tabRelation\ndump " + Bb + "list\n" +
+            Revolt.Substring(Revolt.IndexOf('\n') + 1) + "wait 45\ndump Global/PvpScene\nwait 35\ndump Global/PvpScene\nwait 25\ndump Global/PvpScene\n" +
+            "wait 200\ndump " + Bb + "list");
+        JObject fight = run.Sent("battlemsg/4").Single();
+        Assert.Equal("100003", (string)fight[ProtocolConstants.BattleMsg.T_USER_ID]);
+        Assert.Equal(2, (int)fight[ProtocolConstants.BattleMsg.T_DOG_ID]);
+        Assert.Equal(((int)BattleType.BT_REVOLT).ToString(), (string)fight[ProtocolConstants.BattleMsg.BATTLE_TYPE]);
+        Assert.Contains("\"Rex\"", run.DumpAfter(Bb + "list"));
+        // the first turn hits for 30; the second shows skill 3's name and effect, and hits for 80
+        string[] field = Dumps(run, "Global/PvpScene");
+        Assert.Contains("hp_100003_2 \"70\"", field[0]);
+        Assert.Contains("DamageState(Clone) [Hit]", field[0]);
+        Assert.Contains("DamageState(Clone) [3]", field[1]);
+        Assert.Contains("3(Clone)", field[1]);
+        Assert.Contains("hp_100003_2 \"0\"", field[2]);
+        Assert.Contains("[PvpScene] effect of 100001_1 ended", run.Output);
+        Assert.Contains("[PvpScene] 100001_1 won against 100003_2", run.Output);
+        // the pet no longer serves its master
+        Assert.DoesNotContain("Rex", LastDump(run, Bb + "list"));
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
+    public void ALostRevoltKeepsTheMaster()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + OpenBag + Revolt + "wait 300\ndump " + Bb + "list",
+            "{\"battlemsg/4\": {\"btdata\": {\"recdfriendgp\": \"100001_1\", \"recdenmgp\": \"100003_2\", \"recdvictorygp\": \"100003_2\", " +
+            "\"recdhp\": {\"100001_1\": 50, \"100003_2\": 100}, \"recddata\": [{\"turnattacker\": \"100003_2\", \"turndamages\": 60, \"turndmgstate\": 16, \"turnuseskills\": 0}]}}}");
+        Assert.Contains("[PvpScene] 100003_2 won against 100001_1", run.Output);
+        Assert.Contains("\"Rex\"", run.DumpAfter(Bb + "list"));
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+}
