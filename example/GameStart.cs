@@ -440,7 +440,8 @@ public static partial class GameStart
         Material m = r[0].materials[0];
         if (m.mainTexture != null) return m.mainTexture.name;
         // a material that shows no texture (a digit's, say) is named after what it shows
-        return string.IsNullOrEmpty(m.name) ? null : m.name;
+        string name = m.name.EndsWith("(Clone)") ? m.name.Substring(0, m.name.Length - "(Clone)".Length) : m.name;
+        return name.Length == 0 ? null : name;
     }
 
     private static string TextOf(GameObject go)

@@ -109,15 +109,16 @@ namespace UnityEngine
                 if (!c.enabled || (mask & (1 << c.gameObject.layer)) == 0) continue;
                 float d;
                 bool meant = fromPress && c.transform.IsChildOf(Input.pointed.transform);
-                if (meant) d = 0;
-                else if (!Intersect(ray, c.bounds, out d) || d > dist) continue;
-                // the object pressed is met at its middle
-                Vector3 point = meant ? c.bounds.center : ray.GetPoint(d);
+                bool crossed = Intersect(ray, c.bounds, out d);
+                if (!meant && (!crossed || d > dist)) continue;
+                // the object pressed is met where the ray enters it, else at its middle
+                Vector3 point = crossed ? ray.GetPoint(d) : c.bounds.center;
+                if (!crossed) d = Vector3.Distance(ray.origin, point);
                 hits.Add(new RaycastHit { collider = c, distance = d, point = point, normal = -ray.direction });
                 if (meant) meantHits.Add(c);
             }
-            // the object pressed comes before anything else at its distance
-            hits.Sort((a, b) => a.distance != b.distance ? a.distance.CompareTo(b.distance) : meantHits.Contains(b.collider).CompareTo(meantHits.Contains(a.collider)));
+            // the object pressed comes first, the rest nearest first
+            hits.Sort((a, b) => meantHits.Contains(a.collider) != meantHits.Contains(b.collider) ? meantHits.Contains(b.collider).CompareTo(meantHits.Contains(a.collider)) : a.distance.CompareTo(b.distance));
             return hits.ToArray();
         }
         private static bool Intersect(Ray r, Bounds b, out float dist)

@@ -33,7 +33,7 @@ public class HomeTests
         Assert.Equal("40800001", (string)collect["i"]);
         Assert.Equal("1", (string)collect["idx"]);
         // the run of settle type 1 gives 20 coins: two gold coins of 10
-        Assert.Equal(2, run.DumpAfter("Global/itemTier").Split('\n').Count(l => l.Trim() == "50110003"));
+        Assert.Equal(2, run.DumpAfter("Global/itemTier").Split('\n').Count(l => l.Trim().StartsWith("50110003")));
         Assert.Contains("\"1010\"", run.DumpAfter("Global/UserUi"));
         JObject told = run.Sent("c/2").Single();
         Assert.Equal(10, (int)told["v"]);
@@ -298,7 +298,7 @@ public class HomeTests
         Assert.Contains("stage \"" + LocalLang.Farm.grow_stage5 + "\"", show);
         Assert.Contains("stageNext \"" + LocalLang.Farm.grow_stage6 + "\"", show);
         // six numbers of one digit each (tens and units of hours, minutes, seconds) and two colons
-        Assert.Equal(6, show.Split('\n').Count(l => l.Trim() == "0"));
+        Assert.Equal(6, show.Split('\n').Count(l => l.Trim().StartsWith("0 [")));
         Assert.Equal(2, show.Split('\n').Count(l => l.Trim() == "colon"));
     }
 
