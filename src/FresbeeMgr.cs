@@ -8,7 +8,7 @@ using System.Collections;
 /// bones (BONE_COUNT), GAME_FAIL that it misses. A round lasts from the throw until the pet is
 /// back (ROUND_TIME); the game cannot be left meanwhile.
 /// </summary>
-public class FresbeeMgr
+public class FresbeeMgr : LittleGameMgr
 {
     private static FresbeeMgr _i;
     public static FresbeeMgr i
@@ -25,81 +25,25 @@ public class FresbeeMgr
 
     public const float ROUND_TIME = 2.0f;
 
-    public BagItem item;
-    public int boneCount;
-    public GameObject root;
-    public UILabel txtBone;
-    public UILabel txtResult;
     public GameObject btnThrow;
-    public BaseDogScript dog;
 
-    private bool isStart;
-    private bool isReady;
+    protected override string ServerType { get { return ProtocolConstants.GameAttr.GAME_TYPE_FRESBEE; } }
 
     public static void OpenUI(BagItem item)
     {
         i.Open(item);
     }
 
-    public bool IsGameStart()
-    {
-        return isStart;
-    }
-
     void Open(BagItem item)
     {
-        GC();
-        this.item = item;
-        Global.i.loc = Locale.Game;
-        Global.i.m_gameType = GameType.ENUM_CatchFresbee;
-        UserUi.i.OnLittleGame();
-        BuildUI();
-        GameData gd = DataFactory.GetData<GameData>(DogMgr.mySltName);
-        if (gd != null)
-        {
-            dog = DogMgr.i.BldDog(gd);
-            dog.transform.parent = root.transform;
-            dog.transform.localPosition = new Vector3(0, 0, 100);
-        }
-        Send(ProtocolConstants.GameAttr.MSG_GET_MONEY);
+        Open(item, GameType.ENUM_CatchFresbee, "FresbeeGame");
     }
 
-    void BuildUI()
+    protected override void BuildUI()
     {
-        root = new GameObject("FresbeeGame");
-        root.transform.parent = Global.i.transform;
-        txtBone = Label("bone", string.Empty);
         txtResult = Label("result", string.Empty);
-        btnThrow = new GameObject("btnThrow");
-        btnThrow.transform.parent = root.transform;
-        btnThrow.AddComponent<BoxCollider>();
-        UILabel t = new GameObject("text").AddComponent<UILabel>();
-        t.transform.parent = btnThrow.transform;
-        t.text = LocalLang.OK;
-        UIEventListener.Get(btnThrow).onClick = OnClickThrow;
+        btnThrow = Button("btnThrow", LocalLang.OK, OnClickThrow);
         NGUITools.SetActive(btnThrow, false);
-    }
-
-    UILabel Label(string n, string text)
-    {
-        UILabel l = new GameObject(n).AddComponent<UILabel>();
-        l.transform.parent = root.transform;
-        l.text = text;
-        return l;
-    }
-
-    void Send(string cmd)
-    {
-        JSONObject jo = new JSONObject();
-        jo.Add("m", ProtocolConstants.GameAttr.MSG_VAL);
-        jo.Add("cmd", cmd);
-        jo.Add(ProtocolConstants.GameAttr.GAME_TYPE, ProtocolConstants.GameAttr.GAME_TYPE_FRESBEE);
-        if (item != null)
-        {
-            jo.Add("i", item.sId);
-            jo.Add("idx", item.idx);
-        }
-        GameUtils.SendMsg(jo);
     }
 
     /// <summary>
@@ -138,7 +82,7 @@ public class FresbeeMgr
                 if (ok)
                 {
                     boneCount = json.GetRecd<int>(ProtocolConstants.GameAttr.BONE_COUNT);
-                    txtBone.text = LocalLang.CommConst.STR_BONE + " " + boneCount;
+                    ShowBones();
                 }
                 NGUITools.SetActive(btnThrow, ok);
                 break;
@@ -152,7 +96,7 @@ public class FresbeeMgr
                 if (json.RecdHasKey(ProtocolConstants.GameAttr.BONE_COUNT))
                 {
                     boneCount = json.GetRecd<int>(ProtocolConstants.GameAttr.BONE_COUNT);
-                    txtBone.text = LocalLang.CommConst.STR_BONE + " " + boneCount;
+                    ShowBones();
                 }
                 Global.i.StartCoroutine(EndRound(win));
                 break;
@@ -177,44 +121,5 @@ public class FresbeeMgr
             DogMgr.i.DogStand(dog.transform);
         }
         isStart = false;
-    }
-
-    // A reply may carry the player's money after the game ("md": gm, rmb).
-    void UpdMoney(JSONObject json)
-    {
-        if (!json.RecdHasKey("md"))
-        {
-            return;
-        }
-        Hashtable md = json.GetRecd<Hashtable>("md");
-        if (md.ContainsKey("gm"))
-        {
-            DataFactory.MyUserData.gameMoney = CommonUtils.GetVal<int>(md, "gm");
-        }
-        if (md.ContainsKey("rmb"))
-        {
-            DataFactory.MyUserData.rmbMoney = CommonUtils.GetVal<int>(md, "rmb");
-        }
-    }
-
-    /// <summary>
-    /// Leaves the game: its objects and pet go, nothing of the round is kept.
-    /// </summary>
-    public void GC()
-    {
-        if (dog != null)
-        {
-            DogMgr.i.GcDog(dog);
-            dog = null;
-        }
-        if (root != null)
-        {
-            Object.Destroy(root);
-            root = null;
-        }
-        item = null;
-        isStart = false;
-        isReady = false;
-        boneCount = 0;
     }
 }
