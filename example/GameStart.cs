@@ -28,37 +28,34 @@ public static partial class GameStart
     }
 
     // ---- the scene table ----
+    // Each scene is registered once: here, or in its area's file (RegisterScenes_<Area> in
+    // Scenes.<Area>.cs). A scene that holds parts of several areas (the house, the toolbars) is
+    // built here, calling each area's part.
     private static void RegisterScenes()
     {
         Application.RegisterScene("Login", () => Root("Global", typeof(Global)));
         Application.RegisterScene("Ref", () => Root("Ref", typeof(ResRef)));
         Application.RegisterScene("Ui", BuildUi);
         Application.RegisterScene("House", BuildHouse);
-        Application.RegisterScene("Park", () => Scene("Park", typeof(Park), typeof(NbInfo), typeof(ParkUi)));
-        Application.RegisterScene("BeautyPark", BuildBeautyPark);
-        Application.RegisterScene("Family", BuildFamily);
-        Application.RegisterScene("CreateFamily", BuildCreateFamily);
-        Application.RegisterScene("MarketUI", BuildMarket);
         Application.RegisterScene("NewTipUI", BuildNewTip);
-        Application.RegisterScene("BattleBag", () => Scene("BattleBag", typeof(BattleBag), typeof(BattleBagUI)));
         Application.RegisterScene("RobotUI", () => Scene("RobotUI", typeof(CareRobotMgr)));
-        Application.RegisterScene("RobotUINew", () => Scene("RobotUINew", typeof(RobotUI)));
         Application.RegisterScene("SettleUI", () => Scene("SettleUI", typeof(SettleUi)));
         Application.RegisterScene("PhbUI", () => Scene("PhbUI", typeof(CPhbUI)));
-        Application.RegisterScene("FarmCreation", () => Scene("FarmCreation", typeof(FarmCreationUI)));
         Application.RegisterScene("Package", () => Scene("Package", typeof(PackageUI)));
-        Application.RegisterScene("Activity", () => Scene("Activity", typeof(ActivityUI)));
-        foreach (Type t in new[] { typeof(OptUI), typeof(AdUi), typeof(CatShopUI), typeof(CommonActivityUI), typeof(Friend),
-            typeof(NActEgg), typeof(NActivity), typeof(NPaintUI), typeof(PaintUi), typeof(TaskUI), typeof(StorageUI),
-            typeof(RwdUI), typeof(BabyUI), typeof(SelfInfo), typeof(ScreenShot), typeof(GiftUI), typeof(NewsUI),
-            typeof(LeaveMsgUI), typeof(Sport) })
+        foreach (Type t in new[] { typeof(OptUI), typeof(AdUi), typeof(PaintUi), typeof(StorageUI), typeof(RwdUI), typeof(BabyUI),
+            typeof(SelfInfo), typeof(ScreenShot), typeof(GiftUI), typeof(NewsUI), typeof(LeaveMsgUI), typeof(Sport) })
         {
             Type script = t;
             Application.RegisterScene(script.Name, () => Scene(script.Name, script));
         }
-        // each area's own scene builders (RegisterScenes_<Area> in Scenes.<Area>.cs) come last
-        foreach (System.Reflection.MethodInfo m in typeof(GameStart).GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
-            if (m.Name.StartsWith("RegisterScenes_")) m.Invoke(null, null);
+        RegisterScenes_Activity();
+        RegisterScenes_Family();
+        RegisterScenes_Farm();
+        RegisterScenes_Games();
+        RegisterScenes_Home();
+        RegisterScenes_Shop();
+        RegisterScenes_Social();
+        RegisterScenes_Street();
     }
 
     private static GameObject Root(string name, Type script)
@@ -76,16 +73,33 @@ public static partial class GameStart
         return root;
     }
 
-    /// <summary>A child holding a script, its fields wired before it wakes, shown or hidden.</summary>
+    /// <summary>
+    /// A child holding a script: the fields the scene file wires are set first (wire), the rest is
+    /// blank content, then it is shown (and wakes) or stays hidden. Wiring that builds on the blank
+    /// content takes the child hidden (wire null), wires it, then shows it.
+    /// </summary>
     private static Component Obj(Transform parent, string name, Type script, bool active, Action<Component> wire)
     {
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent, false);
         go.SetActive(false);
-        Component c = SceneContent.Add(go, script);
+        Component c = go.AddComponent(script);
         if (wire != null) wire(c);
+        SceneContent.Fill(c);
         go.SetActive(active);
         return c;
+    }
+
+    /// <summary>Obj for a script type known here: the wiring gets it as T.</summary>
+    private static T Obj<T>(Transform parent, string name, bool active, Action<T> wire) where T : Component
+    {
+        return (T)Obj(parent, name, typeof(T), active, wire == null ? null : (Action<Component>)(c => wire((T)c)));
+    }
+
+    /// <summary>A component on the child at path (the child made when missing).</summary>
+    private static T Part<T>(Transform parent, string path) where T : Component
+    {
+        return parent.Find(path).GetComponent<T>();
     }
 
     private static Texture2D Blank(string name)
@@ -102,8 +116,33 @@ public static partial class GameStart
         return a;
     }
 
-    // A button child as the scene holds it: a label and a sprite under it.
-    private static void Button(GameObject go)
+    /// <summary>A button as NGUI scenes wire it: a collider, and a message sending function (with the button) to target.</summary>
+    private static void SendsTo(GameObject button, GameObject target, string function)
+    {
+        button.GetComponent<BoxCollider>();
+        UIButtonMessage msg = button.GetComponent<UIButtonMessage>();
+        msg.target = target;
+        msg.functionName = function;
+    }
+
+    /// <summary>The child at name (made when missing) as a button sending function to target.</summary>
+    private static Transform Button(Transform parent, string name, GameObject target, string function)
+    {
+        Transform t = parent.Find(name);
+        SendsTo(t.gameObject, target, function);
+        return t;
+    }
+
+    /// <summary>Button, and the text of the label under it.</summary>
+    private static Transform Button(Transform parent, string name, GameObject target, string function, string label, out TextMesh text)
+    {
+        Transform t = Button(parent, name, target, function);
+        text = Part<TextMesh>(t, label);
+        return t;
+    }
+
+    // A button's face as the scene holds it: a label and a sprite under it, and its collider.
+    private static void ButtonFace(GameObject go)
     {
         Transform bg = go.transform.Find("Background");
         bg.GetComponent<UISprite>();
@@ -111,14 +150,23 @@ public static partial class GameStart
         go.GetComponent<BoxCollider>();
     }
 
-    // The toolbars' scene holds the two frames of the care robot's icon.
+    // The toolbars' scene: the toolbars with the two frames of the care robot's icon; beside them
+    // the award notice (activity), the picture viewer, the pets' alert icons and the memory overlay
+    // (home); the right menu's pictures (street).
     private static void BuildUi()
     {
-        GameObject root = Scene("Ui", typeof(FixUi), typeof(RMenuUi));
+        GameObject root = new GameObject("Ui");
+        Obj(root.transform, "FixUi", typeof(FixUi), true, null);
+        RMenuUi menu = (RMenuUi)Obj(root.transform, "RMenuUi", typeof(RMenuUi), true, null);
         Obj(root.transform, "UserUi", typeof(UserUi), true, c => ((UserUi)c).picRobot = Blanks("picRobot", 2));
+        ActivityUiParts(root.transform);
+        HomeUiParts(root.transform);
+        StreetUiParts(menu);
     }
 
-    // The house's scene holds two floors' door textures, a wall with two materials, and the garden.
+    // The house's scene holds two floors' door textures, a wall with two materials, the doors and
+    // the gifts waiting at them (both take touches), and the garden; then the yard's farm parts,
+    // the paint tier and cameras (street), the rooms' sizes and solid floors (games).
     private static void BuildHouse()
     {
         GameObject root = new GameObject("House");
@@ -132,140 +180,57 @@ public static partial class GameStart
             door.GetComponent<BoxCollider>();
             SceneContent.Add(door.gameObject, typeof(RoomDoor));
         }
+        house.m_firstDoorGift.GetComponent<BoxCollider>();
+        house.m_secondDoorGift.GetComponent<BoxCollider>();
         BuildGarden(house.yard);
         root.SetActive(true);
+        FarmHouseParts(house);
+        StreetHouseParts(house);
+        GamesHouseParts(house);
     }
 
     // The yard's garden: twelve plots, each with its earth, plant, care icon and timer, and the
     // way into planting.
     private static void BuildGarden(Transform yard)
     {
-        Obj(yard, "Garden", typeof(Garden), true, c =>
+        Garden garden = (Garden)Obj(yard, "Garden", typeof(Garden), false, null);
+        garden.landCells = new Transform[12];
+        for (int n = 0; n < 12; n++)
         {
-            Garden garden = (Garden)c;
-            garden.landCells = new Transform[12];
-            for (int n = 0; n < 12; n++)
-            {
-                landCell lc = (landCell)Obj(garden.transform, "landCell" + (n + 1), typeof(landCell), false, null);
-                lc.transform.localPosition = new Vector3(n % 4 * 100, 0, n / 4 * 100);
-                lc.gameObject.AddComponent<BoxCollider>();
-                SceneContent.Add(lc.earth.gameObject, typeof(Earth));
-                SceneContent.Add(lc.flower.gameObject, typeof(Flower));
-                SceneContent.Add(lc.think.gameObject, typeof(CarePlant));
-                SceneContent.Add(lc.show.gameObject, typeof(ShowTime));
-                lc.gameObject.SetActive(true);
-                garden.landCells[n] = lc.transform;
-            }
-            SceneContent.Add(garden.enterFarm.gameObject, typeof(EnterPlant));
-        });
-    }
-
-    // The street: its unit of three houses with their numbers and ticket counts.
-    private static void BuildBeautyPark()
-    {
-        GameObject root = new GameObject("BeautyPark");
-        Obj(root.transform, "BeautyParkUi", typeof(BeautyParkUi), true, null);
-        Obj(root.transform, "BeautyParkNbInfo", typeof(BeautyParkNbInfo), true, null);
-        Obj(root.transform, "BeautyParkBoxDad", typeof(BeautyParkBoxDad), true, null);
-        Obj(root.transform, "BeautyPark", typeof(BeautyPark), true, c =>
-        {
-            BeautyPark park = (BeautyPark)c;
-            park.currUnit = (BeautyParkUnit)Obj(park.transform, "currUnit", typeof(BeautyParkUnit), true, u =>
-            {
-                BeautyParkUnit unit = (BeautyParkUnit)u;
-                unit.rooms = new BeautyParkUnitRoom[BeautyParkUnit.ROOM_CNT];
-                unit.nums = new TextMesh[BeautyParkUnit.ROOM_CNT];
-                for (int n = 0; n < BeautyParkUnit.ROOM_CNT; n++)
-                {
-                    unit.rooms[n] = (BeautyParkUnitRoom)Obj(unit.transform, "room" + n, typeof(BeautyParkUnitRoom), true, null);
-                    unit.nums[n] = unit.transform.Find("num" + n).GetComponent<TextMesh>();
-                }
-            });
-        });
-    }
-
-    // The club: the main page, and beside it its panels, hidden until the main page shows one.
-    private static void BuildFamily()
-    {
-        GameObject root = new GameObject("Family");
-        Transform r = root.transform;
-        Obj(r, "FamilyUI", typeof(FamilyUI), true, null);
-        Transform delcare = Obj(r, "FDelcareUI", typeof(FDelcareUI), false, null).transform;
-        Transform storage = Obj(r, "FStorageUI", typeof(FStorageUI), false, null).transform;
-        Transform look = Obj(r, "FMemberLookUI", typeof(FMemberLookUI), false, null).transform;
-        Transform members = Obj(r, "FMembermgrUI", typeof(FMembermgrUI), false, null).transform;
-        Transform info = Obj(r, "FInfoMgrUI", typeof(FInfoMgrUI), false, c => ((FInfoMgrUI)c).tfDelcareUI = delcare).transform;
-        Transform juanxian = Obj(r, "FJuanXianUI", typeof(FJuanXianUI), false, null).transform;
-        Transform devices = Obj(r, "FDeviceMgrUI", typeof(FDeviceMgrUI), false, null).transform;
-        Transform mgr = Obj(r, "FamilyMgrUI", typeof(FamilyMgrUI), false, null).transform;
-        Transform tree = Obj(r, "FamilyTreeUI", typeof(FamilyTreeUI), false, null).transform;
-        Obj(r, "FMainPageUI", typeof(FMainPageUI), true, c =>
-        {
-            FMainPageUI page = (FMainPageUI)c;
-            page.t_FStorageUI = storage;
-            page.t_FMemberLookUI = look;
-            page.t_FMemberMgrUI = members;
-            page.tfFInfoMgrUI = info;
-            page.t_FJuanXianUI = juanxian;
-            page.t_FDeviceMgrUI = devices;
-            page.t_FamilyMgrUI = mgr;
-            page.t_FamilyTreeUI = tree;
-        });
-    }
-
-    // The club list: its page, the create panel it opens, and the full-screen close button.
-    private static void BuildCreateFamily()
-    {
-        GameObject root = new GameObject("CreateFamily");
-        Transform r = root.transform;
-        Obj(r, "FamilyHomePageUI", typeof(FamilyHomePageUI), true, null);
-        Transform create = Obj(r, "CreateFamilyUI", typeof(CreateFamilyUI), false, null).transform;
-        BgClose bg = (BgClose)Obj(r, "BgClose", typeof(BgClose), true, null);
-        Obj(r, "HomePageUI", typeof(HomePageUI), true, c =>
-        {
-            HomePageUI page = (HomePageUI)c;
-            page.t_CreateFamilyUI = create;
-            page.bgClose = bg;
-        });
-    }
-
-    // The market: four tabs, and buttons with a label and a sprite under them.
-    private static void BuildMarket()
-    {
-        GameObject root = new GameObject("MarketUI");
-        Obj(root.transform, "MarketUI", typeof(MarketUI), true, c =>
-        {
-            MarketUI m = (MarketUI)c;
-            for (int n = 0; n < m.m_tabs.Length; n++) m.m_tabs[n] = m.transform.Find("tab" + n).gameObject;
-            foreach (GameObject b in m.m_tabs) Button(b);
-            foreach (GameObject b in new[] { m.m_btnAdd, m.m_btnAddObj, m.m_btnAddPet, m.m_gLockTip }) Button(b);
-        });
+            landCell lc = (landCell)Obj(garden.transform, "landCell" + (n + 1), typeof(landCell), false, null);
+            lc.transform.localPosition = new Vector3(n % 4 * 100, 0, n / 4 * 100);
+            lc.gameObject.AddComponent<BoxCollider>();
+            SceneContent.Add(lc.earth.gameObject, typeof(Earth));
+            SceneContent.Add(lc.flower.gameObject, typeof(Flower));
+            SceneContent.Add(lc.think.gameObject, typeof(CarePlant));
+            SceneContent.Add(lc.show.gameObject, typeof(ShowTime));
+            lc.gameObject.SetActive(true);
+            garden.landCells[n] = lc.transform;
+        }
+        SceneContent.Add(garden.enterFarm.gameObject, typeof(EnterPlant));
+        garden.gameObject.SetActive(true);
     }
 
     // The tip's OK button sends OnClickOK to the tip, as its prefab wires it.
     private static void BuildNewTip()
     {
         GameObject root = new GameObject("NewTipUI");
-        Obj(root.transform, "NewTipUI", typeof(NewTipUI), true, c =>
-        {
-            NewTipUI tip = (NewTipUI)c;
-            UIButtonMessage msg = tip.textBtnOK.GetComponent<UIButtonMessage>();
-            msg.target = tip.gameObject;
-            msg.functionName = "OnClickOK";
-            tip.textBtnOK.GetComponent<BoxCollider>();
-        });
+        NewTipUI tip = (NewTipUI)Obj(root.transform, "NewTipUI", typeof(NewTipUI), false, null);
+        SendsTo(tip.textBtnOK.gameObject, tip.gameObject, "OnClickOK");
+        tip.gameObject.SetActive(true);
     }
 
     // ---- the prefab table: prefabs that hold the game's scripts ----
     private static void RegisterPrefabs()
     {
         Resources.RegisterPrefab("other/NumberGO", go => go.AddComponent<NumberGO>());
-        // a pet model: its body and its eyes, each drawn by a skinned mesh
+        // a pet model: its body and its eyes, each drawn by a skinned mesh; the games' colliders
         foreach (string model in new[] { "DogRes/BorderCollie", "DogRes/Dog" })
             Resources.RegisterPrefab(model, go =>
             {
                 go.transform.Find("body").GetComponent<SkinnedMeshRenderer>();
                 go.transform.Find("eye").GetComponent<SkinnedMeshRenderer>();
+                GamesPetParts(go);
             });
     }
 

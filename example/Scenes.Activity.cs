@@ -5,7 +5,8 @@ using UnityEngine;
 /// The event screens' scenes and prefabs, as their scene and prefab files hold them: the event
 /// window's five tabs with their pages, rows and boats; the limited-time event's two lists and
 /// their row prefabs; the prize wheel's nine slots; the egg; the task list with its detail panel
-/// and row prefab. Buttons send their messages to the screen as the scene wires them.
+/// and row prefab; beside the toolbars, the award notice (ActivityUiParts, which BuildUi calls).
+/// Buttons send their messages to the screen as the scene wires them.
 /// </summary>
 public static partial class GameStart
 {
@@ -24,7 +25,6 @@ public static partial class GameStart
         Application.RegisterScene("NActivity", BuildNActivity);
         Application.RegisterScene("NActEgg", BuildNActEgg);
         Application.RegisterScene("TaskUI", BuildTaskUI);
-        Application.RegisterScene("Ui", BuildActivityUi);
 
         Resources.RegisterPrefab(ActRechargeRow, BuildRechargeRow);
         Resources.RegisterPrefab(ActExchangeCard, BuildExchangeCard);
@@ -46,7 +46,7 @@ public static partial class GameStart
     private static void BuildCommonActivity()
     {
         GameObject root = new GameObject("CommonActivityUI");
-        ActObj<CommonActivityUI>(root.transform, "CommonActivityUI", ui =>
+        CommonActivityUI screen = Obj<CommonActivityUI>(root.transform, "CommonActivityUI", true, ui =>
         {
             Transform t = ui.transform;
             ui.texArray = new Texture[] { Blank("4f00100b"), Blank("4f00100c"), Blank("4f00100d"), Blank("4f00100e") };
@@ -56,50 +56,49 @@ public static partial class GameStart
             for (int n = 0; n < pages.Length; n++) pages[n] = t.Find(pageNames[n]);
 
             // info
-            ui.textTopic = ActPart<TextMesh>(pages[0], "textTopic");
-            ui.textTime = ActPart<TextMesh>(pages[0], "textTime");
-            ui.textContent = ActPart<TextMesh>(pages[0], "textContent");
-            ui.sprTextAnchor = ActPart<UISprite>(pages[0], "sprTextAnchor");
-            ui.scrollBar = ActPart<UIScrollBar>(pages[0], "scrollBar");
-            ui.draggableCamera = ActPart<UICamera>(pages[0], "draggableCamera");
+            ui.textTopic = Part<TextMesh>(pages[0], "textTopic");
+            ui.textTime = Part<TextMesh>(pages[0], "textTime");
+            ui.textContent = Part<TextMesh>(pages[0], "textContent");
+            ui.sprTextAnchor = Part<UISprite>(pages[0], "sprTextAnchor");
+            ui.scrollBar = Part<UIScrollBar>(pages[0], "scrollBar");
+            ui.draggableCamera = Part<UICamera>(pages[0], "draggableCamera");
 
             // the one-time gift pair and its buy button
-            ui.textBuyTips = ActPart<TextMesh>(pages[1], "textBuyTips");
-            ui.btnTimeLimitBuy = ActButton(pages[1], "btnTimeLimitBuy", ui.gameObject, "OnBtnClick");
-            ui.textBtnBuy = ActPart<TextMesh>(ui.btnTimeLimitBuy.transform, "textBtnBuy");
+            ui.textBuyTips = Part<TextMesh>(pages[1], "textBuyTips");
+            ui.btnTimeLimitBuy = Button(pages[1], "btnTimeLimitBuy", ui.gameObject, "OnBtnClick", "textBtnBuy", out ui.textBtnBuy).gameObject;
             ui.timeLimitBuyItem01 = ActGift(pages[1], "timeLimitBuyItem01", ui.gameObject);
             ui.timeLimitBuyItem02 = ActGift(pages[1], "timeLimitBuyItem02", ui.gameObject);
-            ui.textMoney1 = ActPart<TextMesh>(ui.timeLimitBuyItem01.transform, "textMoney1");
-            ui.textMoney2 = ActPart<TextMesh>(ui.timeLimitBuyItem02.transform, "textMoney2");
+            ui.textMoney1 = Part<TextMesh>(ui.timeLimitBuyItem01.transform, "textMoney1");
+            ui.textMoney2 = Part<TextMesh>(ui.timeLimitBuyItem02.transform, "textMoney2");
 
             // recharge rows
-            ui.textRechargedBone = ActPart<TextMesh>(pages[2], "textRechargedBone");
-            ui.draggableCamera2 = ActPart<UIDraggableCamera>(pages[2], "draggableCamera2");
+            ui.textRechargedBone = Part<TextMesh>(pages[2], "textRechargedBone");
+            ui.draggableCamera2 = Part<UIDraggableCamera>(pages[2], "draggableCamera2");
             ui.rechargeItemTf = pages[2].Find("rechargeItemTf");
             ui.rechargeItemPrefab = Resources.Load<GameObject>(ActRechargeRow);
 
             // exchange cards
-            ui.textCurrentSpecial = ActPart<TextMesh>(pages[3], "textCurrentSpecial");
-            ui.exchangeDraggableCam = ActPart<UIDraggableCamera>(pages[3], "exchangeDraggableCam");
+            ui.textCurrentSpecial = Part<TextMesh>(pages[3], "textCurrentSpecial");
+            ui.exchangeDraggableCam = Part<UIDraggableCamera>(pages[3], "exchangeDraggableCam");
             ui.tfExchage = pages[3].Find("tfExchage");
             ui.exchagePrefab = Resources.Load<GameObject>(ActExchangeCard);
 
             // the boat race: four boats, a tips button
-            ui.textDragonBoatTopic = ActPart<TextMesh>(pages[4], "textDragonBoatTopic");
+            ui.textDragonBoatTopic = Part<TextMesh>(pages[4], "textDragonBoatTopic");
             ui.dragonBoatArray = new CommonActivityDragonBoatItem[4];
             for (int n = 0; n < 4; n++) ui.dragonBoatArray[n] = ActBoat(pages[4], "boat" + (n + 1));
-            ActButton(pages[4], "btnTips", ui.gameObject, "ShowDragonBoatTips");
+            Button(pages[4], "btnTips", ui.gameObject, "ShowDragonBoatTips");
 
             // the tab headers open the pages
             ui.tabArray = new CommonActivityUITab[pages.Length];
             for (int n = 0; n < pages.Length; n++)
             {
                 Transform page = pages[n];
-                ui.tabArray[n] = ActObj<CommonActivityUITab>(t, "tab" + n, tab =>
+                ui.tabArray[n] = Obj<CommonActivityUITab>(t, "tab" + n, true, tab =>
                 {
-                    tab.text = ActPart<TextMesh>(tab.transform, "text");
+                    tab.text = Part<TextMesh>(tab.transform, "text");
                     tab.tabContent = page.gameObject;
-                    ActWire(tab.gameObject, tab.gameObject, "OnTabClick");
+                    SendsTo(tab.gameObject, tab.gameObject, "OnTabClick");
                 });
             }
             ui.textFirstTab = ui.tabArray[0].text;
@@ -108,27 +107,28 @@ public static partial class GameStart
             ui.textFourthTab = ui.tabArray[3].text;
             ui.textFifthTab = ui.tabArray[4].text;
 
-            ActButton(t, "btnClose", ui.gameObject, "CloseUI");
+            Button(t, "btnClose", ui.gameObject, "CloseUI");
         });
+        HomeCommonActivityParts(screen.textContent);
     }
 
     // a gift of the pair: its select mark, a click picks it
     private static CommonActivityTimeLimitBuyItem ActGift(Transform parent, string name, GameObject ui)
     {
-        CommonActivityTimeLimitBuyItem gift = ActObj<CommonActivityTimeLimitBuyItem>(parent, name, null);
-        ActWire(gift.gameObject, ui, "OnBtnClick");
+        CommonActivityTimeLimitBuyItem gift = Obj<CommonActivityTimeLimitBuyItem>(parent, name, true, null);
+        SendsTo(gift.gameObject, ui, "OnBtnClick");
         return gift;
     }
 
     // a boat: the boat (a click bets on it), its select mark, the award button and its place
     private static CommonActivityDragonBoatItem ActBoat(Transform parent, string name)
     {
-        return ActObj<CommonActivityDragonBoatItem>(parent, name, boat =>
+        return Obj<CommonActivityDragonBoatItem>(parent, name, true, boat =>
         {
             boat.objBoat = boat.transform.Find("objBoat").gameObject;
-            ActWire(boat.objBoat, boat.gameObject, "OnClickBoat");
-            boat.objBtnAward = ActButton(boat.transform, "objBtnAward", boat.gameObject, "OnClickBtnAward");
-            boat.sprPosition = ActPart<UISprite>(boat.transform, "sprPosition");
+            SendsTo(boat.objBoat, boat.gameObject, "OnClickBoat");
+            boat.objBtnAward = Button(boat.transform, "objBtnAward", boat.gameObject, "OnClickBtnAward").gameObject;
+            boat.sprPosition = Part<UISprite>(boat.transform, "sprPosition");
         });
     }
 
@@ -139,20 +139,20 @@ public static partial class GameStart
         CommonActivityRechargeItem row = go.AddComponent<CommonActivityRechargeItem>();
         go.AddComponent<UIDragCamera>();
         Transform t = go.transform;
-        row.textCondition = ActPart<TextMesh>(t, "textCondition");
-        row.textSpecialNum = ActPart<TextMesh>(t, "textSpecialNum");
-        row.textReceived = ActPart<TextMesh>(t, "textReceived");
-        row.btnReceive = ActButton(t, "btnReceive", go, "OnClickBtn");
+        row.textCondition = Part<TextMesh>(t, "textCondition");
+        row.textSpecialNum = Part<TextMesh>(t, "textSpecialNum");
+        row.textReceived = Part<TextMesh>(t, "textReceived");
+        row.btnReceive = Button(t, "btnReceive", go, "OnClickBtn").gameObject;
         row.btnReceive.AddComponent<UIButton>();
-        row.textReceive = ActPart<TextMesh>(row.btnReceive.transform, "textReceive");
+        row.textReceive = Part<TextMesh>(row.btnReceive.transform, "textReceive");
         row.tfItemArr = new Transform[3];
         row.utItemArr = new UITexture[3];
         row.txtItemArr = new TextMesh[3];
         for (int n = 0; n < 3; n++)
         {
             row.tfItemArr[n] = t.Find("item" + n);
-            row.utItemArr[n] = ActPart<UITexture>(row.tfItemArr[n], "icon");
-            row.txtItemArr[n] = ActPart<TextMesh>(row.tfItemArr[n], "num");
+            row.utItemArr[n] = Part<UITexture>(row.tfItemArr[n], "icon");
+            row.txtItemArr[n] = Part<TextMesh>(row.tfItemArr[n], "num");
         }
     }
 
@@ -167,22 +167,22 @@ public static partial class GameStart
         card.itemNumArray = new TextMesh[2];
         for (int n = 0; n < 2; n++)
         {
-            card.itemIconArray[n] = ActPart<UITexture>(t, "item" + n + "/icon");
-            card.itemNumArray[n] = ActPart<TextMesh>(t, "item" + n + "/num");
+            card.itemIconArray[n] = Part<UITexture>(t, "item" + n + "/icon");
+            card.itemNumArray[n] = Part<TextMesh>(t, "item" + n + "/num");
         }
         card.needItemIconArray = new UITexture[4];
         card.needItemNumArray = new TextMesh[4];
         card.needItemUnvalidNumArray = new TextMesh[4];
         for (int n = 0; n < 4; n++)
         {
-            card.needItemIconArray[n] = ActPart<UITexture>(t, "need" + n + "/icon");
-            card.needItemNumArray[n] = ActPart<TextMesh>(t, "need" + n + "/num");
-            card.needItemUnvalidNumArray[n] = ActPart<TextMesh>(t, "need" + n + "/short");
+            card.needItemIconArray[n] = Part<UITexture>(t, "need" + n + "/icon");
+            card.needItemNumArray[n] = Part<TextMesh>(t, "need" + n + "/num");
+            card.needItemUnvalidNumArray[n] = Part<TextMesh>(t, "need" + n + "/short");
         }
-        card.textCanExchange = ActPart<TextMesh>(t, "textCanExchange");
-        GameObject btn = ActButton(t, "btnExchange", go, "OnClickBtn");
+        card.textCanExchange = Part<TextMesh>(t, "textCanExchange");
+        GameObject btn = Button(t, "btnExchange", go, "OnClickBtn").gameObject;
         card.button = btn.AddComponent<UIButton>();
-        card.textBtnExchange = ActPart<TextMesh>(btn.transform, "textBtnExchange");
+        card.textBtnExchange = Part<TextMesh>(btn.transform, "textBtnExchange");
     }
 
     // ---- the limited-time event ----
@@ -193,47 +193,46 @@ public static partial class GameStart
     private static void BuildActivity()
     {
         GameObject root = new GameObject("Activity");
-        ActObj<ActivityUI>(root.transform, "ActivityUI", ui =>
+        Obj<ActivityUI>(root.transform, "ActivityUI", true, ui =>
         {
             Transform t = ui.transform;
             GameObject me = ui.gameObject;
-            ui.m_btn_god = ActButton(t, "m_btn_god", me, "OnBtnClick");
-            ui.m_tab_god = ActPart<UISprite>(ui.m_btn_god.transform, "tab");
-            ui.m_lbl_god = ActPart<TextMesh>(ui.m_btn_god.transform, "text");
-            ui.m_btn_reg = ActButton(t, "m_btn_reg", me, "OnBtnClick");
-            ui.m_tab_register = ActPart<UISprite>(ui.m_btn_reg.transform, "tab");
-            ui.m_tab_reg = ActPart<TextMesh>(ui.m_btn_reg.transform, "text");
-            ui.m_btn_rch = ActButton(t, "m_btn_rch", me, "OnBtnClick");
-            ui.m_tab_recharge = ActPart<UISprite>(ui.m_btn_rch.transform, "tab");
-            ui.m_tab_rch = ActPart<TextMesh>(ui.m_btn_rch.transform, "text");
-            ui.m_btn_close = ActButton(t, "m_btn_close", me, "OnBtnClick");
-            ui.m_btn_register = ActButton(t, "m_btn_register", me, "OnBtnClick");
-            ui.m_lbl_register = ActPart<TextMesh>(ui.m_btn_register.transform, "text");
-            ui.m_btn_help = ActButton(t, "m_btn_help", me, "OnBtnClick");
+            ui.m_btn_god = Button(t, "m_btn_god", me, "OnBtnClick").gameObject;
+            ui.m_tab_god = Part<UISprite>(ui.m_btn_god.transform, "tab");
+            ui.m_lbl_god = Part<TextMesh>(ui.m_btn_god.transform, "text");
+            ui.m_btn_reg = Button(t, "m_btn_reg", me, "OnBtnClick").gameObject;
+            ui.m_tab_register = Part<UISprite>(ui.m_btn_reg.transform, "tab");
+            ui.m_tab_reg = Part<TextMesh>(ui.m_btn_reg.transform, "text");
+            ui.m_btn_rch = Button(t, "m_btn_rch", me, "OnBtnClick").gameObject;
+            ui.m_tab_recharge = Part<UISprite>(ui.m_btn_rch.transform, "tab");
+            ui.m_tab_rch = Part<TextMesh>(ui.m_btn_rch.transform, "text");
+            ui.m_btn_close = Button(t, "m_btn_close", me, "OnBtnClick").gameObject;
+            ui.m_btn_register = Button(t, "m_btn_register", me, "OnBtnClick", "text", out ui.m_lbl_register).gameObject;
+            ui.m_btn_help = Button(t, "m_btn_help", me, "OnBtnClick").gameObject;
 
             ui.m_panel_help = t.Find("m_panel_help").gameObject;
             Transform help = ui.m_panel_help.transform;
-            ui.m_btn_closehelp = ActButton(help, "m_btn_closehelp", me, "OnBtnClick");
-            ui.m_lbl_act_direction = ActPart<TextMesh>(help, "m_lbl_act_direction");
-            ui.m_lbl_act_direction1 = ActPart<TextMesh>(help, "m_lbl_act_direction1");
-            ui.m_lbl_act_direction2 = ActPart<TextMesh>(help, "m_lbl_act_direction2");
-            ui.m_lbl_time = ActPart<TextMesh>(help, "m_lbl_time");
-            ui.m_lbl_act_time = ActPart<TextMesh>(help, "m_lbl_act_time");
+            ui.m_btn_closehelp = Button(help, "m_btn_closehelp", me, "OnBtnClick").gameObject;
+            ui.m_lbl_act_direction = Part<TextMesh>(help, "m_lbl_act_direction");
+            ui.m_lbl_act_direction1 = Part<TextMesh>(help, "m_lbl_act_direction1");
+            ui.m_lbl_act_direction2 = Part<TextMesh>(help, "m_lbl_act_direction2");
+            ui.m_lbl_time = Part<TextMesh>(help, "m_lbl_time");
+            ui.m_lbl_act_time = Part<TextMesh>(help, "m_lbl_act_time");
             ui.m_panel_help.SetActive(false);
 
             ui.objGod = t.Find("objGod").gameObject;
-            ui.txt_god_tips = ActPart<TextMesh>(ui.objGod.transform, "txt_god_tips");
-            ui.txt_god_time = ActPart<TextMesh>(ui.objGod.transform, "txt_god_time");
-            ui.txt_god_content = ActPart<TextMesh>(ui.objGod.transform, "txt_god_content");
-            ui.sprTextAnchor = ActPart<UISprite>(ui.objGod.transform, "sprTextAnchor");
+            ui.txt_god_tips = Part<TextMesh>(ui.objGod.transform, "txt_god_tips");
+            ui.txt_god_time = Part<TextMesh>(ui.objGod.transform, "txt_god_time");
+            ui.txt_god_content = Part<TextMesh>(ui.objGod.transform, "txt_god_content");
+            ui.sprTextAnchor = Part<UISprite>(ui.objGod.transform, "sprTextAnchor");
             ui.objRegister = t.Find("objRegister").gameObject;
-            ui.txtRegisterDays = ActPart<TextMesh>(ui.objRegister.transform, "txtRegisterDays");
+            ui.txtRegisterDays = Part<TextMesh>(ui.objRegister.transform, "txtRegisterDays");
             ui.objRecharge = t.Find("objRecharge").gameObject;
-            ui.txtRechargeBones = ActPart<TextMesh>(ui.objRecharge.transform, "txtRechargeBones");
+            ui.txtRechargeBones = Part<TextMesh>(ui.objRecharge.transform, "txtRechargeBones");
             ui.m_top_notice = new[] { ui.objRegister, ui.objRecharge };
 
             // the two lists (1 sign-in, 2 recharge) and their rows
-            ui._draggableCam = ActPart<UIDraggableCamera>(t, "_draggableCam");
+            ui._draggableCam = Part<UIDraggableCamera>(t, "_draggableCam");
             ui.m_item_parent = new[] { t.Find("registerList"), t.Find("rechargeList") };
             ui.m_activityItemPrefab = new[] { Resources.Load<GameObject>(ActRegisterRow), Resources.Load<GameObject>(ActTopUpRow) };
         });
@@ -245,32 +244,27 @@ public static partial class GameStart
     {
         ActivityItemUI row = go.AddComponent<ActivityItemUI>();
         go.AddComponent<UIDragCamera>();
-        row.m_direction = ActPart<TextMesh>(go.transform, "lbl_direction");
-        row.m_btn_receive = BuildReceiveButton(go.transform);
-        row.m_awardParent = go.transform.Find("awards");
-        row.m_awardPrefab = Resources.Load<GameObject>(ActAwardIcon);
+        ActRowParts(go.transform, out row.m_direction, out row.m_btn_receive, out row.m_awardParent, out row.m_awardPrefab);
     }
 
     private static void BuildTopUpRow(GameObject go)
     {
         ActivityRechargeItemUI row = go.AddComponent<ActivityRechargeItemUI>();
         go.AddComponent<UIDragCamera>();
-        row.m_direction = ActPart<TextMesh>(go.transform, "lbl_direction");
-        row.m_btn_receive = BuildReceiveButton(go.transform);
-        row.m_awardParent = go.transform.Find("awards");
-        row.m_awardPrefab = Resources.Load<GameObject>(ActAwardIcon);
+        ActRowParts(go.transform, out row.m_direction, out row.m_btn_receive, out row.m_awardParent, out row.m_awardPrefab);
         row.m_awardSmallPrefab = Resources.Load<GameObject>(ActAwardSmallIcon);
     }
 
-    private static GameObject BuildReceiveButton(Transform row)
+    private static void ActRowParts(Transform row, out TextMesh direction, out GameObject receive, out Transform awards, out GameObject award)
     {
-        GameObject btn = row.Find("Btn_receive").gameObject;
-        btn.AddComponent<BoxCollider>();
-        btn.AddComponent<UIButtonMessage>().functionName = "OnReceiveAward";
-        btn.transform.Find("Background").GetComponent<UISprite>();
-        TextMesh label = ActPart<TextMesh>(btn.transform, "lbl_receive");
+        direction = Part<TextMesh>(row, "lbl_direction");
+        // the screen points the receive button's click at itself
+        receive = Button(row, "Btn_receive", null, "OnReceiveAward").gameObject;
+        receive.transform.Find("Background").GetComponent<UISprite>();
+        TextMesh label = Part<TextMesh>(receive.transform, "lbl_receive");
         label.GetComponent<MeshRenderer>().materials = new[] { new Material(Shader.Find("Diffuse")), new Material(Shader.Find("Diffuse")) };
-        return btn;
+        awards = row.Find("awards");
+        award = Resources.Load<GameObject>(ActAwardIcon);
     }
 
     // an award icon: the item's picture and its count
@@ -287,18 +281,16 @@ public static partial class GameStart
     private static void BuildNActivity()
     {
         GameObject root = new GameObject("NActivity");
-        ActObj<NActivity>(root.transform, "NActivity", ui =>
+        Obj<NActivity>(root.transform, "NActivity", true, ui =>
         {
             Transform t = ui.transform;
-            ui.m_btn_start = ActButton(t, "m_btn_start", ui.gameObject, "OnBtnClick");
-            ui.text_btn_start = ActPart<TextMesh>(ui.m_btn_start.transform, "text_btn_start");
-            ui.m_btn_close = ActButton(t, "m_btn_close", ui.gameObject, "OnBtnClick");
-            ui.m_btn_coin = ActButton(t, "m_btn_coin", ui.gameObject, "OnBtnClick");
-            ui.text_btn_coin = ActPart<TextMesh>(ui.m_btn_coin.transform, "text_btn_coin");
+            ui.m_btn_start = Button(t, "m_btn_start", ui.gameObject, "OnBtnClick", "text_btn_start", out ui.text_btn_start).gameObject;
+            ui.m_btn_close = Button(t, "m_btn_close", ui.gameObject, "OnBtnClick").gameObject;
+            ui.m_btn_coin = Button(t, "m_btn_coin", ui.gameObject, "OnBtnClick", "text_btn_coin", out ui.text_btn_coin).gameObject;
             ui.cursorTf = t.Find("cursor");
             ui.itemArray = new NActivityItem[9];
             for (int n = 0; n < 9; n++)
-                ui.itemArray[n] = ActObj<NActivityItem>(t, "item" + (n + 1), slot => slot.itemIcon = ActPart<UITexture>(slot.transform, "icon"));
+                ui.itemArray[n] = Obj<NActivityItem>(t, "item" + (n + 1), true, slot => slot.itemIcon = Part<UITexture>(slot.transform, "icon"));
         });
     }
 
@@ -308,12 +300,12 @@ public static partial class GameStart
     private static void BuildNActEgg()
     {
         GameObject root = new GameObject("NActEgg");
-        ActObj<NActEgg>(root.transform, "NActEgg", ui =>
+        Obj<NActEgg>(root.transform, "NActEgg", true, ui =>
         {
             ui.tfEgg = ui.transform.Find("tfEgg");
             ui.tfEgg.GetComponent<UISprite>();
-            ActWire(ui.tfEgg.gameObject, ui.gameObject, "OnClickEgg");
-            ActButton(ui.transform, "btnClose", ui.gameObject, "OnClickClose");
+            SendsTo(ui.tfEgg.gameObject, ui.gameObject, "OnClickEgg");
+            Button(ui.transform, "btnClose", ui.gameObject, "OnClickClose");
         });
     }
 
@@ -324,88 +316,44 @@ public static partial class GameStart
     private static void BuildTaskUI()
     {
         GameObject root = new GameObject("TaskUI");
-        ActObj<TaskUI>(root.transform, "TaskUI", ui =>
+        Obj<TaskUI>(root.transform, "TaskUI", true, ui =>
         {
             Transform t = ui.transform;
             ui.m_listView = t.Find("m_listView").gameObject;
             ui.m_itemParent = ui.m_listView.transform.Find("m_itemParent");
-            ui.m_camera = ActPart<UIDraggableCamera>(ui.m_listView.transform, "m_camera");
+            ui.m_camera = Part<UIDraggableCamera>(ui.m_listView.transform, "m_camera");
             ui.m_taskItemPrefab = Resources.Load<GameObject>(ActTaskRow);
-            ui.m_taskInfoUI = ActObj<TaskInfo>(t, "TaskInfo", info =>
+            ui.m_taskInfoUI = Obj<TaskInfo>(t, "TaskInfo", true, info =>
             {
                 Transform panel = info.transform.Find("panel");
-                info.m_spriteBg1 = ActPart<UISprite>(info.transform, "bg1");
+                info.m_spriteBg1 = Part<UISprite>(info.transform, "bg1");
                 info.m_panel = panel.gameObject;
-                info.m_txtName = ActPart<TextMesh>(panel, "lbl_name");
-                info.m_txtDes = ActPart<TextMesh>(panel, "lbl_des");
-                info.m_txtProgress = ActPart<TextMesh>(panel, "lbl_progress");
-                info.m_txtAward = ActPart<TextMesh>(panel, "lbl_award");
+                info.m_txtName = Part<TextMesh>(panel, "lbl_name");
+                info.m_txtDes = Part<TextMesh>(panel, "lbl_des");
+                info.m_txtProgress = Part<TextMesh>(panel, "lbl_progress");
+                info.m_txtAward = Part<TextMesh>(panel, "lbl_award");
                 info.m_btnBack = panel.Find("btn_back").gameObject;
                 info.m_btnCommit = panel.Find("btn_commit").gameObject;
             });
-            ActButton(t, "btnExit", ui.gameObject, "OnClickExit");
+            Button(t, "btnExit", ui.gameObject, "OnClickExit");
         });
     }
 
     // ---- the award notice ----
 
-    // The toolbars' scene as BuildUi builds it, and beside the toolbars the notice of an
-    // achievement reached: title, text, the award's picture, the OK and close buttons.
-    private static void BuildActivityUi()
+    // Beside the toolbars (BuildUi calls this), the notice of an achievement reached: title, text,
+    // the award's picture, the OK and close buttons.
+    private static void ActivityUiParts(Transform ui)
     {
-        BuildUi();
-        GameObject[] roots = EngineLoop.Roots();
-        Transform ui = null;
-        foreach (GameObject r in roots) if (r.name == "Ui") ui = r.transform;
-        ActObj<AwardTip>(ui, "AwardTip", tip =>
+        Obj<AwardTip>(ui, "AwardTip", true, tip =>
         {
             Transform t = tip.transform;
-            tip.txt_title = ActPart<TextMesh>(t, "txt_title");
-            tip.txt_content = ActPart<TextMesh>(t, "txt_content");
-            tip.pic = ActPart<UITexture>(t, "pic");
+            tip.txt_title = Part<TextMesh>(t, "txt_title");
+            tip.txt_content = Part<TextMesh>(t, "txt_content");
+            tip.pic = Part<UITexture>(t, "pic");
             tip.pic.material = new Material(Shader.Find("Unlit/Transparent Colored"));
-            GameObject mid = ActButton(t, "btnMid", tip.gameObject, "OnClickMid");
-            tip.txt_btnMid = ActPart<TextMesh>(mid.transform, "txt_btnMid");
-            ActButton(t, "btnClose", tip.gameObject, "OnClose");
+            Button(t, "btnMid", tip.gameObject, "OnClickMid", "txt_btnMid", out tip.txt_btnMid);
+            Button(t, "btnClose", tip.gameObject, "OnClose");
         });
-    }
-
-    // ---- helpers ----
-
-    // A child holding a script: the fields the scene wires are set first, the rest is blank scene
-    // content, then it wakes.
-    private static T ActObj<T>(Transform parent, string name, Action<T> wire) where T : Component
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent, false);
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        if (wire != null) wire(c);
-        SceneContent.Fill(c);
-        go.SetActive(true);
-        return c;
-    }
-
-    // a component on the child at path (made when missing)
-    private static T ActPart<T>(Transform parent, string path) where T : Component
-    {
-        return parent.Find(path).GetComponent<T>();
-    }
-
-    // a clickable child whose click sends function to target
-    private static GameObject ActButton(Transform parent, string name, GameObject target, string function)
-    {
-        GameObject go = parent.Find(name).gameObject;
-        ActWire(go, target, function);
-        return go;
-    }
-
-    // a click on go sends function (with go) to target
-    private static void ActWire(GameObject go, GameObject target, string function)
-    {
-        if (go.GetComponents<Collider>().Length == 0) go.AddComponent<BoxCollider>();
-        UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
-        msg.target = target;
-        msg.functionName = function;
     }
 }

@@ -1,16 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// Area 6 (farm): what the house scene holds on the garden beyond the scripts the start's
-/// BuildGarden adds (colliders the touches land on, the yard camera the icons turn to, the
-/// quick-harvest button on each timer, the care icon's picture), the yard's tree with its info
-/// panel; the flower exchange's scene; the Christmas tree decoration's prefab.
+/// Area 6 (farm): the house's farm parts (FarmHouseParts, which BuildHouse calls): what the scene
+/// holds on the garden beyond the scripts the start's BuildGarden adds (colliders the touches land
+/// on, the yard camera the icons turn to, the quick-harvest button on each timer, the care icon's
+/// picture) and the yard's tree with its info panel; the flower exchange's scene; the Christmas
+/// tree decoration's prefab.
 /// </summary>
 public static partial class GameStart
 {
     private static void RegisterScenes_Farm()
     {
-        Application.RegisterScene("House", BuildFarmHouse);
         Application.RegisterScene("FarmCreation", BuildFarmCreation);
         // the Christmas tree decoration carries its shake and gain buttons
         Resources.RegisterPrefab("ItemRes/paint/40430003", go =>
@@ -23,12 +23,12 @@ public static partial class GameStart
         });
     }
 
-    // The house as BuildHouse builds it, then the garden's scene content.
-    private static void BuildFarmHouse()
+    // The house's farm parts (BuildHouse calls them once the house is built): the garden's scene
+    // content, the yard's tree.
+    private static void FarmHouseParts(House house)
     {
-        BuildHouse();
-        Transform yardCam = House.i.yardCam;
-        Garden garden = House.i.yard.Find("Garden").GetComponent<Garden>();
+        Transform yardCam = house.yardCam;
+        Garden garden = house.yard.Find("Garden").GetComponent<Garden>();
         FarmDropBlank(garden.cameraToLookAt);
         garden.cameraToLookAt = yardCam.GetComponent<Camera>();
 
@@ -56,18 +56,16 @@ public static partial class GameStart
         // tree's stage, level and bar, the waterings or shakes, the colour leaves, the shake and
         // exchange buttons.
         Transform tree = new GameObject("tree").transform;
-        tree.SetParent(House.i.yard, false);
-        Obj(tree, "TreeInfoUI", typeof(TreeInfoUI), true, c =>
-        {
-            TreeInfoUI info = (TreeInfoUI)c;
-            foreach (TextMesh label in new[] { info.m_treeStage, info.m_treeLevel, info.m_myWaterTimes, info.m_friendWaterTimes, info.m_shakeTreeTimes, info.m_leafLabel, info.m_btnLabel, info.m_btnDuihuan })
-                label.transform.SetParent(info.m_panel, false);
-            info.m_progressCtrl = (ProgressCtrl)Obj(info.m_panel, "m_progressCtrl", typeof(ProgressCtrl), true, null);
-            FarmWire(info.transform.Find("title").gameObject, info.gameObject, "OnClickTitle");
-            FarmWire(info.m_btnLabel.gameObject, info.gameObject, "OnClickShakeByBones");
-            FarmWire(info.m_btnDuihuan.gameObject, info.gameObject, "OnClickDuihuanBtn");
-            info.m_panel.gameObject.SetActive(false);
-        });
+        tree.SetParent(house.yard, false);
+        TreeInfoUI info = (TreeInfoUI)Obj(tree, "TreeInfoUI", typeof(TreeInfoUI), false, null);
+        foreach (TextMesh label in new[] { info.m_treeStage, info.m_treeLevel, info.m_myWaterTimes, info.m_friendWaterTimes, info.m_shakeTreeTimes, info.m_leafLabel, info.m_btnLabel, info.m_btnDuihuan })
+            label.transform.SetParent(info.m_panel, false);
+        info.m_progressCtrl = (ProgressCtrl)Obj(info.m_panel, "m_progressCtrl", typeof(ProgressCtrl), true, null);
+        Button(info.transform, "title", info.gameObject, "OnClickTitle");
+        SendsTo(info.m_btnLabel.gameObject, info.gameObject, "OnClickShakeByBones");
+        SendsTo(info.m_btnDuihuan.gameObject, info.gameObject, "OnClickDuihuanBtn");
+        info.m_panel.gameObject.SetActive(false);
+        info.gameObject.SetActive(true);
     }
 
     // The flower exchange: its slots of things to make (each a button showing the pick), the pick
@@ -75,32 +73,21 @@ public static partial class GameStart
     private static void BuildFarmCreation()
     {
         GameObject root = new GameObject("FarmCreation");
-        Obj(root.transform, "FarmCreationUI", typeof(FarmCreationUI), true, c =>
+        FarmCreationUI ui = (FarmCreationUI)Obj(root.transform, "FarmCreationUI", typeof(FarmCreationUI), false, null);
+        ui.showItemArray = new FarmCreationShowItem[4];
+        for (int n = 0; n < ui.showItemArray.Length; n++)
         {
-            FarmCreationUI ui = (FarmCreationUI)c;
-            ui.showItemArray = new FarmCreationShowItem[4];
-            for (int n = 0; n < ui.showItemArray.Length; n++)
-            {
-                ui.showItemArray[n] = (FarmCreationShowItem)Obj(ui.grid.transform, "showItem" + n, typeof(FarmCreationShowItem), true, null);
-                ui.showItemArray[n].sprSel.SetActive(false);
-                FarmWire(ui.showItemArray[n].gameObject, ui.showItemArray[n].gameObject, "OnClickItem");
-            }
-            ui.creatItemArray = new FarmCreationItem[3];
-            for (int n = 0; n < ui.creatItemArray.Length; n++)
-                ui.creatItemArray[n] = (FarmCreationItem)Obj(ui.transform, "creatItem" + n, typeof(FarmCreationItem), true, null);
-            ui.targetItem = (FarmCreationItem)Obj(ui.transform, "targetItem", typeof(FarmCreationItem), true, null);
-            FarmWire(ui.sprBtnCreat.gameObject, ui.gameObject, "OnClickCreat");
-            FarmWire(ui.transform.Find("btnClose").gameObject, ui.gameObject, "OnClickClose");
-        });
-    }
-
-    // A button as NGUI scenes wire it: a collider and a message to the handler's object.
-    private static void FarmWire(GameObject button, GameObject target, string function)
-    {
-        button.GetComponent<BoxCollider>();
-        UIButtonMessage msg = button.AddComponent<UIButtonMessage>();
-        msg.target = target;
-        msg.functionName = function;
+            ui.showItemArray[n] = (FarmCreationShowItem)Obj(ui.grid.transform, "showItem" + n, typeof(FarmCreationShowItem), true, null);
+            ui.showItemArray[n].sprSel.SetActive(false);
+            SendsTo(ui.showItemArray[n].gameObject, ui.showItemArray[n].gameObject, "OnClickItem");
+        }
+        ui.creatItemArray = new FarmCreationItem[3];
+        for (int n = 0; n < ui.creatItemArray.Length; n++)
+            ui.creatItemArray[n] = (FarmCreationItem)Obj(ui.transform, "creatItem" + n, typeof(FarmCreationItem), true, null);
+        ui.targetItem = (FarmCreationItem)Obj(ui.transform, "targetItem", typeof(FarmCreationItem), true, null);
+        SendsTo(ui.sprBtnCreat.gameObject, ui.gameObject, "OnClickCreat");
+        Button(ui.transform, "btnClose", ui.gameObject, "OnClickClose");
+        ui.gameObject.SetActive(true);
     }
 
     // a blank child the scene content stood in with, now that the real object is wired

@@ -5,22 +5,14 @@ using UnityEngine;
 /// coin furniture (it takes touches), the breeding icon over an expecting pet, the firework
 /// manager with its particle effects (each with its sound timing), the treasure chest model (its
 /// opening animation, its box mesh), the toy rocket (a touch starts its flight, as its prefab's
-/// button message wires it); the parts of the toolbars' scene that belong to the home: the
-/// picture viewer, the pets' alert icons, the memory overlay; and the draggable info text of the
-/// event screen.
+/// button message wires it); the parts of the toolbars' scene that belong to the home
+/// (HomeUiParts, which BuildUi calls): the picture viewer, the pets' alert icons, the memory
+/// overlay; and the draggable info text of the event screen (HomeCommonActivityParts).
 /// </summary>
 public static partial class GameStart
 {
     private static void RegisterScenes_Home()
     {
-        AddToSceneHome("Ui", HomeUiParts);
-        // the event screen's info text is dragged to scroll it, and its scroll bar follows
-        AddToSceneHome("CommonActivityUI", () =>
-        {
-            Transform text = Find("CommonActivityUI/CommonActivityUI/InfoPage/textContent").transform;
-            text.GetComponent<BoxCollider>();
-            text.gameObject.AddComponent<DraggableText>();
-        });
         Resources.RegisterPrefab("other/shalou", go =>
         {
             go.AddComponent<BoxCollider>();
@@ -59,39 +51,35 @@ public static partial class GameStart
         {
             go.AddComponent<BoxCollider>();
             go.AddComponent<Rocket>();
-            UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
-            msg.target = go;
-            msg.functionName = "run";
+            SendsTo(go, go, "run");
         });
     }
 
-    // The toolbars' scene also holds the picture viewer of the room's picture frames, the alert
-    // icons over the pets (TepmUI) and the memory overlay: three texts and the handle it is
-    // dragged by.
-    private static void HomeUiParts()
+    // The toolbars' scene (BuildUi calls this) also holds the picture viewer of the room's picture
+    // frames, the alert icons over the pets (TepmUI) and the memory overlay: three texts and the
+    // handle it is dragged by.
+    private static void HomeUiParts(Transform ui)
     {
-        Transform ui = Find("Ui").transform;
         Obj(ui, "PicViewUi", typeof(PicViewUi), true, null);
         Obj(ui, "TepmUI", typeof(TepmUI), true, null);
-        Obj(ui, "MemoryInfo", typeof(MemoryInfoUI), true, c =>
-        {
-            MemoryInfoUI mem = (MemoryInfoUI)c;
-            // the overlay's own camera looks at it far above the scene
-            mem.transform.localPosition = new Vector3(0, 10000, 0);
-            mem.leftLable.transform.localPosition = new Vector3(0, 0, 0);
-            mem.totalLable.transform.localPosition = new Vector3(0, -20, 0);
-            mem.percentLable.transform.localPosition = new Vector3(0, -40, 0);
-            GameObject handle = mem.transform.Find("handle").gameObject;
-            handle.AddComponent<BoxCollider>().size = new Vector3(120, 60, 1);
-            handle.AddComponent<MemoryUiCtrl>();
-        });
+        MemoryInfoUI mem = (MemoryInfoUI)Obj(ui, "MemoryInfo", typeof(MemoryInfoUI), false, null);
+        // the overlay's own camera looks at it far above the scene
+        mem.transform.localPosition = new Vector3(0, 10000, 0);
+        mem.leftLable.transform.localPosition = new Vector3(0, 0, 0);
+        mem.totalLable.transform.localPosition = new Vector3(0, -20, 0);
+        mem.percentLable.transform.localPosition = new Vector3(0, -40, 0);
+        GameObject handle = mem.transform.Find("handle").gameObject;
+        handle.AddComponent<BoxCollider>().size = new Vector3(120, 60, 1);
+        handle.AddComponent<MemoryUiCtrl>();
+        mem.gameObject.SetActive(true);
     }
 
-    // What a scene of the table holds, and more: the scene's builder as registered so far, then more.
-    private static void AddToSceneHome(string name, System.Action more)
+    // The event screen (BuildCommonActivity calls this): its info text is dragged to scroll it,
+    // and its scroll bar follows.
+    private static void HomeCommonActivityParts(TextMesh text)
     {
-        System.Action build = Application.SceneBuilder(name);
-        Application.RegisterScene(name, () => { if (build != null) build(); else new GameObject(name); more(); });
+        text.GetComponent<BoxCollider>();
+        text.gameObject.AddComponent<DraggableText>();
     }
 
     // A firework effect: its particles and the sound that follows them (delay, rise, pause).

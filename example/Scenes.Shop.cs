@@ -17,42 +17,43 @@ public static partial class GameStart
     private static void BuildCatShop()
     {
         GameObject root = new GameObject("CatShopUI");
-        Obj(root.transform, "CatShopUI", typeof(CatShopUI), true, c =>
+        CatShopUI shop = (CatShopUI)Obj(root.transform, "CatShopUI", typeof(CatShopUI), false, null);
+        shop.picFoodsType = Blanks("picFoodsType", 10);
+        shop.picClothesType = Blanks("picClothesType", 9);
+        shop.picPaintType = Blanks("picPaintType", 15);
+        shop.picHouseType = Blanks("picHouseType", 9);
+        shop.picBoneType = Blanks("picBoneType", 3);
+        shop.ttOffs = Blanks("ttOffs", 5);
+        GameObject target = shop.gameObject;
+        shop.goodsGrid = shop.t_goodsLVParent.GetComponent<UIGrid>();
+        shop.typeGrid = shop.t_typesLVParent.GetComponent<UIGrid>();
+        shop.moveCamera.GetComponent<Camera>();
+        shop.moveCamera.rootForBounds = shop.t_goodsLVParent;
+        shop.cursorCamera.GetComponent<Camera>();
+
+        for (int n = 0; n < 15; n++)
         {
-            CatShopUI shop = (CatShopUI)c;
-            shop.picFoodsType = Blanks("picFoodsType", 10);
-            shop.picClothesType = Blanks("picClothesType", 9);
-            shop.picPaintType = Blanks("picPaintType", 15);
-            shop.picHouseType = Blanks("picHouseType", 9);
-            shop.picBoneType = Blanks("picBoneType", 3);
-            shop.ttOffs = Blanks("ttOffs", 5);
-            GameObject target = shop.gameObject;
-            shop.goodsGrid = shop.t_goodsLVParent.GetComponent<UIGrid>();
-            shop.typeGrid = shop.t_typesLVParent.GetComponent<UIGrid>();
-            shop.moveCamera.GetComponent<Camera>();
-            shop.moveCamera.rootForBounds = shop.t_goodsLVParent;
-            shop.cursorCamera.GetComponent<Camera>();
+            Obj(shop.t_typesLVParent, "type" + n, typeof(TypeItemAttr), true, t => SendsTo(t.gameObject, target, "ClickGoodsType"));
+        }
+        for (int n = 0; n < CatShopUI.ITEM_NUM; n++)
+        {
+            GoodsItemAttr cell = (GoodsItemAttr)Obj(shop.t_goodsLVParent, "goods" + n, typeof(GoodsItemAttr), false, null);
+            ShopGoodsCell(cell, shop);
+            cell.gameObject.SetActive(true);
+        }
+        shop.detail = (ItemDetailUI)Obj(shop.transform, "detail", typeof(ItemDetailUI), false, null);
+        ShopDetailPanel(shop.detail);
 
-            for (int n = 0; n < 15; n++)
-            {
-                Obj(shop.t_typesLVParent, "type" + n, typeof(TypeItemAttr), true, t => ShopWire(t.gameObject, target, "ClickGoodsType"));
-            }
-            for (int n = 0; n < CatShopUI.ITEM_NUM; n++)
-            {
-                Obj(shop.t_goodsLVParent, "goods" + n, typeof(GoodsItemAttr), true, g => ShopGoodsCell((GoodsItemAttr)g, shop));
-            }
-            shop.detail = (ItemDetailUI)Obj(shop.transform, "detail", typeof(ItemDetailUI), false, d => ShopDetailPanel((ItemDetailUI)d));
-
-            ShopWire(shop.tfBag.gameObject, target, "ClickBag");
-            ShopWire(shop.tfShop.gameObject, target, "ClickShop");
-            ShopWire(shop.tfBtnBack.gameObject, target, "OnClickBack");
-            ShopWire(shop.tfBtnReset.gameObject, target, "OnClickReset");
-            ShopWire(shop.tfBtnChg.gameObject, target, "OnClickChg");
-            ShopWire(shop.tfBtnGoto.gameObject, target, "OnClickGoto");
-            ShopWire(shop.ttMyCard.gameObject, target, "OnClickMyCard");
-            ShopWire(shop.ttFreeBone.gameObject, target, "OnClickFreeBone");
-            ShopWire(shop.transform.Find("btnClose").gameObject, target, "OnClickClose");
-        });
+        SendsTo(shop.tfBag.gameObject, target, "ClickBag");
+        SendsTo(shop.tfShop.gameObject, target, "ClickShop");
+        SendsTo(shop.tfBtnBack.gameObject, target, "OnClickBack");
+        SendsTo(shop.tfBtnReset.gameObject, target, "OnClickReset");
+        SendsTo(shop.tfBtnChg.gameObject, target, "OnClickChg");
+        SendsTo(shop.tfBtnGoto.gameObject, target, "OnClickGoto");
+        SendsTo(shop.ttMyCard.gameObject, target, "OnClickMyCard");
+        SendsTo(shop.ttFreeBone.gameObject, target, "OnClickFreeBone");
+        Button(shop.transform, "btnClose", target, "OnClickClose");
+        shop.gameObject.SetActive(true);
     }
 
     // A goods cell: the item part (icon, price, lock, used mark, VIP badge, count, progress bar,
@@ -66,8 +67,8 @@ public static partial class GameStart
         cell.yxProgress = (YxProgress)Obj(item, "yxProgress", typeof(YxProgress), true, null);
         UnityEngine.Object.DestroyImmediate(cell.draggableCamera.gameObject);
         cell.draggableCamera = shop.moveCamera;
-        ShopWire(cell.btnBack.gameObject, cell.gameObject, "OnClickItemBack");
-        ShopWire(cell.gameObject, shop.gameObject, "ClickGoodsItem");
+        SendsTo(cell.btnBack.gameObject, cell.gameObject, "OnClickItemBack");
+        SendsTo(cell.gameObject, shop.gameObject, "ClickGoodsItem");
     }
 
     // The detail panel: picture, price, name, description, the condition line, and its buy,
@@ -77,21 +78,12 @@ public static partial class GameStart
         ShopMove(d.detailMoney, d.detailMoneyTag, d.detailMoneyTxt);
         ShopMove(d.btnBuy, d.detailBuyTxt);
         ShopMove(d.btnGetBone, d.detailGetBoneTxt);
-        foreach (Transform b in new[] { d.btnBuy, d.btnClose, d.btnGetBone }) ShopWire(b.gameObject, d.gameObject, "ClickFunc");
+        foreach (Transform b in new[] { d.btnBuy, d.btnClose, d.btnGetBone }) SendsTo(b.gameObject, d.gameObject, "ClickFunc");
     }
 
     // Parts of a prefab sit under their own parent, not straight under the script.
     private static void ShopMove(Transform parent, params Component[] parts)
     {
         foreach (Component p in parts) p.transform.SetParent(parent, false);
-    }
-
-    // A button as NGUI scenes wire it: a collider and a message to the handler's object.
-    private static void ShopWire(GameObject button, GameObject target, string function)
-    {
-        button.GetComponent<BoxCollider>();
-        UIButtonMessage msg = button.AddComponent<UIButtonMessage>();
-        msg.target = target;
-        msg.functionName = function;
     }
 }

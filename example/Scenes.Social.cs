@@ -12,13 +12,13 @@ public static partial class GameStart
 
     private static void RegisterScenes_Social()
     {
-        Application.RegisterScene("Park", BuildSocialPark);
+        Application.RegisterScene("Park", BuildPark);
         Application.RegisterScene("Friend", BuildFriend);
         Application.RegisterScene("RobotUINew", BuildRobotUINew);
     }
 
     // The park: its buttons of the neighbour panel take touches.
-    private static void BuildSocialPark()
+    private static void BuildPark()
     {
         GameObject root = Scene("Park", typeof(Park), typeof(NbInfo), typeof(ParkUi));
         NbInfo nb = root.transform.Find("NbInfo").GetComponent<NbInfo>();
@@ -44,17 +44,15 @@ public static partial class GameStart
     // A list of cells; a cell's background takes the touches (item layer), its parent is the cell.
     private static FrdUnit FrdList(Transform parent, string name)
     {
-        return (FrdUnit)Obj(parent, name, typeof(FrdUnit), true, u =>
-        {
-            FrdUnit unit = (FrdUnit)u;
-            unit.cells = new FrdCell[FRD_CELLS];
-            unit.cells[0] = (FrdCell)Obj(unit.transform, "cell", typeof(FrdCell), true, cl =>
-            {
-                FrdCell cell = (FrdCell)cl;
-                cell.bg.gameObject.layer = Constants.LAYER_ITEM;
-                cell.bg.GetComponent<BoxCollider>();
-            });
-        });
+        FrdUnit unit = (FrdUnit)Obj(parent, name, typeof(FrdUnit), false, null);
+        unit.cells = new FrdCell[FRD_CELLS];
+        FrdCell cell = (FrdCell)Obj(unit.transform, "cell", typeof(FrdCell), false, null);
+        cell.bg.gameObject.layer = Constants.LAYER_ITEM;
+        cell.bg.GetComponent<BoxCollider>();
+        cell.gameObject.SetActive(true);
+        unit.cells[0] = cell;
+        unit.gameObject.SetActive(true);
+        return unit;
     }
 
     // The private-message setting (the scene's root; it goes under Global): the switch button
@@ -64,16 +62,8 @@ public static partial class GameStart
         GameObject go = new GameObject("RobotUI");
         go.SetActive(false);
         RobotUI ui = (RobotUI)SceneContent.Add(go, typeof(RobotUI));
-        SendTo(ui.txtBtn.gameObject, go, "ClickBtn");
-        SendTo(go.transform.Find("btnClose").gameObject, go, "CloseUI");
+        SendsTo(ui.txtBtn.gameObject, go, "ClickBtn");
+        Button(go.transform, "btnClose", go, "CloseUI");
         go.SetActive(true);
-    }
-
-    private static void SendTo(GameObject button, GameObject target, string function)
-    {
-        UIButtonMessage msg = button.GetComponent<UIButtonMessage>();
-        msg.target = target;
-        msg.functionName = function;
-        button.GetComponent<BoxCollider>();
     }
 }

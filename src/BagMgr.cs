@@ -196,6 +196,35 @@ public class BagMgr {
 		return item;
 	}
 
+	/// <summary>
+	/// The items a reply brings ("bd": one entry, a table of entries or a list; each "i", "idx" and
+	/// "n" the count now) go into the bag. Returns what came in, a "name xN" line each.
+	/// </summary>
+	public string AddItems(object bd) {
+		ArrayList list = new ArrayList();
+		Hashtable one = bd as Hashtable;
+		if (one != null && one.ContainsKey("i")) list.Add(one);
+		else if (one != null) list.AddRange(one.Values);
+		else if (bd is ArrayList) list = (ArrayList)bd;
+		string text = string.Empty;
+		foreach (object o in list) {
+			Hashtable ht = o as Hashtable;
+			if (ht == null) continue;
+			string id = CommonUtils.GetVal<string>(ht, "i");
+			string idx = CommonUtils.GetVal<string>(ht, "idx");
+			BagItem old = this[id + "_" + idx];
+			int before = old != null ? old.num : 0;
+			BagItem item = AddItem(id, idx);
+			if (item == null) continue;
+			if (ht.ContainsKey("n")) {
+				item.num = CommonUtils.GetVal<int>(ht, "n");
+				UpdItem(item);
+			}
+			text += string.Format(LocalLang.ITEM_NUM, item.num - before, item.std.name);
+		}
+		return text;
+	}
+
 	/// <summary>The item's data changed (count, money): the bag and its screen take it over.</summary>
 	public void UpdItem(BagItem item) {
 		if (item == null) return;

@@ -118,6 +118,7 @@ public class ChristmasTree : MouseGo
                     }
                     
                     json.JustAdd("p", me.position);
+                    json.JustAdd("tree", this);
                     GameUtils.SendMsg(json);
                     return;
                 }
@@ -157,7 +158,7 @@ public class ChristmasTree : MouseGo
     /// Waits one second, then drops one candy every 0.3 s, each shifted a further random -30..30 on
     /// x, so drift accumulates.
     /// </summary>
-    IEnumerator DropCandy(int num, Vector3 pos)
+    public IEnumerator DropCandy(int num, Vector3 pos)
     {
         yield return new WaitForSeconds(1);
         for(int i=0;i<num;i++)

@@ -141,6 +141,8 @@ public static class LocalLang {
 	public const string OK = "OK";
 	public const string ONLINE_GET_AWARD = "Be online {0} min today";
 	public const string ONLY_USED_MY_PETS = "This can only be used on your own pets.";
+	public const string PACKAGE_NO_CODE = "There is no gift pack with this code.";
+	public const string PACKAGE_OPENED = "This gift pack has been opened already.";
 	public const string PAINT_CANNOT_PLACE_AT_HOME = "This item can't be placed in the room.";
 	public const string PAINT_CANNOT_PLACE_AT_YARD = "This item can't be placed in the yard.";
 	public const string PHB_FAMILY_HEAD = "Leader";

@@ -123,7 +123,7 @@ public class UserDataAction : AbstractBaseAction {
 	}
 
 	/// <summary>Money ("md"): game money, bones, bound bones.</summary>
-	private static void ParseMoneyData(UserData uData, Hashtable md) {
+	public static void ParseMoneyData(UserData uData, Hashtable md) {
 		if (uData == null || md == null) return;
 		if (md.ContainsKey("gm")) uData.gameMoney = md.GetVal<int>("gm");
 		if (md.ContainsKey("rmb")) uData.rmbMoney = md.GetVal<int>("rmb");

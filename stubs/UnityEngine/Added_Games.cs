@@ -2,8 +2,7 @@
 // falls under Physics.gravity (when it uses gravity) and moves by its velocity, in short steps so a
 // fast body does not pass through a thin one; when one of its colliders comes to touch another
 // collider, both objects' scripts get OnCollisionEnter. There is no collision response: the
-// scripts decide what a contact does. Also what the start reads back from its tables
-// to add to a scene or prefab someone else registered.
+// scripts decide what a contact does.
 using System;
 using System.Collections.Generic;
 
@@ -78,26 +77,6 @@ namespace UnityEngine
         {
             Vector3 amin = a.min, amax = a.max, bmin = b.min, bmax = b.max;
             return amin.x <= bmax.x && amax.x >= bmin.x && amin.y <= bmax.y && amax.y >= bmin.y && amin.z <= bmax.z && amax.z >= bmin.z;
-        }
-    }
-
-    public static partial class Application
-    {
-        /// <summary>How a scene of the table is built now (null when none is registered).</summary>
-        public static Action SceneBuilder(string name)
-        {
-            Action build;
-            return scenes.TryGetValue(name, out build) ? build : null;
-        }
-    }
-
-    public static partial class Resources
-    {
-        /// <summary>What the prefab table puts into a prefab now (null when nothing is registered).</summary>
-        public static Action<GameObject> PrefabFill(string path)
-        {
-            Action<GameObject> fill;
-            return prefabs.TryGetValue(path, out fill) ? fill : null;
         }
     }
 }

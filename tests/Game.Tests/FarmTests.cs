@@ -1,11 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Text;
-using System.Threading;
-using GameServer;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -53,7 +47,7 @@ public class FarmTests
     [Fact]
     public void PlantingASeedFromTheBagSendsItAndTheCellShowsTheSeedlingThatWantsWater()
     {
-        GameRun run = Live(GameRun.Login + ToYard + PlantMode + "click Global/FixUi/picAct6\nwait 10\n"
+        GameRun run = GameRun.Play(GameRun.Login + ToYard + PlantMode + "click Global/FixUi/picAct6\nwait 10\n"
             + "click Global/CatShopUI/t_goodsLVParent/" + Rose + "_7\nwait 2\n" + Pause
             + "click " + Garden + "landCell1/earth\nwait 10\ndump " + Garden + "landCell1\ndump Global/NoticeUi",
             WithUser(Farm("1::0:0"), "[{\"i\": \"" + Rose + "\", \"idx\": \"7\", \"n\": 2}]", 50).ToString());
@@ -88,7 +82,7 @@ public class FarmTests
     [Fact]
     public void WateringAndCatchingBugsSendTheCareAndTheNeedGoes()
     {
-        GameRun run = Live(GameRun.Login + ToYard + PlantMode + Pause
+        GameRun run = GameRun.Play(GameRun.Login + ToYard + PlantMode + Pause
             + "click Global/FixUi/picAct1\nwait 2\ndump " + Garden + "landCell1/think\nclick " + Garden + "landCell1/flower\nwait 10\ndump " + Garden + "landCell1\n"
             + "click Global/FixUi/picAct3\nwait 2\ndump " + Garden + "landCell2/think\nclick " + Garden + "landCell2/flower\nwait 10\ndump " + Garden + "landCell2\n"
             + "dump Global/NoticeUi",
@@ -109,7 +103,7 @@ public class FarmTests
     [Fact]
     public void HarvestingARipeCellSendsItAndAnUnripeOneGetsTheMessage()
     {
-        GameRun run = Live(GameRun.Login + ToYard + PlantMode + Pause
+        GameRun run = GameRun.Play(GameRun.Login + ToYard + PlantMode + Pause
             + "click Global/FixUi/picAct4\nwait 2\nclick " + Garden + "landCell2/flower\nwait 10\ndump " + Garden + "landCell2\ndump Global/TipDlg\n"
             + "click " + Garden + "landCell1/flower\nwait 2\ndump Global/NoticeUi",
             Farm("1:" + Rose + ":2:1", "2:" + Rose + ":6:10").ToString());
@@ -244,7 +238,7 @@ public class FarmTests
     {
         JObject replies = Farm("1::0:0");
         replies["farmmsg_new/1"] = new JArray(replies["farmmsg_new/1"], Farm("1:" + Rose + ":1:0")["farmmsg_new/1"]);
-        GameRun run = Live(GameRun.Login + VisitJerry + ToYard + PlantMode + Pause
+        GameRun run = GameRun.Play(GameRun.Login + VisitJerry + ToYard + PlantMode + Pause
             + "click Global/FixUi/picAct1\nwait 2\nclick " + Garden + "landCell1/flower\nwait 10\ndump " + Garden + "landCell1",
             replies.ToString());
         Assert.Equal("100002", (string)run.Sent("farmmsg_new/1").Last()["faru"]);
@@ -276,53 +270,5 @@ public class FarmTests
         Assert.Equal("40430003", (string)gain["i"]);
         Assert.Equal("6", (string)gain["idx"]);
         Assert.DoesNotContain("EXCEPTION", run.Output);
-    }
-
-    /// <summary>
-    /// As GameRun.Play, but the commands go to the game's input one by one, and a line "pause S"
-    /// lets S seconds of the clock pass once the commands before it are done, as a player's pause
-    /// does (the farm's cells take a tool only four seconds after they were made).
-    /// </summary>
-    static GameRun Live(string script, string replies)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        using (ReplyServer server = new ReplyServer(0, GameRun.Replies(replies).ToString(), null))
-        {
-            ProcessStartInfo psi = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-            foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Start.dll"), "--server", server.Url, "--data", dir })
-                psi.ArgumentList.Add(a);
-            using (Process p = Process.Start(psi))
-            {
-                StringBuilder output = new StringBuilder();
-                int echoed = 0, sent = 0;
-                p.OutputDataReceived += (o, e) => { if (e.Data == null) return; lock (output) { output.Append(e.Data).Append('\n'); if (e.Data.StartsWith("> ")) echoed++; } };
-                p.BeginOutputReadLine();
-                System.Threading.Tasks.Task<string> err = p.StandardError.ReadToEndAsync();
-                foreach (string line in (script + "\nquit").Split('\n'))
-                {
-                    if (!line.StartsWith("pause "))
-                    {
-                        p.StandardInput.WriteLine(line);
-                        sent++;
-                        continue;
-                    }
-                    // the command after the last one sent is read only once that one is done
-                    p.StandardInput.WriteLine("wait 1");
-                    sent++;
-                    p.StandardInput.Flush();
-                    Stopwatch waited = Stopwatch.StartNew();
-                    while (waited.Elapsed.TotalSeconds < 60 && !p.HasExited) { lock (output) if (echoed >= sent) break; Thread.Sleep(20); }
-                    Thread.Sleep(TimeSpan.FromSeconds(double.Parse(line.Substring(6), System.Globalization.CultureInfo.InvariantCulture)));
-                }
-                p.StandardInput.Close();
-                if (!p.WaitForExit(120000)) p.Kill();
-                p.WaitForExit();
-                GameRun run;
-                lock (output) run = new GameRun { Output = output.ToString() + err.Result };
-                lock (server.Requests) run.Requests = new List<JObject>(server.Requests);
-                return run;
-            }
-        }
     }
 }

@@ -92,7 +92,7 @@ public class HomeTests
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 
-    [Fact(Skip = "needs the start's pos command (/work/notes/Home-requests.txt)")]
+    [Fact]
     public void TheToyRocketFliesItsRoundWhenTouchedAndTheProjectorFliesOverTheYard()
     {
         GameRun run = GameRun.Play(GameRun.Login + "pos Global/itemTier/20600001_1\nclick Global/itemTier/20600001_1\nwait 150\n" +
@@ -190,7 +190,7 @@ public class HomeTests
         Assert.Contains("shit_shit2", yard);
     }
 
-    [Fact(Skip = "needs the start's drag command and a geometric GUIElement.HitTest (/work/notes/Home-requests.txt)")]
+    [Fact]
     public void PoopDraggedIntoTheDustbinIsThrownAwayAndItsAchievementShown()
     {
         GameRun run = GameRun.Play(GameRun.Login + "click Global/FixUi/yardTt\nwait 60\n" +

@@ -97,7 +97,7 @@ public class SocialTests
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 
-    [Fact(Skip = "needs the house's door gifts to take touches (/work/notes/Social-requests.txt, 2)")]
+    [Fact]
     public void AGiftWaitingAtTheDoorIsTakenIn()
     {
         // "g"/1 at login says a gift from 1002 waits (s 1): it shows on the door
