@@ -128,6 +128,18 @@ namespace UnityEngine
             subMeshCount = mergeSubMeshes ? 1 : combine.Length;
             RecalculateBounds();
         }
+        /// <summary>Combines the meshes; with useMatrices false each mesh's vertices are taken as they are.</summary>
+        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices)
+        {
+            if (useMatrices) { CombineMeshes(combine, mergeSubMeshes); return; }
+            CombineInstance[] plain = new CombineInstance[combine.Length];
+            for (int n = 0; n < combine.Length; n++)
+            {
+                plain[n] = combine[n];
+                plain[n].transform = Matrix4x4.identity;
+            }
+            CombineMeshes(plain, mergeSubMeshes);
+        }
     }
 
     public partial struct CombineInstance

@@ -137,6 +137,8 @@ namespace UnityEngine
             position = point + q * (position - point);
             rotation = q * rotation;
         }
+        // the old form: a turn about an axis through the object's own position
+        public void RotateAround(Vector3 axis, float angle) { RotateAround(position, axis, angle); }
         public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
         public void LookAt(Vector3 target) { LookAt(target, Vector3.up); }
         public void LookAt(Vector3 target, Vector3 up)
