@@ -52,8 +52,9 @@ public class GamesTests
         GameRun run = GameRun.Play(GameRun.Login + "wait 30\ndump Global/GuideUI\n" +
             // a throw: the pet runs for the ball; then a double tap starts the round
             "click " + Ball + "\nwait 15\nclick " + Ball + "\nclick " + Ball + "\nwait 2\ndump Global/GuideUI\ndump Global/NoticeUi\n" +
-            // two hits: the first comes back off the pet's head, the second ends on the floor
-            "wait 13\nclick " + Ball + "\nwait 20\nclick " + Ball + "\nwait 10",
+            // two hits: the first comes back off the pet's head, the second flies back under it (some
+            // 25 frames at the push a tap on the ball gives) and ends on the floor
+            "wait 13\nclick " + Ball + "\nwait 20\nclick " + Ball + "\nwait 40",
             Bag(BallBag, BallGuide));
         Assert.Contains("des \"" + LocalLang.TaskConst.TASK_BALL_CLICK_DOUBLE + "\"", run.DumpAfter("Global/GuideUI"));
         Assert.Contains("des (off)", LastDump(run, "Global/GuideUI"));
