@@ -8,7 +8,7 @@ using UnityEngine;
 /// the result ("103"); 13 picking the pet for the beauty contest; 14 no pet is with the player:
 /// the storage holds the others.
 /// </summary>
-public class BabyUI : BaseUI {
+public class BabyUI : GuiDlgUI {
 
 	public const int MODE_REQ = 4;
 	public const int MODE_BABY = 5;
@@ -47,10 +47,6 @@ public class BabyUI : BaseUI {
 		if (i != null) i.IsAct = false;
 	}
 
-	public Texture2D picBg;
-	public Texture2D picBtn;
-	public Texture2D picClose;
-
 	private bool isAct;
 	public bool IsAct {
 		get { return isAct; }
@@ -68,12 +64,9 @@ public class BabyUI : BaseUI {
 	private int rate;
 	private BabyData babyData;
 	private InterData interData;
-	private GUITexture bg;
-	private GUITexture btnClose;
 	private GUITexture btnOk;
 	private GUITexture btnGo;
 	private GUIText txtGo;
-	private GUIText txtTitle;
 	private GUIText txtContent;
 	private GUIText txtOk;
 	private readonly List<GameData> dogs = new List<GameData>();
@@ -81,28 +74,23 @@ public class BabyUI : BaseUI {
 	private readonly List<GUIText> dogTxts = new List<GUIText>();
 	private GameData pickedDog;
 
-	public void Awake() {
-		if (Global.i != null) transform.parent = Global.i.transform;
+	protected override void Awake() {
+		base.Awake();
 		i = this;
 	}
 
 	public void Start() {
 		float w = Constants.CST_GAME_WIDTH;
 		float h = Constants.CST_GAME_HEIGHT;
-		bg = Tool.BldGuiTt(picBg, w / 2 - 250f, h / 2 - 200f, this, null);
-		bg.name = "bg";
-		Tool.GuiTtHV(bg, 500f, 400f);
-		btnClose = Tool.BldGuiTt(picClose, w / 2 + 210f, h / 2 + 160f, this, null);
-		btnClose.name = "btnClose";
+		BuildFrame(LocalLang.TIPS);
 		btnOk = Tool.BldGuiTt(picBtn, w / 2 - 60f, h / 2 - 180f, this, null);
 		btnOk.name = "btnOk";
 		btnGo = Tool.BldGuiTt(picBtn, w / 2 + 60f, h / 2 - 180f, this, null);
 		btnGo.name = "btnGo";
-		txtTitle = GameUtils.GetGUITextOrgMat(transform, "txtTitle", TextAnchor.MiddleCenter, w / 2, h / 2 + 170f, LocalLang.TIPS);
 		txtContent = GameUtils.GetGUITextOrgMat(transform, "txtContent", TextAnchor.MiddleCenter, w / 2, h / 2 + 110f, string.Empty);
 		txtOk = GameUtils.GetGUITextBtnMatMidCenter(transform, "txtOk", w / 2, h / 2 - 160f, string.Empty);
 		txtGo = GameUtils.GetGUITextBtnMatMidCenter(transform, "txtGo", w / 2 + 120f, h / 2 - 160f, LocalLang.UITxtConst.BTNOK);
-		Tool.DepthComp(9000f, bg, btnClose, btnOk, btnGo, txtTitle, txtContent, txtOk, txtGo);
+		Tool.DepthComp(9000f, btnOk, btnGo, txtContent, txtOk, txtGo);
 
 		object[] vals;
 		pVals.TryGetValue(BABY_UI, out vals);
@@ -190,21 +178,8 @@ public class BabyUI : BaseUI {
 				if (DataFactory.MyUserData.dogLayerDic.TryGetValue(layer, out l)) dogs.AddRange(l);
 			}
 		}
-		float w = Constants.CST_GAME_WIDTH;
-		float top = Constants.CST_GAME_HEIGHT / 2 + 60f;
-		for (int n = 0; n < dogs.Count; n++) {
-			if (n >= dogBtns.Count) {
-				GUITexture btn = Tool.BldGuiTt(picBtn, w / 2 - 150f, top - ROW_H * n - 20f, this, null);
-				btn.name = "btnDog" + n;
-				Tool.GuiTtHV(btn, 300f, ROW_H - 6f);
-				dogBtns.Add(btn);
-				dogTxts.Add(GameUtils.GetGUITextOrgMat(transform, "txtDog" + n, TextAnchor.MiddleCenter, w / 2, top - ROW_H * n, string.Empty));
-				Tool.DepthComp(9001f, btn, dogTxts[n]);
-			}
-			Tool.ActComp(true, dogBtns[n], dogTxts[n]);
-			dogTxts[n].text = dogs[n].Name + "  " + LocalLang.PhbConst.PHB_LEVEL + dogs[n].Level;
-		}
-		for (int n = dogs.Count; n < dogBtns.Count; n++) Tool.ActComp(false, dogBtns[n], dogTxts[n]);
+		List<string> texts = dogs.ConvertAll(d => d.Name + "  " + LocalLang.PhbConst.PHB_LEVEL + d.Level);
+		ShowRows(dogBtns, dogTxts, texts, "Dog", Constants.CST_GAME_HEIGHT / 2 + 60f, ROW_H, 300f, TextAnchor.MiddleCenter);
 	}
 
 	public override void MouseUp(GUIElement guiE, Vector3 posi) {
@@ -221,8 +196,7 @@ public class BabyUI : BaseUI {
 			InterMng.Instance.SendMsg("103", "tu", TargetUserId(), "di", MyDogId(), "tdi", TargetDogId());
 			return;
 		}
-		int idx = dogBtns.IndexOf(guiE as GUITexture);
-		if (idx < 0) idx = dogTxts.IndexOf(guiE as GUIText);
+		int idx = RowOf(guiE, dogBtns, dogTxts);
 		if (idx >= 0 && idx < dogs.Count) {
 			pickedDog = dogs[idx];
 			txtContent.text = pickedDog.Name;

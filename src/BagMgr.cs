@@ -514,12 +514,7 @@ public class BagMgr {
 			Sold(item, GameUtils.GetSalePrice(ShopMgr.i.GetAnyData(item.sId), item.per));
 		}
 		saleItems.Clear();
-		JSONObject jo = new JSONObject();
-		jo.Add("m", "b");
-		jo.Add("cmd", "2");
-		jo.Add("ii", keys);
-		GameUtils.SendMsg(jo);
-		FreshUI();
+		SendSale(keys);
 	}
 
 	/// <summary>Sells one item now (expired items); param is { BagItem, price }.</summary>
@@ -529,6 +524,11 @@ public class BagMgr {
 		Sold(item, Convert.ToInt32(arr[1]));
 		ArrayList keys = new ArrayList();
 		keys.Add(item.key);
+		SendSale(keys);
+	}
+
+	// tells the server of the items sold (their keys) and shows the bag without them
+	void SendSale(ArrayList keys) {
 		JSONObject jo = new JSONObject();
 		jo.Add("m", "b");
 		jo.Add("cmd", "2");

@@ -70,7 +70,7 @@ public class BaseDlg : MonoBehaviour {
 	}
 
 	private void Build() {
-		panel = Child(transform, "Panel");
+		panel = Tool.BldChild("Panel", transform).gameObject;
 		title = Label(panel.transform, "Title", new Vector3(0, 120, 0));
 		content = Label(panel.transform, "Content", new Vector3(0, 30, 0));
 		content.lineWidth = 420;
@@ -82,21 +82,13 @@ public class BaseDlg : MonoBehaviour {
 		panel.SetActive(false);
 	}
 
-	private static GameObject Child(Transform parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.transform.localPosition = Vector3.zero;
-		go.transform.localScale = Vector3.one;
-		go.layer = parent.gameObject.layer;
-		return go;
-	}
 	private static UILabel Label(Transform parent, string name, Vector3 pos) {
-		GameObject go = Child(parent, name);
+		GameObject go = Tool.BldChild(name, parent).gameObject;
 		go.transform.localPosition = pos;
 		return go.AddComponent<UILabel>();
 	}
 	private static GameObject Btn(Transform parent, string name, Vector3 pos, UIEventListener.VoidDelegate onClick, out UILabel label) {
-		GameObject go = Child(parent, name);
+		GameObject go = Tool.BldChild(name, parent).gameObject;
 		go.transform.localPosition = pos;
 		BoxCollider bc = go.AddComponent<BoxCollider>();
 		bc.size = new Vector3(140, 50, 1);

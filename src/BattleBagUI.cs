@@ -46,9 +46,9 @@ public class BattleBagUI : MonoBehaviour
         Tab("tabSkill", BattleUiCheckType.CUR_CHECK_TYPE_SKILL);
         Tab("tabItem", BattleUiCheckType.CUR_CHECK_TYPE_ITEM);
         Tab("tabRelation", BattleUiCheckType.CUR_CHECK_TYPE_RELATION);
-        wornRoot = Child("worn", transform);
-        slotRoot = Child("slots", transform);
-        listRoot = Child("list", transform);
+        wornRoot = Tool.BldChild("worn", transform);
+        slotRoot = Tool.BldChild("slots", transform);
+        listRoot = Tool.BldChild("list", transform);
     }
 
     /// <summary>Opens the battle bag of a pet.</summary>
@@ -230,7 +230,7 @@ public class BattleBagUI : MonoBehaviour
             ev.bagIndex = CommonUtils.ParseInt(item.idx);
             GameObject btns = Btns(ev.transform);
             OtherItem o = btns.AddComponent<OtherItem>();
-            o.bg = Child("bg", btns.transform).gameObject.AddComponent<UISprite>();
+            o.bg = Tool.BldChild("bg", btns.transform).gameObject.AddComponent<UISprite>();
             GameObject check = Button(btns.transform, "btnCheck", o.OnClickCheck);
             GameObject use = Button(btns.transform, "btnUse", o.OnClickDown);
             o.bg_Check = check;
@@ -274,16 +274,16 @@ public class BattleBagUI : MonoBehaviour
 
     BagItemEvent Row(Transform parent, string n, string text)
     {
-        Transform row = Child(n, parent);
+        Transform row = Tool.BldChild(n, parent);
         row.gameObject.AddComponent<BoxCollider>();
-        Child("text", row).gameObject.AddComponent<UILabel>().text = text;
+        Tool.BldChild("text", row).gameObject.AddComponent<UILabel>().text = text;
         return row.gameObject.AddComponent<BagItemEvent>();
     }
 
     // A row's button holder, kept off until its script's fields are set (its Awake reads them).
     GameObject Btns(Transform row)
     {
-        GameObject btns = Child("btns", row).gameObject;
+        GameObject btns = Tool.BldChild("btns", row).gameObject;
         btns.SetActive(false);
         return btns;
     }
@@ -310,7 +310,7 @@ public class BattleBagUI : MonoBehaviour
 
     GameObject Button(Transform parent, string n, Click click)
     {
-        GameObject b = Child(n, parent).gameObject;
+        GameObject b = Tool.BldChild(n, parent).gameObject;
         b.AddComponent<BoxCollider>();
         UIEventListener.Get(b).onClick = delegate(GameObject go) { click(); };
         return b;
@@ -326,19 +326,9 @@ public class BattleBagUI : MonoBehaviour
 
     void Tab(string n, BattleUiCheckType type)
     {
-        GameObject b = Child(n, transform).gameObject;
+        GameObject b = Tool.BldChild(n, transform).gameObject;
         b.AddComponent<BoxCollider>();
         UIEventListener.Get(b).onClick = delegate(GameObject go) { ShowTab(type); };
-    }
-
-    Transform Child(string n, Transform parent)
-    {
-        Transform t = new GameObject(n).transform;
-        t.parent = parent;
-        t.localPosition = Vector3.zero;
-        t.localScale = Vector3.one;
-        t.gameObject.layer = gameObject.layer;
-        return t;
     }
 
     void Clear(Transform root)

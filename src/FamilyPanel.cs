@@ -47,12 +47,7 @@ public abstract class FamilyPanel : MonoBehaviour {
 		for (int n = 0; n < parent.childCount; n++) {
 			if (parent.GetChild(n).name == name) return parent.GetChild(n);
 		}
-		GameObject go = new GameObject(name);
-		go.layer = parent.gameObject.layer;
-		go.transform.parent = parent;
-		go.transform.localPosition = Vector3.zero;
-		go.transform.localScale = Vector3.one;
-		return go.transform;
+		return Tool.BldChild(name, parent);
 	}
 
 	/// <summary>Shows the panel's prompt with one OK button.</summary>

@@ -120,7 +120,7 @@ public class Frisbee : ItemPack
         {
             if (nowIdx < runPath.Length - 1 && runPath[nowIdx].y > 0)
             {
-                GameUtils.SimpleMove(gameObject, runPath[nowIdx], 1, false);
+                GameUtils.SimpleMove(gameObject, runPath[nowIdx], 1);
                 nowIdx++;
             }
             else

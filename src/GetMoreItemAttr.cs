@@ -4,37 +4,20 @@ using UnityEngine;
 /// The "get more" row at the end of the market list: pressed, it asks for the listings of its tab
 /// that follow the last one received. Dragging it scrolls the list.
 /// </summary>
-public class GetMoreItemAttr : MonoBehaviour
+public class GetMoreItemAttr : MarketRowAttr
 {
     public UILabel txt;
-    public UIDraggableCamera draggableCamera;
 
     public int type;
     public int uuid;
 
-    /// <summary>
-    /// Gives the row template the script and its label, and keeps the template itself hidden.
-    /// </summary>
-    public static void Prepare(GameObject template)
+    protected override bool IsBuilt
     {
-        if (template == null || template.GetComponent<GetMoreItemAttr>() != null)
-        {
-            return;
-        }
-        template.AddComponent<GetMoreItemAttr>().BuildUI();
-        template.SetActive(false);
+        get { return txt != null; }
     }
 
-    public void BuildUI()
+    protected override void BuildParts()
     {
-        if (txt != null)
-        {
-            return;
-        }
-        if (GetComponent<BoxCollider>() == null)
-        {
-            gameObject.AddComponent<BoxCollider>();
-        }
         GameObject t = new GameObject("text");
         t.transform.parent = transform;
         t.transform.localPosition = Vector3.zero;
@@ -55,21 +38,5 @@ public class GetMoreItemAttr : MonoBehaviour
     void OnClickMore(GameObject go)
     {
         MarketMgr.i.RequestMore(type, uuid);
-    }
-
-    void OnPress(bool isPressed)
-    {
-        if (draggableCamera != null)
-        {
-            draggableCamera.Press(isPressed);
-        }
-    }
-
-    void OnDrag(Vector2 delta)
-    {
-        if (draggableCamera != null)
-        {
-            draggableCamera.Drag(delta);
-        }
     }
 }

@@ -19,11 +19,11 @@ public class InfoUi : MonoBehaviour
     public void Awake()
     {
         i = this;
-        txtName = Label("txtName", transform, string.Empty);
-        txtLvl = Label("txtLvl", transform, string.Empty);
-        btnBattleBag = Button("btnBattleBag", LocalLang.Battle.Battle_Bag);
+        txtName = Tool.BldLabel("txtName", transform, string.Empty);
+        txtLvl = Tool.BldLabel("txtLvl", transform, string.Empty);
+        btnBattleBag = Tool.BldBtn("btnBattleBag", transform, LocalLang.Battle.Battle_Bag);
         UIEventListener.Get(btnBattleBag).onClick = OnClickBattleBag;
-        btnClose = Button("btnClose", LocalLang.UITxtConst.BTNCLOSE);
+        btnClose = Tool.BldBtn("btnClose", transform, LocalLang.UITxtConst.BTNCLOSE);
         UIEventListener.Get(btnClose).onClick = OnClickClose;
     }
 
@@ -81,26 +81,6 @@ public class InfoUi : MonoBehaviour
     void OnClickClose(GameObject go)
     {
         Unact();
-    }
-
-    UILabel Label(string n, Transform parent, string text)
-    {
-        GameObject go = new GameObject(n);
-        go.transform.parent = parent;
-        go.layer = gameObject.layer;
-        UILabel l = go.AddComponent<UILabel>();
-        l.text = text;
-        return l;
-    }
-
-    GameObject Button(string n, string text)
-    {
-        GameObject b = new GameObject(n);
-        b.transform.parent = transform;
-        b.layer = gameObject.layer;
-        b.AddComponent<BoxCollider>();
-        Label("text", b.transform, text);
-        return b;
     }
 
     public void OnDestroy()

@@ -69,9 +69,9 @@ public class MarketAuctionUI : MonoBehaviour
         this.objType = objType;
         txtTitle = Label("title", transform, objType == MarketObjType.Pet ? LocalLang.Market.PET : LocalLang.Market.ITEM);
         txtChosen = Label("chosen", transform, string.Empty);
-        listRoot = Child("list", transform);
+        listRoot = Tool.BldChild("list", transform);
 
-        GameObject price = Child("price", transform).gameObject;
+        GameObject price = Tool.BldChild("price", transform).gameObject;
         price.AddComponent<BoxCollider>();
         iptPrice = price.AddComponent<UIInput>();
         iptPrice.label = Label("text", price.transform, string.Empty);
@@ -170,19 +170,9 @@ public class MarketAuctionUI : MonoBehaviour
         Destroy(gameObject);
     }
 
-    Transform Child(string n, Transform parent)
-    {
-        Transform t = new GameObject(n).transform;
-        t.parent = parent;
-        t.localPosition = Vector3.zero;
-        t.localScale = Vector3.one;
-        t.gameObject.layer = gameObject.layer;
-        return t;
-    }
-
     UILabel Label(string n, Transform parent, string text)
     {
-        UILabel l = Child(n, parent).gameObject.AddComponent<UILabel>();
+        UILabel l = Tool.BldChild(n, parent).gameObject.AddComponent<UILabel>();
         l.text = text;
         return l;
     }
@@ -194,7 +184,7 @@ public class MarketAuctionUI : MonoBehaviour
 
     GameObject Button(Transform parent, string n, string text, UIEventListener.VoidDelegate click)
     {
-        GameObject b = Child(n, parent).gameObject;
+        GameObject b = Tool.BldChild(n, parent).gameObject;
         b.AddComponent<BoxCollider>();
         Label("text", b.transform, text);
         UIEventListener.Get(b).onClick = click;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// and the row's action button: buy on the item and pet tabs, take down on "my listings", put up
 /// again on "taken down". Pressing the row selects it; dragging it scrolls the list.
 /// </summary>
-public class MarketListItemAttr : MonoBehaviour
+public class MarketListItemAttr : MarketRowAttr
 {
     public UILabel txtName;
     public UILabel txtPrice;
@@ -13,60 +13,27 @@ public class MarketListItemAttr : MonoBehaviour
     public UISprite selectedBg;
     public GameObject btnAct;
     public UILabel txtAct;
-    public UIDraggableCamera draggableCamera;
 
     public MarketListItemData data;
     public MarketType type;
     public int index;
 
-    /// <summary>
-    /// Gives the row template the script and the parts a row shows, and keeps the template itself
-    /// hidden; MarketUI copies it for each row.
-    /// </summary>
-    public static void Prepare(GameObject template)
+    protected override bool IsBuilt
     {
-        if (template == null || template.GetComponent<MarketListItemAttr>() != null)
-        {
-            return;
-        }
-        template.AddComponent<MarketListItemAttr>().BuildUI();
-        template.SetActive(false);
+        get { return txtName != null; }
     }
 
-    public void BuildUI()
+    protected override void BuildParts()
     {
-        if (txtName != null)
-        {
-            return;
-        }
-        if (GetComponent<BoxCollider>() == null)
-        {
-            gameObject.AddComponent<BoxCollider>();
-        }
-        txtName = Child("name").gameObject.AddComponent<UILabel>();
-        txtPrice = Child("price").gameObject.AddComponent<UILabel>();
-        txtSeller = Child("seller").gameObject.AddComponent<UILabel>();
-        selectedBg = Child("selected").gameObject.AddComponent<UISprite>();
+        txtName = Tool.BldChild("name", transform).gameObject.AddComponent<UILabel>();
+        txtPrice = Tool.BldChild("price", transform).gameObject.AddComponent<UILabel>();
+        txtSeller = Tool.BldChild("seller", transform).gameObject.AddComponent<UILabel>();
+        selectedBg = Tool.BldChild("selected", transform).gameObject.AddComponent<UISprite>();
         selectedBg.spriteName = "selected";
         NGUITools.SetActive(selectedBg.gameObject, false);
-        btnAct = Child("btnAct").gameObject;
+        btnAct = Tool.BldChild("btnAct", transform).gameObject;
         btnAct.AddComponent<BoxCollider>();
-        txtAct = Child("text", btnAct.transform).gameObject.AddComponent<UILabel>();
-    }
-
-    Transform Child(string n)
-    {
-        return Child(n, transform);
-    }
-
-    Transform Child(string n, Transform parent)
-    {
-        Transform t = new GameObject(n).transform;
-        t.parent = parent;
-        t.localPosition = Vector3.zero;
-        t.localScale = Vector3.one;
-        t.gameObject.layer = gameObject.layer;
-        return t;
+        txtAct = Tool.BldChild("text", btnAct.transform).gameObject.AddComponent<UILabel>();
     }
 
     /// <summary>
@@ -130,22 +97,6 @@ public class MarketListItemAttr : MonoBehaviour
             default:
                 MarketMgr.i.Buy(data);
                 break;
-        }
-    }
-
-    void OnPress(bool isPressed)
-    {
-        if (draggableCamera != null)
-        {
-            draggableCamera.Press(isPressed);
-        }
-    }
-
-    void OnDrag(Vector2 delta)
-    {
-        if (draggableCamera != null)
-        {
-            draggableCamera.Drag(delta);
         }
     }
 }

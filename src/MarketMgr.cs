@@ -132,8 +132,8 @@ public class MarketMgr : AbstractBaseAction
         int start = curPage * PAGE_SIZE;
         List<MarketListItemData> page = all.GetRange(start, Math.Min(PAGE_SIZE, all.Count - start));
 
-        MarketListItemAttr.Prepare(MarketUI.i.m_listItemPrefab);
-        GetMoreItemAttr.Prepare(MarketUI.i.m_getMoreItemPrefab);
+        MarketRowAttr.Prepare<MarketListItemAttr>(MarketUI.i.m_listItemPrefab);
+        MarketRowAttr.Prepare<GetMoreItemAttr>(MarketUI.i.m_getMoreItemPrefab);
         MarketUI.i.SetSelected(null);
         MarketUI.i.FreshList(page, (int)curType);
         if (HasMore(curType) && (maxPage == 0 || curPage == maxPage - 1))

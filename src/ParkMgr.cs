@@ -592,36 +592,37 @@ public class ParkMgr : AbstractBaseAction
 
 	private void ReqNb(int id, string type)
 	{
-		JSONObject jo = new JSONObject();
-		jo.Add("m", ProtocolConstants.UserData.MSG_VAL);
-		jo.Add("cmd", ProtocolConstants.UserData.CMD_NB);
-		jo.Add("i", Math.Max(1, id));
-		jo.Add("nt", type);
-		GameUtils.SendMsg(jo);
+		ReqPage(ProtocolConstants.UserData.CMD_NB, id, type);
 	}
 	private void ReqPy(int id, string type)
 	{
+		ReqPage(ProtocolConstants.UserData.CMD_BUTY_PY, id, type);
+	}
+	// a page (type: the current one, the one before or after) of houses (CMD_NB) or beauty seats
+	// (CMD_BUTY_PY) from id on
+	private void ReqPage(string cmd, int id, string type)
+	{
 		JSONObject jo = new JSONObject();
 		jo.Add("m", ProtocolConstants.UserData.MSG_VAL);
-		jo.Add("cmd", ProtocolConstants.UserData.CMD_BUTY_PY);
+		jo.Add("cmd", cmd);
 		jo.Add("i", Math.Max(1, id));
 		jo.Add("nt", type);
 		GameUtils.SendMsg(jo);
 	}
 	private void ReqFrd(int cnt, SimpleCall Callback)
 	{
-		JSONObject jo = new JSONObject();
-		jo.Add("m", "u");
-		jo.Add("cmd", ProtocolConstants.UserData.CMD_FRD);
-		jo.Add("rc", cnt);
-		jo.JustAdd("SimpleCall", Callback);
-		GameUtils.SendMsg(jo);
+		ReqList(ProtocolConstants.UserData.CMD_FRD, cnt, Callback);
 	}
 	private void SendBlackListRQ(int cnt, SimpleCall Callback)
 	{
+		ReqList(ProtocolConstants.UserData.CMD_GET_BLACKLIST, cnt, Callback);
+	}
+	// page cnt (from 1) of the friend list (CMD_FRD) or the blacklist (CMD_GET_BLACKLIST)
+	private void ReqList(string cmd, int cnt, SimpleCall Callback)
+	{
 		JSONObject jo = new JSONObject();
 		jo.Add("m", "u");
-		jo.Add("cmd", ProtocolConstants.UserData.CMD_GET_BLACKLIST);
+		jo.Add("cmd", cmd);
 		jo.Add("rc", cnt);
 		jo.JustAdd("SimpleCall", Callback);
 		GameUtils.SendMsg(jo);

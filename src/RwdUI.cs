@@ -6,7 +6,7 @@ using UnityEngine;
 /// button that asks the server for it ("rwd" cmd "1"); RwdAction applies what comes back and
 /// FreshItem marks the reward received.
 /// </summary>
-public class RwdUI : BaseUI {
+public class RwdUI : GuiDlgUI {
 
 	private const float ROW_H = 60f;
 
@@ -16,36 +16,26 @@ public class RwdUI : BaseUI {
 		get { return i != null && i.isAct; }
 	}
 
-	public Texture2D picBg;
-	public Texture2D picBtn;
 	public Texture2D picBtnDown;
-	public Texture2D picClose;
 
 	private bool isAct;
-	private GUITexture bg;
-	private GUITexture btnClose;
-	private GUIText txtTitle;
 	private GUIText txtResult;
 	private readonly List<RwdXMLData> rwds = new List<RwdXMLData>();
 	private readonly List<GUITexture> btns = new List<GUITexture>();
 	private readonly List<GUIText> txtNames = new List<GUIText>();
 	private readonly List<GUIText> txtBtns = new List<GUIText>();
 
-	public void Awake() {
-		if (Global.i != null) transform.parent = Global.i.transform;
+	protected override void Awake() {
+		base.Awake();
 		i = this;
 	}
 
 	public void Start() {
 		float w = Constants.CST_GAME_WIDTH;
 		float h = Constants.CST_GAME_HEIGHT;
-		bg = Tool.BldGuiTt(picBg, 0, 0, this, null);
-		bg.name = "bg";
-		Tool.GuiTtHV(bg, w, h);
-		txtTitle = GameUtils.GetGUITextOrgMat(transform, "txtTitle", TextAnchor.MiddleCenter, w / 2, h - 40f, LocalLang.CommConst.STR_PROMPT);
+		// the whole screen
+		BuildFrame(0, 0, w, h, 60f, 40f, LocalLang.CommConst.STR_PROMPT);
 		txtResult = GameUtils.GetGUITextOrgMat(transform, "txtResult", TextAnchor.MiddleCenter, w / 2, 40f, string.Empty);
-		btnClose = Tool.BldGuiTt(picClose, w - 60f, h - 60f, this, null);
-		btnClose.name = "btnClose";
 
 		rwds.AddRange(RwdMng.GetAll());
 		for (int n = 0; n < rwds.Count; n++) {
@@ -57,7 +47,7 @@ public class RwdUI : BaseUI {
 			btns.Add(btn);
 			txtBtns.Add(GameUtils.GetGUITextBtnMatMidCenter(transform, "txtBtnRwd" + d.id, w - 170f, y, LocalLang.ACTIVITY.BTN_RECEIVE));
 		}
-		Tool.DepthComp(9000f, bg, txtTitle, txtResult, btnClose, btns, txtNames, txtBtns);
+		Tool.DepthComp(9000f, txtResult, btns, txtNames, txtBtns);
 		isAct = true;
 	}
 
@@ -115,8 +105,7 @@ public class RwdUI : BaseUI {
 			Close();
 			return;
 		}
-		int idx = btns.IndexOf(guiE as GUITexture);
-		if (idx < 0) idx = txtBtns.IndexOf(guiE as GUIText);
+		int idx = RowOf(guiE, btns, txtBtns);
 		if (idx < 0) return;
 		btns[idx].texture = picBtn;
 		Receive(rwds[idx], idx);

@@ -6,7 +6,7 @@ using UnityEngine;
 /// from the settlement table) with time, gain, cost and level. Picking one starts the run on the
 /// server ("st" cmd "1"); the reply goes through SettleAction to the item.
 /// </summary>
-public class SettleUi : BaseUI {
+public class SettleUi : GuiDlgUI {
 
 	private const float ROW_H = 60f;
 
@@ -25,33 +25,18 @@ public class SettleUi : BaseUI {
 		pVals[sence] = new object[] { item };
 	}
 
-	public Texture2D picBg;
-	public Texture2D picBtn;
-	public Texture2D picClose;
-
 	private BagItem itemData;
-	private GUITexture bg;
-	private GUITexture btnClose;
-	private GUIText txtTitle;
 	private readonly List<SettlePrototype> settles = new List<SettlePrototype>();
 	private readonly List<GUITexture> btns = new List<GUITexture>();
 	private readonly List<GUIText> txts = new List<GUIText>();
 
-	public void Awake() {
-		if (Global.i != null) transform.parent = Global.i.transform;
+	protected override void Awake() {
+		base.Awake();
 		i = this;
 	}
 
 	public void Start() {
-		float w = Constants.CST_GAME_WIDTH;
-		float h = Constants.CST_GAME_HEIGHT;
-		bg = Tool.BldGuiTt(picBg, w / 2 - 250f, h / 2 - 200f, this, null);
-		bg.name = "bg";
-		Tool.GuiTtHV(bg, 500f, 400f);
-		btnClose = Tool.BldGuiTt(picClose, w / 2 + 210f, h / 2 + 160f, this, null);
-		btnClose.name = "btnClose";
-		txtTitle = GameUtils.GetGUITextOrgMat(transform, "txtTitle", TextAnchor.MiddleCenter, w / 2, h / 2 + 170f, string.Empty);
-		Tool.DepthComp(9000f, bg, btnClose, txtTitle);
+		BuildFrame(string.Empty);
 
 		object[] vals;
 		BagItem item = null;
@@ -79,21 +64,7 @@ public class SettleUi : BaseUI {
 				if (p != null) settles.Add(p);
 			}
 		}
-		float w = Constants.CST_GAME_WIDTH;
-		float top = Constants.CST_GAME_HEIGHT / 2 + 110f;
-		for (int n = 0; n < settles.Count; n++) {
-			if (n >= btns.Count) {
-				GUITexture btn = Tool.BldGuiTt(picBtn, w / 2 - 230f, top - ROW_H * n - 25f, this, null);
-				btn.name = "btnSettle" + n;
-				Tool.GuiTtHV(btn, 460f, ROW_H - 6f);
-				btns.Add(btn);
-				txts.Add(GameUtils.GetGUITextOrgMat(transform, "txtSettle" + n, TextAnchor.MiddleLeft, w / 2 - 220f, top - ROW_H * n, string.Empty));
-				Tool.DepthComp(9001f, btn, txts[n]);
-			}
-			Tool.ActComp(true, btns[n], txts[n]);
-			txts[n].text = SettleText(settles[n]);
-		}
-		for (int n = settles.Count; n < btns.Count; n++) Tool.ActComp(false, btns[n], txts[n]);
+		ShowRows(btns, txts, settles.ConvertAll(SettleText), "Settle", Constants.CST_GAME_HEIGHT / 2 + 110f, ROW_H, 460f, TextAnchor.MiddleLeft);
 	}
 
 	// "name  30 min  +200 money  -50 money  lv 5"
@@ -124,8 +95,7 @@ public class SettleUi : BaseUI {
 			Close();
 			return;
 		}
-		int idx = btns.IndexOf(guiE as GUITexture);
-		if (idx < 0) idx = txts.IndexOf(guiE as GUIText);
+		int idx = RowOf(guiE, btns, txts);
 		if (idx >= 0 && idx < settles.Count) StartRun(settles[idx]);
 	}
 

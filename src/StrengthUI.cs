@@ -21,11 +21,11 @@ public class StrengthUI : MonoBehaviour
     public void Awake()
     {
         i = this;
-        txtName = Label("name", transform, string.Empty);
-        txtLevel = Label("level", transform, string.Empty);
-        btnUpgrade = Button("btnUpgrade", LocalLang.Battle.Battle_Upgrade);
+        txtName = Tool.BldLabel("name", transform, string.Empty);
+        txtLevel = Tool.BldLabel("level", transform, string.Empty);
+        btnUpgrade = Tool.BldBtn("btnUpgrade", transform, LocalLang.Battle.Battle_Upgrade);
         UIEventListener.Get(btnUpgrade).onClick = OnClickUpgrade;
-        btnClose = Button("btnClose", LocalLang.UITxtConst.BTNCLOSE);
+        btnClose = Tool.BldBtn("btnClose", transform, LocalLang.UITxtConst.BTNCLOSE);
         UIEventListener.Get(btnClose).onClick = OnClickClose;
     }
 
@@ -73,25 +73,5 @@ public class StrengthUI : MonoBehaviour
     void OnClickClose(GameObject go)
     {
         NGUITools.SetActive(gameObject, false);
-    }
-
-    UILabel Label(string n, Transform parent, string text)
-    {
-        GameObject go = new GameObject(n);
-        go.transform.parent = parent;
-        go.layer = gameObject.layer;
-        UILabel l = go.AddComponent<UILabel>();
-        l.text = text;
-        return l;
-    }
-
-    GameObject Button(string n, string text)
-    {
-        GameObject b = new GameObject(n);
-        b.transform.parent = transform;
-        b.layer = gameObject.layer;
-        b.AddComponent<BoxCollider>();
-        Label("text", b.transform, text);
-        return b;
     }
 }

@@ -179,22 +179,19 @@ public class TimelimitActivityMgr
 	/// <summary>Exchanges the items an exchange entry takes for its reward.</summary>
 	public void SendItemExchangeItemMsg(int id)
 	{
-		GameUtils.SendMsg(MSG, ProtocolConstants.TimelimitActivityMsg.CMD_ITEM2ITEM,
-			ProtocolConstants.TimelimitActivityMsg.ID, id);
+		SendIdMsg(ProtocolConstants.TimelimitActivityMsg.CMD_ITEM2ITEM, id);
 	}
 
 	/// <summary>Claims an online gift.</summary>
 	public void SendOnlineMsg(int id)
 	{
-		GameUtils.SendMsg(MSG, ProtocolConstants.TimelimitActivityMsg.CMD_ONLINE_PACKAGE,
-			ProtocolConstants.TimelimitActivityMsg.ID, id);
+		SendIdMsg(ProtocolConstants.TimelimitActivityMsg.CMD_ONLINE_PACKAGE, id);
 	}
 
 	/// <summary>Buys a VIP offer.</summary>
 	public void SendVipBuyMsg(int id)
 	{
-		GameUtils.SendMsg(MSG, ProtocolConstants.TimelimitActivityMsg.CMD_VIP7_ACTIVITY,
-			ProtocolConstants.TimelimitActivityMsg.ID, id);
+		SendIdMsg(ProtocolConstants.TimelimitActivityMsg.CMD_VIP7_ACTIVITY, id);
 	}
 
 	/// <summary>Signs in for today.</summary>
@@ -206,15 +203,13 @@ public class TimelimitActivityMgr
 	/// <summary>Claims the reward of a sign-in entry.</summary>
 	public void SendRegisterAwardMsg(int id)
 	{
-		GameUtils.SendMsg(MSG, ProtocolConstants.TimelimitActivityMsg.CMD_REGISTER_ACTIVITY,
-			ProtocolConstants.TimelimitActivityMsg.ID, id);
+		SendIdMsg(ProtocolConstants.TimelimitActivityMsg.CMD_REGISTER_ACTIVITY, id);
 	}
 
 	/// <summary>Buys a daily offer.</summary>
 	public void SendBuyMsg(int id)
 	{
-		GameUtils.SendMsg(MSG, ProtocolConstants.TimelimitActivityMsg.CMD_BUY,
-			ProtocolConstants.TimelimitActivityMsg.ID, id);
+		SendIdMsg(ProtocolConstants.TimelimitActivityMsg.CMD_BUY, id);
 	}
 
 	/// <summary>Bets on boat 1..4 in today's race.</summary>
@@ -228,6 +223,12 @@ public class TimelimitActivityMgr
 	public void SendDragonBoatAwardMsg()
 	{
 		GameUtils.SendMsg(MSG, ProtocolConstants.TimelimitActivityMsg.CMD_DRAGON_BOAT_AWARD);
+	}
+
+	// a request about one entry of the event table
+	private void SendIdMsg(string cmd, int id)
+	{
+		GameUtils.SendMsg(MSG, cmd, ProtocolConstants.TimelimitActivityMsg.ID, id);
 	}
 	#endregion
 

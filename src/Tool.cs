@@ -100,10 +100,9 @@ public static class Tool {
 	}
 	/// <summary>Moves along x by delta and gives the new x.</summary>
 	public static float CompDeltaX<T>(this T comp, float delta) where T : Component {
-		Vector3 p = comp.transform.position;
-		p.x += delta;
-		comp.transform.position = p;
-		return p.x;
+		float x = CompX(comp) + delta;
+		CompX(comp, x);
+		return x;
 	}
 	public static void CompLocalX<T>(T comp, float x) where T : Component {
 		Vector3 p = comp.transform.localPosition;
@@ -111,10 +110,9 @@ public static class Tool {
 	}
 	/// <summary>Moves the local x by delta and gives the new local x.</summary>
 	public static float CompLocalDX<T>(T comp, float delta) where T : Component {
-		Vector3 p = comp.transform.localPosition;
-		p.x += delta;
-		comp.transform.localPosition = p;
-		return p.x;
+		float x = comp.transform.localPosition.x + delta;
+		CompLocalX(comp, x);
+		return x;
 	}
 	public static float CompZ<T>(T comp) where T : Component { return comp.transform.position.z; }
 	public static float CompDeltaZ<T>(T comp, float delta) where T : Component {
@@ -198,18 +196,10 @@ public static class Tool {
 
 	/// <summary>Places an element's left (GUITexture) or anchor (GUIText) at x.</summary>
 	public static void GuiEH(GUIElement e, float h) {
-		if (e == null) return;
-		GUITexture gt = e as GUITexture;
-		if (gt != null) { Rect r = gt.pixelInset; r.x = PxH(h); gt.pixelInset = r; return; }
-		GUIText tx = e as GUIText;
-		if (tx != null) tx.pixelOffset = new Vector2(PxH(h), tx.pixelOffset.y);
+		PlaceGuiE(e, p => new Vector2(PxH(h), p.y));
 	}
 	public static void GuiEV(GUIElement e, float v) {
-		if (e == null) return;
-		GUITexture gt = e as GUITexture;
-		if (gt != null) { Rect r = gt.pixelInset; r.y = PxV(v); gt.pixelInset = r; return; }
-		GUIText tx = e as GUIText;
-		if (tx != null) tx.pixelOffset = new Vector2(tx.pixelOffset.x, PxV(v));
+		PlaceGuiE(e, p => new Vector2(p.x, PxV(v)));
 	}
 	public static void GuiEHV(GUIElement e, float h, float v) {
 		GuiEH(e, h);
@@ -217,18 +207,26 @@ public static class Tool {
 	}
 	/// <summary>Moves an element across by delta game pixels.</summary>
 	public static void GuiEDeltaH(GUIElement e, float delta) {
+		PlaceGuiE(e, p => new Vector2(p.x + PxH(delta), p.y));
+	}
+	// Moves a GUITexture's inset corner or a GUIText's offset (screen pixels) to where place puts it.
+	private static void PlaceGuiE(GUIElement e, Func<Vector2, Vector2> place) {
 		if (e == null) return;
 		GUITexture gt = e as GUITexture;
-		if (gt != null) { Rect r = gt.pixelInset; r.x += PxH(delta); gt.pixelInset = r; return; }
+		if (gt != null) {
+			Rect r = gt.pixelInset;
+			Vector2 p = place(new Vector2(r.x, r.y));
+			r.x = p.x; r.y = p.y;
+			gt.pixelInset = r;
+			return;
+		}
 		GUIText tx = e as GUIText;
-		if (tx != null) tx.pixelOffset = new Vector2(tx.pixelOffset.x + PxH(delta), tx.pixelOffset.y);
+		if (tx != null) tx.pixelOffset = place(tx.pixelOffset);
 	}
 	/// <summary>Sizes a GUITexture to w x h game pixels.</summary>
 	public static void GuiTtHV(GUITexture gt, float w, float h) {
-		if (gt == null) return;
-		Rect r = gt.pixelInset;
-		r.width = PxH(w); r.height = PxV(h);
-		gt.pixelInset = r;
+		GuiTtPxH(gt, w);
+		GuiTtV(gt, h);
 	}
 	/// <summary>Sets a GUITexture's width (a bar's length) in game pixels.</summary>
 	public static void GuiTtPxH(GUITexture gt, float w) {
@@ -302,6 +300,33 @@ public static class Tool {
 	/// <summary>The background sprite of an NGUI button.</summary>
 	public static UISprite GetBtnSprite(GameObject btn) {
 		return btn == null ? null : btn.GetComponentInChildren<UISprite>();
+	}
+	/// <summary>A new child n under parent, on the parent's layer, at the parent's origin and scale.</summary>
+	public static Transform BldChild(string n, Transform parent) {
+		Transform t = new GameObject(n).transform;
+		t.parent = parent;
+		t.localPosition = Vector3.zero;
+		t.localScale = Vector3.one;
+		t.gameObject.layer = parent.gameObject.layer;
+		return t;
+	}
+	/// <summary>A label n under parent, on the parent's layer, showing text; it keeps the place it is made at.</summary>
+	public static UILabel BldLabel(string n, Transform parent, string text) {
+		GameObject go = new GameObject(n);
+		go.transform.parent = parent;
+		go.layer = parent.gameObject.layer;
+		UILabel l = go.AddComponent<UILabel>();
+		l.text = text;
+		return l;
+	}
+	/// <summary>A button n under parent as BldLabel places it: a box collider and a "text" label showing text.</summary>
+	public static GameObject BldBtn(string n, Transform parent, string text) {
+		GameObject b = new GameObject(n);
+		b.transform.parent = parent;
+		b.layer = parent.gameObject.layer;
+		b.AddComponent<BoxCollider>();
+		BldLabel("text", b.transform, text);
+		return b;
 	}
 	public static void InitTextMesh(TextMesh tm, Font font, Material mat, string text) {
 		if (tm == null) return;

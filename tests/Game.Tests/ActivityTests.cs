@@ -13,14 +13,6 @@ public class ActivityTests
     const string Spin = "click Global/NActivity/m_btn_start\nwait 2\nclick Global/TipDlg/Panel/BtnOk\nwait 5\n";
     const string Egg = "NActEgg/NActEgg";
 
-    // The login data with some of its values changed.
-    static string WithLogin(string key, JToken value)
-    {
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        ud[key] = value;
-        return new JObject { ["ud"] = ud }.ToString();
-    }
-
     [Fact]
     public void EventWindowLoadsTheEventAndClaimsARechargeReward()
     {
@@ -84,7 +76,7 @@ public class ActivityTests
     {
         // now 2024-05-02 09:30, the start 1 day 14.5 hours later: "2 days"
         GameRun run = GameRun.Play(GameRun.Login + OpenWindow + "dump Global/NoticeUi",
-            WithLogin("act_limit_start", "2024-05-04 00:00:00"));
+            GameRun.Ud(ud => ud["act_limit_start"] = "2024-05-04 00:00:00"));
         Assert.Contains(string.Format(LocalLang.SOME_DAYS_LATER_START, 2), run.DumpAfter("Global/NoticeUi"));
         Assert.Empty(run.Sent("timelimit_activity"));
         Assert.DoesNotContain("load level CommonActivityUI", run.Output);
@@ -114,7 +106,7 @@ public class ActivityTests
     public void PrizeWheelRefusesWithTooFewBones()
     {
         GameRun run = GameRun.Play(GameRun.Login + OpenWheel + Spin + "dump Global/TipDlg/Panel/Content",
-            WithLogin("md", JObject.Parse("{\"gm\": 1000, \"rmb\": 40, \"bind_rmb\": 10}")));
+            GameRun.Ud(ud => ud["md"] = JObject.Parse("{\"gm\": 1000, \"rmb\": 40, \"bind_rmb\": 10}")));
         Assert.Contains("\"" + LocalLang.TreeConst.BONE_NOT_ENOUGH + "\"", run.DumpAfter("Global/TipDlg/Panel/Content"));
         Assert.Empty(run.Sent("loty/3"));
         Assert.DoesNotContain("EXCEPTION", run.Output);
@@ -126,7 +118,7 @@ public class ActivityTests
         string taps = string.Concat(Enumerable.Repeat("click " + Egg + "/tfEgg\nwait 1\n", 31));
         GameRun run = GameRun.Play(GameRun.Login + "click Global/RMenuUi/picBoxC\nwait 20\n"
             + "click Global/CatShopUI/t_goodsLVParent/20d10001_11\nwait 10\ndump " + Egg + "\n" + taps + "wait 5",
-            WithLogin("bd", JArray.Parse("[{\"i\": \"20d10001\", \"idx\": \"11\", \"n\": 2}]")));
+            GameRun.Bag("[{\"i\": \"20d10001\", \"idx\": \"11\", \"n\": 2}]"));
         string egg = run.DumpAfter(Egg);
         Assert.Contains("txtEggHave \"" + string.Format(LocalLang.EGG_HAVE, 2) + "\"", egg);
         Assert.Contains("txtTitle \"" + LocalLang.EGG_TITLE + "\"", egg);

@@ -21,15 +21,14 @@ public class FamilyTests
     /// <summary>The default replies' player data with a level, a club and a post, and money; plus other replies.</summary>
     static string Player(int lvl, int familyId = 0, int post = 0, int coins = 1000, int bones = 50, string more = null)
     {
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        ud["upda"]["lvl"] = lvl;
-        ud["upda"]["family_id"] = familyId;
-        ud["upda"]["post"] = post;
-        ud["md"]["gm"] = coins;
-        ud["md"]["rmb"] = bones;
-        JObject o = more == null ? new JObject() : JObject.Parse(more);
-        o["ud"] = ud;
-        return o.ToString();
+        return GameRun.Ud(ud =>
+        {
+            ud["upda"]["lvl"] = lvl;
+            ud["upda"]["family_id"] = familyId;
+            ud["upda"]["post"] = post;
+            ud["md"]["gm"] = coins;
+            ud["md"]["rmb"] = bones;
+        }, more);
     }
 
     // the leader of club 1 (the default replies' first club), with money to spare
@@ -277,14 +276,8 @@ public class FamilyTests
     // the text printed after the n-th (from 0) of the same command
     static string Output(GameRun run, string command, int n)
     {
-        int at = -1;
-        for (int k = 0; k <= n; k++)
-        {
-            at = run.Output.IndexOf("> " + command + "\n", at + 1, StringComparison.Ordinal);
-            Assert.True(at >= 0, "no " + command);
-        }
-        int start = at + command.Length + 3;
-        int end = run.Output.IndexOf("\n> ", start, StringComparison.Ordinal);
-        return end < 0 ? run.Output.Substring(start) : run.Output.Substring(start, end - start);
+        string[] outs = run.After(command);
+        Assert.True(outs.Length > n, "no " + command);
+        return outs[n];
     }
 }

@@ -34,14 +34,14 @@ public class FarmTests
     }
 
     // the login data with the bag and the bones given (none of them bound)
-    static JObject WithUser(JObject replies, string bagJson, int bones)
+    static string WithUser(JObject replies, string bagJson, int bones)
     {
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        ud["bd"] = JArray.Parse(bagJson);
-        ud["md"]["rmb"] = bones;
-        ud["md"]["bind_rmb"] = 0;
-        replies["ud"] = ud;
-        return replies;
+        return GameRun.Ud(ud =>
+        {
+            ud["bd"] = JArray.Parse(bagJson);
+            ud["md"]["rmb"] = bones;
+            ud["md"]["bind_rmb"] = 0;
+        }, replies.ToString());
     }
 
     [Fact]
@@ -50,7 +50,7 @@ public class FarmTests
         GameRun run = GameRun.Play(GameRun.Login + ToYard + PlantMode + "click Global/FixUi/picAct6\nwait 10\n"
             + "click Global/CatShopUI/t_goodsLVParent/" + Rose + "_7\nwait 2\n" + Pause
             + "click " + Garden + "landCell1/earth\nwait 10\ndump " + Garden + "landCell1\ndump Global/NoticeUi",
-            WithUser(Farm("1::0:0"), "[{\"i\": \"" + Rose + "\", \"idx\": \"7\", \"n\": 2}]", 50).ToString());
+            WithUser(Farm("1::0:0"), "[{\"i\": \"" + Rose + "\", \"idx\": \"7\", \"n\": 2}]", 50));
         JObject plant = run.Sent("farmmsg_new/3").Single();
         Assert.Equal("1", (string)plant["fari"]);
         Assert.Equal(Rose, (string)plant["farit"]);
@@ -137,7 +137,7 @@ public class FarmTests
     public void QuickHarvestWithTooFewBonesIsRefused()
     {
         GameRun run = GameRun.Play(GameRun.Login + ToYard + PlantMode + QuickHarvest + "dump Global/NoticeUi",
-            WithUser(Farm("1:" + Rose + ":2:1"), "[]", 15).ToString());
+            WithUser(Farm("1:" + Rose + ":2:1"), "[]", 15));
         Assert.Contains("\"" + LocalLang.LACK_OF_RMB + "\"", run.DumpAfter("Global/NoticeUi"));
         Assert.Empty(run.Sent("farmmsg_new/12"));
     }
@@ -225,7 +225,7 @@ public class FarmTests
     public void TheShakeIsRefusedWithoutTheBonesAndWhenTheServerSaysTheTreeIsShaken()
     {
         GameRun poor = GameRun.Play(GameRun.Login + TreeInfo + Shake + "dump Global/TipDlg",
-            WithUser(new JObject(), "[]", 5).ToString());
+            WithUser(new JObject(), "[]", 5));
         Assert.Contains("\"" + LocalLang.TreeConst.BONE_NOT_ENOUGH + "\"", poor.DumpAfter("Global/TipDlg"));
         Assert.Empty(poor.Sent("tree/2"));
         GameRun shaken = GameRun.Play(GameRun.Login + TreeInfo + Shake + "dump Global/MsgConfirmUI", "{\"tree/2\": {\"rm\": \"1\", \"srt\": \"10\"}}");
@@ -259,7 +259,7 @@ public class FarmTests
         GameRun run = GameRun.Play(GameRun.Login + "wait 200\nclick " + Xmas + "\nwait 2\ndump " + Xmas + "/ChristmasUI\n"
             + "click " + Xmas + "/ChristmasUI/btnShake\nwait 2\ndump Global/MsgConfirmUI\n"
             + "click " + Xmas + "\nwait 2\nclick " + Xmas + "/ChristmasUI/btnGain\nwait 5",
-            WithUser(new JObject(), "[{\"i\": \"40430003\", \"idx\": \"6\", \"n\": 1, \"p\": \"9_0_1\", \"fi\": 1}]", 50).ToString());
+            WithUser(new JObject(), "[{\"i\": \"40430003\", \"idx\": \"6\", \"n\": 1, \"p\": \"9_0_1\", \"fi\": 1}]", 50));
         string shown = run.DumpAfter(Xmas + "/ChristmasUI");
         Assert.Contains("btnShake", shown);
         Assert.Contains("btnGain", shown);

@@ -9,7 +9,7 @@ using Newtonsoft.Json.Linq;
 /// Runs the game from its start (the Start program) against the server stand-in with a script of
 /// input commands, and keeps what the game printed and what the server received.
 /// </summary>
-public sealed class GameRun
+public class GameRun
 {
     public string Output;
     public List<JObject> Requests;
@@ -22,17 +22,29 @@ public sealed class GameRun
         return r;
     }
 
+    /// <summary>The login reply ("ud") with a change, and further replies beside it.</summary>
+    public static string Ud(Action<JObject> change, string more = null)
+    {
+        JObject ud = (JObject)Replies()["ud"];
+        change(ud);
+        JObject o = more != null ? JObject.Parse(more) : new JObject();
+        o["ud"] = ud;
+        return o.ToString();
+    }
+
+    /// <summary>The login reply with the player's bag ("bd") replaced, and further replies beside it.</summary>
+    public static string Bag(string bd, string more = null)
+    {
+        return Ud(ud => ud["bd"] = JArray.Parse(bd), more);
+    }
+
     /// <summary>Logs in as the README's example does.</summary>
     public const string Login = "type Global/LoginUi/Id tom\ntype Global/LoginUi/Pw secret\nclick Global/LoginUi/BtnLogin\nwait 30\n";
 
     public static GameRun Play(string script, string replies = null, string dataDir = null)
     {
-        string dir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        string scriptFile = Path.Combine(dir, "script.txt");
-        File.WriteAllText(scriptFile, script + "\nquit\n");
-        StringWriter serverLog = new StringWriter();
-        using (ReplyServer server = new ReplyServer(0, Replies(replies).ToString(), serverLog))
+        GameRun run = new GameRun();
+        run.Run(script, replies, dataDir, args =>
         {
             ProcessStartInfo psi = new ProcessStartInfo("dotnet")
             {
@@ -40,17 +52,34 @@ public sealed class GameRun
                 RedirectStandardError = true,
                 UseShellExecute = false,
             };
-            foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Start.dll"), "--server", server.Url, "--script", scriptFile, "--data", dir })
-                psi.ArgumentList.Add(a);
+            psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Start.dll"));
+            foreach (string a in args) psi.ArgumentList.Add(a);
             using (Process p = Process.Start(psi))
             {
                 System.Threading.Tasks.Task<string> err = p.StandardError.ReadToEndAsync();
                 string output = p.StandardOutput.ReadToEnd();
                 if (!p.WaitForExit(120000)) p.Kill();
-                GameRun run = new GameRun { Output = output + err.Result };
-                lock (server.Requests) run.Requests = new List<JObject>(server.Requests);
-                return run;
+                return output + err.Result;
             }
+        });
+        return run;
+    }
+
+    /// <summary>
+    /// Writes the script into the data folder (a fresh one when none is given) and runs the game
+    /// with start, which gets the Start program's arguments and gives what the game printed,
+    /// against the server stand-in with the replies; keeps what the server received.
+    /// </summary>
+    protected void Run(string script, string replies, string dataDir, Func<string[], string> start)
+    {
+        string dir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        string scriptFile = Path.Combine(dir, "script.txt");
+        File.WriteAllText(scriptFile, script + "\nquit\n");
+        using (ReplyServer server = new ReplyServer(0, Replies(replies).ToString(), null))
+        {
+            Output = start(new[] { "--server", server.Url, "--script", scriptFile, "--data", dir });
+            lock (server.Requests) Requests = new List<JObject>(server.Requests);
         }
     }
 
@@ -61,13 +90,37 @@ public sealed class GameRun
         return Requests.FindAll(r => (string)r["m"] == k[0] && (k.Length < 2 || (string)r["cmd"] == k[1]));
     }
 
-    /// <summary>The lines of the dump printed after the command "dump PATH".</summary>
+    /// <summary>The lines printed after each input command given (e.g. "dump PATH"), in order.</summary>
+    public string[] After(string command)
+    {
+        string cmd = "> " + command + "\n";
+        List<string> outs = new List<string>();
+        for (int at = Output.IndexOf(cmd, StringComparison.Ordinal); at >= 0; at = Output.IndexOf(cmd, at + 1, StringComparison.Ordinal))
+        {
+            int start = at + cmd.Length;
+            int end = Output.IndexOf("\n> ", start, StringComparison.Ordinal);
+            outs.Add(end < 0 ? Output.Substring(start) : Output.Substring(start, end - start));
+        }
+        return outs.ToArray();
+    }
+
+    /// <summary>The dumps printed after each command "dump PATH", in order.</summary>
+    public string[] Dumps(string path)
+    {
+        return After("dump " + path);
+    }
+
+    /// <summary>The lines of the dump printed after the first command "dump PATH".</summary>
     public string DumpAfter(string path)
     {
-        int at = Output.IndexOf("> dump " + path + "\n", StringComparison.Ordinal);
-        if (at < 0) return "";
-        int start = at + ("> dump " + path + "\n").Length;
-        int end = Output.IndexOf("\n> ", start, StringComparison.Ordinal);
-        return end < 0 ? Output.Substring(start) : Output.Substring(start, end - start);
+        string[] dumps = Dumps(path);
+        return dumps.Length > 0 ? dumps[0] : "";
+    }
+
+    /// <summary>The lines of the dump printed after the last command "dump PATH".</summary>
+    public string LastDump(string path)
+    {
+        string[] dumps = Dumps(path);
+        return dumps.Length > 0 ? dumps[dumps.Length - 1] : "";
     }
 }

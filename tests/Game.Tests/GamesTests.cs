@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -9,36 +8,6 @@ using Xunit;
 /// </summary>
 public class GamesTests
 {
-    // the login reply with the player's bag ("bd") replaced, and further replies beside it
-    private static string Bag(string bd, string more = null)
-    {
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        ud["bd"] = JArray.Parse(bd);
-        JObject o = more != null ? JObject.Parse(more) : new JObject();
-        o["ud"] = ud;
-        return o.ToString();
-    }
-
-    // the dumps printed after each "dump PATH", in order
-    private static string[] Dumps(GameRun run, string path)
-    {
-        string cmd = "> dump " + path + "\n";
-        System.Collections.Generic.List<string> dumps = new System.Collections.Generic.List<string>();
-        for (int at = run.Output.IndexOf(cmd, StringComparison.Ordinal); at >= 0; at = run.Output.IndexOf(cmd, at + 1, StringComparison.Ordinal))
-        {
-            int start = at + cmd.Length;
-            int end = run.Output.IndexOf("\n> ", start, StringComparison.Ordinal);
-            dumps.Add(end < 0 ? run.Output.Substring(start) : run.Output.Substring(start, end - start));
-        }
-        return dumps.ToArray();
-    }
-
-    private static string LastDump(GameRun run, string path)
-    {
-        string[] dumps = Dumps(run, path);
-        return dumps.Length > 0 ? dumps[dumps.Length - 1] : "";
-    }
-
     // ---- job 1: the ball game ----
 
     private const string BallBag = "[{\"i\":\"20100001\",\"idx\":\"1\",\"n\":5,\"p\":\"0_0_1\"}]";
@@ -55,9 +24,9 @@ public class GamesTests
             // two hits: the first comes back off the pet's head, the second flies back under it (some
             // 25 frames at the push a tap on the ball gives) and ends on the floor
             "wait 13\nclick " + Ball + "\nwait 20\nclick " + Ball + "\nwait 40",
-            Bag(BallBag, BallGuide));
+            GameRun.Bag(BallBag, BallGuide));
         Assert.Contains("des \"" + LocalLang.TaskConst.TASK_BALL_CLICK_DOUBLE + "\"", run.DumpAfter("Global/GuideUI"));
-        Assert.Contains("des (off)", LastDump(run, "Global/GuideUI"));
+        Assert.Contains("des (off)", run.LastDump("Global/GuideUI"));
         Assert.Contains("\"" + LocalLang.TaskConst.TASK_BALL_TEACH + "\"", run.DumpAfter("Global/NoticeUi"));
         JObject task = run.Sent("at/2").Single(r => (string)r["i"] == "10007");
         Assert.Equal(2, (int)task["v"]);
@@ -78,7 +47,7 @@ public class GamesTests
     {
         GameRun run = GameRun.Play(GameRun.Login + "click Global/paintTier/0x41210001_1\nwait 5\ndump Global/FresbeeGame\n" +
             "click Global/FresbeeGame/btnThrow\nwait 80\ndump Global/FresbeeGame/result\nclick Global/FixUi/yardTt\nwait 10\ndump Global/UserUi",
-            Bag(GamesBag));
+            GameRun.Bag(GamesBag));
         JObject stake = run.Sent("game/1").Single();
         Assert.Equal("3", (string)stake["game_type"]);
         Assert.Equal("0x41210001", (string)stake["i"]);
@@ -96,7 +65,7 @@ public class GamesTests
         GameRun run = GameRun.Play(GameRun.Login + "click Global/paintTier/0x41210002_2\nwait 5\nclick Global/BigStomachGame/btnStart\n" +
             "click Global/BigStomachGame/btnFeed\nclick Global/BigStomachGame/btnFeed\nclick Global/BigStomachGame/btnFeed\n" +
             "dump Global/BigStomachGame/click\nwait 300\ndump Global/BigStomachGame",
-            Bag(GamesBag, "{\"game/2\": {\"result\": \"8\", \"bc_10\": 5}}"));
+            GameRun.Bag(GamesBag, "{\"game/2\": {\"result\": \"8\", \"bc_10\": 5}}"));
         Assert.Equal("4", (string)run.Sent("game/1").Single()["game_type"]);
         Assert.Contains("\"3\"", run.DumpAfter("Global/BigStomachGame/click"));
         JObject result = run.Sent("game/2").Single();
@@ -114,9 +83,9 @@ public class GamesTests
     {
         GameRun run = GameRun.Play(GameRun.Login + "click Global/paintTier/0x41210001_1\nwait 5\nclick Global/FresbeeGame/btnThrow\n" +
             "click Global/FixUi/yardTt\nwait 3\ndump Global/FresbeeGame/result\nwait 80\nclick Global/FixUi/yardTt\nwait 5\ndump Global/FresbeeGame",
-            Bag(GamesBag));
+            GameRun.Bag(GamesBag));
         Assert.Contains("result \"\"", run.DumpAfter("Global/FresbeeGame/result"));
-        Assert.Contains("? no object at Global/FresbeeGame", LastDump(run, "Global/FresbeeGame"));
+        Assert.Contains("? no object at Global/FresbeeGame", run.LastDump("Global/FresbeeGame"));
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 
@@ -135,7 +104,7 @@ public class GamesTests
             "click " + Bb + "tabSkill\nclick " + Bb + "list/skill_5/btns/btnEquip\nwait 3\n" +
             "click " + Bb + "slots/slot_LeftTop\nclick " + Bb + "slots/slot_LeftTop/btns/btnDown\nwait 3\ndump " + Bb + "slots\n" +
             "click " + Bb + "tabItem\nclick " + Bb + "list/item_2/btns/btnUse\nwait 3\nclick " + Bb + "tabSkill\ndump " + Bb + "list",
-            Bag(BattleBag));
+            GameRun.Bag(BattleBag));
         JObject data = run.Sent("battlemsg/1").Single();
         Assert.Equal("100001", (string)data["t_user_id"]);
         Assert.Equal(1, (int)data["dog_id"]);
@@ -159,7 +128,7 @@ public class GamesTests
         Assert.Contains("slot_LeftMid\n    text \"5\"", slots);
         // the battle stone read: the skill the reply names is learned
         Assert.Equal("50f00001", (string)run.Sent("battlemsg/19").Single()[ProtocolConstants.BattleMsg.USE_ITEM_ID]);
-        Assert.Contains("skill_7", LastDump(run, Bb + "list"));
+        Assert.Contains("skill_7", run.LastDump(Bb + "list"));
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 
@@ -167,7 +136,7 @@ public class GamesTests
     public void GearTheServerRefusesIsTakenOffAgain()
     {
         GameRun run = GameRun.Play(GameRun.Login + OpenBag + "click " + Bb + "list/equip_0/btns/btnEquip\nwait 3\ndump " + Bb + "worn",
-            Bag(BattleBag, "{\"battlemsg/10\": {\"rm\": \"1\"}}"));
+            GameRun.Bag(BattleBag, "{\"battlemsg/10\": {\"rm\": \"1\"}}"));
         Assert.Single(run.Sent("battlemsg/10"));
         Assert.Equal("worn", run.DumpAfter(Bb + "worn").Trim());
         Assert.DoesNotContain("EXCEPTION", run.Output);
@@ -179,7 +148,7 @@ public class GamesTests
         GameRun run = GameRun.Play(GameRun.Login + OpenBag + "dump Global/UserUi\nclick Global/BattleBag/btnClose\nwait 3\ndump Global/BattleBag\ndump Global/UserUi");
         Assert.Contains("GUIText (off) \"1000\"", run.DumpAfter("Global/UserUi"));
         Assert.Contains("? no object at Global/BattleBag", run.DumpAfter("Global/BattleBag"));
-        Assert.Contains("GUIText \"1000\"", LastDump(run, "Global/UserUi"));
+        Assert.Contains("GUIText \"1000\"", run.LastDump("Global/UserUi"));
     }
 
     // ---- job 4: a battle ----
@@ -198,7 +167,7 @@ public class GamesTests
         Assert.Equal(((int)BattleType.BT_REVOLT).ToString(), (string)fight[ProtocolConstants.BattleMsg.BATTLE_TYPE]);
         Assert.Contains("\"Rex\"", run.DumpAfter(Bb + "list"));
         // the first turn hits for 30; the second shows skill 3's name and effect, and hits for 80
-        string[] field = Dumps(run, "Global/PvpScene");
+        string[] field = run.Dumps("Global/PvpScene");
         Assert.Contains("hp_100003_2 \"70\"", field[0]);
         Assert.Contains("DamageState(Clone) [Hit]", field[0]);
         Assert.Contains("DamageState(Clone) [3]", field[1]);
@@ -207,7 +176,7 @@ public class GamesTests
         Assert.Contains("[PvpScene] effect of 100001_1 ended", run.Output);
         Assert.Contains("[PvpScene] 100001_1 won against 100003_2", run.Output);
         // the pet no longer serves its master
-        Assert.DoesNotContain("Rex", LastDump(run, Bb + "list"));
+        Assert.DoesNotContain("Rex", run.LastDump(Bb + "list"));
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 

@@ -8,16 +8,6 @@ using Xunit;
 /// </summary>
 public class HomeTests
 {
-    // the login reply with the player's bag ("bd") replaced, and further replies beside it
-    private static string Bag(string bd, string more = null)
-    {
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        ud["bd"] = JArray.Parse(bd);
-        JObject o = more != null ? JObject.Parse(more) : new JObject();
-        o["ud"] = ud;
-        return o.ToString();
-    }
-
     private const string Tree = "{\"i\":\"40800001\",\"idx\":\"1\",\"n\":1,\"p\":\"4_2_1\",\"fi\":1";
     private const string TreePath = "Global/paintTier/40800001_1";
 
@@ -28,7 +18,7 @@ public class HomeTests
     {
         GameRun run = GameRun.Play(GameRun.Login + "click " + TreePath + "/money\nwait 5\ndump Global/itemTier\n" +
             "click Global/itemTier/50110003\nwait 30\ndump Global/UserUi\nclick Global/FixUi/yardTt\nwait 60",
-            Bag("[" + Tree + ",\"st\":1,\"sl\":0}]"));
+            GameRun.Bag("[" + Tree + ",\"st\":1,\"sl\":0}]"));
         JObject collect = run.Sent("st/3").Single();
         Assert.Equal("40800001", (string)collect["i"]);
         Assert.Equal("1", (string)collect["idx"]);
@@ -46,7 +36,7 @@ public class HomeTests
     public void AChestInTheBagIsPutInTheRoomAndATouchOpensIt()
     {
         GameRun run = GameRun.Play(GameRun.Login + "dump Global/itemTier\nclick Global/itemTier/50300001_4\nwait 10",
-            Bag("[{\"i\":\"50300001\",\"idx\":\"4\",\"n\":1}]"));
+            GameRun.Bag("[{\"i\":\"50300001\",\"idx\":\"4\",\"n\":1}]"));
         Assert.Contains("50300001_4", run.DumpAfter("Global/itemTier"));
         JObject open = run.Sent("b/1").Single();
         Assert.Equal("100001", (string)open["ut"]);
@@ -62,7 +52,7 @@ public class HomeTests
         GameRun run = GameRun.Play(GameRun.Login + "wait 30\nclick " + ball + "\nwait 15\nclick " + ball + "\nclick " + ball + "\nwait 15\n" +
             "click " + ball + "\nwait 20\nclick " + ball + "\nwait 40\ndump Global/itemTier\nwait 90\n" +
             "click Global/FixUi/yardTt\nwait 30",
-            Bag("[{\"i\":\"20100001\",\"idx\":\"1\",\"n\":5,\"p\":\"0_0_1\"}]"));
+            GameRun.Bag("[{\"i\":\"20100001\",\"idx\":\"1\",\"n\":5,\"p\":\"0_0_1\"}]"));
         // two hits at 2 joy each give the pet 8 experience: orbs of 5, 2 and 1, which collect
         // themselves where they land and are told when the player leaves the room
         string orbs = run.DumpAfter("Global/itemTier");
@@ -82,7 +72,7 @@ public class HomeTests
     {
         GameRun run = GameRun.Play(GameRun.Login + "click Global/RMenuUi/picBoxC\nwait 30\n" +
             "click Global/CatShopUI/t_goodsLVParent/20400001_1\nwait 10\ndump Global/itemTier\nclick Global/RMenuUi/picBoxOB\nwait 10",
-            Bag("[{\"i\":\"20400001\",\"idx\":\"1\",\"n\":1}]"));
+            GameRun.Bag("[{\"i\":\"20400001\",\"idx\":\"1\",\"n\":1}]"));
         Assert.Contains("20400001_1 [20400001]", run.DumpAfter("Global/itemTier"));
         Assert.Contains("Balloon.cs PlaceItem end!", run.Output);
         JObject place = run.Sent("b/3").Single();
@@ -97,7 +87,7 @@ public class HomeTests
     {
         GameRun run = GameRun.Play(GameRun.Login + "pos Global/itemTier/20600001_1\nclick Global/itemTier/20600001_1\nwait 150\n" +
             "pos Global/itemTier/20600001_1\nclick Global/FixUi/yardTt\nwait 90\npos Global/paintTier/41600001_1",
-            Bag("[{\"i\":\"20600001\",\"idx\":\"1\",\"n\":1,\"p\":\"0_0_1\"},{\"i\":\"41600001\",\"idx\":\"1\",\"n\":1,\"p\":\"1_1_2\"}]"));
+            GameRun.Bag("[{\"i\":\"20600001\",\"idx\":\"1\",\"n\":1,\"p\":\"0_0_1\"},{\"i\":\"41600001\",\"idx\":\"1\",\"n\":1,\"p\":\"1_1_2\"}]"));
         string[] rocket = run.Output.Split('\n').Where(l => l.StartsWith("pos Global/itemTier/20600001_1")).ToArray();
         Assert.Equal(2, rocket.Length);
         Assert.NotEqual(rocket[0].Split(' ')[2], rocket[1].Split(' ')[2]);
@@ -113,7 +103,7 @@ public class HomeTests
     {
         GameRun run = GameRun.Play(GameRun.Login + "click Global/itemTier/20500001_1\nclick Global/itemTier/20500001_1\nwait 5\n" +
             "dump Global/itemTier\nwait 450\ndump Global/itemTier",
-            Bag("[" + Firework + ",{\"i\":\"20810004\",\"idx\":\"2\",\"n\":2}]"));
+            GameRun.Bag("[" + Firework + ",{\"i\":\"20810004\",\"idx\":\"2\",\"n\":2}]"));
         string playing = run.DumpAfter("Global/itemTier");
         Assert.True(playing.Contains("simple1(Clone)") || playing.Contains("normal1(Clone)"), playing);
         JObject use = run.Sent("b/1").Single();
@@ -128,7 +118,7 @@ public class HomeTests
     public void AFireworkWithoutALighterOffersToBuyOneAndIsNotLit()
     {
         GameRun run = GameRun.Play(GameRun.Login + "click Global/itemTier/20500001_1\nclick Global/itemTier/20500001_1\nwait 5\n" +
-            "dump Global/MsgConfirmUI/Panel/Content\ndump Global/itemTier", Bag("[" + Firework + "]"));
+            "dump Global/MsgConfirmUI/Panel/Content\ndump Global/itemTier", GameRun.Bag("[" + Firework + "]"));
         Assert.Contains(MsgManager.GetMsgContent("10332", new[] { "20500001" }), run.DumpAfter("Global/MsgConfirmUI/Panel/Content"));
         Assert.DoesNotContain("(Clone)", run.DumpAfter("Global/itemTier"));
         Assert.Empty(run.Sent("b/1"));
@@ -140,7 +130,7 @@ public class HomeTests
     public void AFurnitureRunIsStartedFromTheSettleScreenAndShowsItsCountdown()
     {
         GameRun run = GameRun.Play(GameRun.Login + "click " + TreePath + "/money\nwait 5\ndump Global/SettleUi\n" +
-            "click Global/SettleUi/btnSettle0\nwait 10\ndump " + TreePath, Bag("[" + Tree + "}]"));
+            "click Global/SettleUi/btnSettle0\nwait 10\ndump " + TreePath, GameRun.Bag("[" + Tree + "}]"));
         Assert.Contains("txtSettle0 \"Small", run.DumpAfter("Global/SettleUi"));
         JObject start = run.Sent("st/1").Single();
         Assert.Equal(1, (int)start["st"]);
@@ -156,7 +146,7 @@ public class HomeTests
     {
         GameRun run = GameRun.Play(GameRun.Login + "click " + TreePath + "\nwait 2\nclick " + TreePath + "/find_coin2/shalou\nwait 3\n" +
             "dump Global/MsgConfirmUI/Panel/Content\nclick Global/MsgConfirmUI/Panel/BtnOk\nwait 10\ndump " + TreePath,
-            Bag("[" + Tree + ",\"st\":1,\"sl\":600}]"));
+            GameRun.Bag("[" + Tree + ",\"st\":1,\"sl\":600}]"));
         Assert.Contains(MsgManager.GetMsgContent("10255", new[] { "2" }), run.DumpAfter("Global/MsgConfirmUI/Panel/Content"));
         JObject now = run.Sent("st/6").Single();
         Assert.Equal("40800001", (string)now["i"]);
@@ -169,7 +159,7 @@ public class HomeTests
     {
         GameRun run = GameRun.Play(GameRun.Login + "click " + TreePath + "/money\nwait 10\ndump " + TreePath + "/money\n" +
             "click " + TreePath + "/money\nwait 5\ndump Global/MsgConfirmUI/Panel/Content\ndump " + TreePath + "/money",
-            Bag("[" + Tree + ",\"st\":1,\"sl\":0}]", "{\"st/3\": {\"rm\": \"1\", \"rt\": \"5\"}}"));
+            GameRun.Bag("[" + Tree + ",\"st\":1,\"sl\":0}]", "{\"st/3\": {\"rm\": \"1\", \"rt\": \"5\"}}"));
         Assert.Contains("[no_coin]", run.DumpAfter(TreePath + "/money"));
         Assert.Contains(MsgManager.GetMsgContent("10075"), run.DumpAfter("Global/MsgConfirmUI/Panel/Content"));
         JObject told = run.Sent("st/5").Single();
@@ -209,9 +199,7 @@ public class HomeTests
     // the login reply with the pet's baby time ("bt", minutes left) set
     private static string BabyTime(int minutes)
     {
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        ud["dd"][0]["bt"] = minutes;
-        return new JObject { ["ud"] = ud }.ToString();
+        return GameRun.Ud(ud => ud["dd"][0]["bt"] = minutes);
     }
 
     private const string AskBaby = "click Global/100001_1/babyIcon\nwait 3\ndump Global/MsgConfirmUI/Panel/Content\n" +

@@ -8,25 +8,6 @@ public class PaintTests
     const string OpenMarket = "click Global/UserUi/picMarket\nwait 10\n";
     const string Rows = "Global/MarketUI/m_listViewChild";
 
-    // The player's bag as the login data gives it, with the entries given.
-    static string WithBag(string bagJson)
-    {
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        ud["bd"] = JArray.Parse(bagJson);
-        return new JObject { ["ud"] = ud }.ToString();
-    }
-
-    // The lines printed by the last "dump PATH" command.
-    static string LastDump(GameRun run, string path)
-    {
-        string cmd = "> dump " + path + "\n";
-        int at = run.Output.LastIndexOf(cmd);
-        if (at < 0) return "";
-        int start = at + cmd.Length;
-        int end = run.Output.IndexOf("\n> ", start);
-        return end < 0 ? run.Output.Substring(start) : run.Output.Substring(start, end - start);
-    }
-
     // A market reply of n item listings, uuid 1..n, the item "Crystal" at 10 bones more each.
     static string Listings(int n)
     {
@@ -46,7 +27,7 @@ public class PaintTests
     {
         GameRun run = GameRun.Play(GameRun.Login + OpenPaintBag + "click Global/CatShopUI/t_goodsLVParent/40430002_5\nwait 5\n"
             + "click Global/NPaintUI/right\nclick Global/NPaintUI/right\nclick Global/NPaintUI/down\ndump Global/paintTier\n" + CloseBag,
-            WithBag("[{\"i\": \"40430002\", \"idx\": \"5\", \"n\": 1}]"));
+            GameRun.Bag("[{\"i\": \"40430002\", \"idx\": \"5\", \"n\": 1}]"));
         Assert.Contains("  40430002_5 [40430002]", run.DumpAfter("Global/paintTier"));
         // placed at the first free place (0, 0), two steps right, one step back
         JObject save = run.Sent("b/3").Single();
@@ -62,7 +43,7 @@ public class PaintTests
         // a chair two wide at (9, 0): one step right would cover the door's columns 11 and 12
         GameRun run = GameRun.Play(GameRun.Login + OpenPaintBag + "click Global/CatShopUI/t_goodsLVParent/40430002_5\nwait 5\n"
             + "click Global/NPaintUI/right\nclick Global/NPaintUI/up\n" + CloseBag,
-            WithBag("[{\"i\": \"40430002\", \"idx\": \"5\", \"n\": 1, \"p\": \"9_0_1\", \"fi\": 1}]"));
+            GameRun.Bag("[{\"i\": \"40430002\", \"idx\": \"5\", \"n\": 1, \"p\": \"9_0_1\", \"fi\": 1}]"));
         Assert.Equal(new[] { "13_0_1" }, run.Sent("b/3").Single()["ip"].Select(t => (string)t));
     }
 
@@ -71,9 +52,9 @@ public class PaintTests
     {
         GameRun run = GameRun.Play(GameRun.Login + OpenPaintBag + "dump Global/House/m_firstWall\n"
             + "click Global/CatShopUI/t_goodsLVParent/40800002_7\nwait 5\ndump Global/House/m_firstWall\ndump Global/House/m_firstFloor\n" + CloseBag,
-            WithBag("[{\"i\": \"40800002\", \"idx\": \"7\", \"n\": 1}]"));
+            GameRun.Bag("[{\"i\": \"40800002\", \"idx\": \"7\", \"n\": 1}]"));
         Assert.DoesNotContain("40800002", run.DumpAfter("Global/House/m_firstWall"));
-        Assert.Contains("m_firstWall [40800002]", LastDump(run, "Global/House/m_firstWall"));
+        Assert.Contains("m_firstWall [40800002]", run.LastDump("Global/House/m_firstWall"));
         Assert.DoesNotContain("40800002", run.DumpAfter("Global/House/m_firstFloor"));
         JObject save = run.Sent("b/3").Single();
         Assert.Equal(new[] { "40800002_7" }, save["ii"].Select(t => (string)t));
@@ -96,11 +77,11 @@ public class PaintTests
         Assert.Contains("seller \"jerry\"", first);
         Assert.Contains("\"1/2\"", run.DumpAfter("Global/MarketUI/m_txtPage"));
         // the second page: listings 7 and 8
-        string second = LastDump(run, Rows);
+        string second = run.LastDump(Rows);
         Assert.Contains("price \"70 Bones\"", second);
         Assert.Contains("price \"80 Bones\"", second);
         Assert.DoesNotContain("_item_2", second);
-        Assert.Contains("\"2/2\"", LastDump(run, "Global/MarketUI/m_txtPage"));
+        Assert.Contains("\"2/2\"", run.LastDump("Global/MarketUI/m_txtPage"));
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 
@@ -147,7 +128,7 @@ public class PaintTests
         string put = "click Global/MarketUI/m_btnAdd\nclick Global/MarketUI/m_btnAddObj\nwait 2\n"
             + "dump Global/MarketUI/MarketAuctionUI/list\nclick Global/MarketUI/MarketAuctionUI/list/cand_0\n"
             + "type Global/MarketUI/MarketAuctionUI/price 250\nclick Global/MarketUI/MarketAuctionUI/btnOk\nwait 5\n";
-        GameRun run = GameRun.Play(GameRun.Login + OpenMarket + put, WithBag("[{\"i\": \"40a50003\", \"idx\": \"2\", \"n\": 1}, {\"i\": \"30200001\", \"idx\": \"3\", \"n\": 4}]"));
+        GameRun run = GameRun.Play(GameRun.Login + OpenMarket + put, GameRun.Bag("[{\"i\": \"40a50003\", \"idx\": \"2\", \"n\": 1}, {\"i\": \"30200001\", \"idx\": \"3\", \"n\": 4}]"));
         // only what the market takes is offered
         string cands = run.DumpAfter("Global/MarketUI/MarketAuctionUI/list");
         Assert.Contains("\"Crystal\"", cands);
@@ -168,7 +149,7 @@ public class PaintTests
         string open = "click Global/MarketUI/m_btnAdd\nclick Global/MarketUI/m_btnAddObj\nwait 2\n";
         GameRun run = GameRun.Play(GameRun.Login + OpenMarket + open + "click Global/MarketUI/MarketAuctionUI/btnOk\nwait 2\n"
             + "click Global/MarketUI/MarketAuctionUI/list/cand_0\ntype Global/MarketUI/MarketAuctionUI/price 0\nclick Global/MarketUI/MarketAuctionUI/btnOk\nwait 2",
-            WithBag("[{\"i\": \"40a50003\", \"idx\": \"2\", \"n\": 1}]"));
+            GameRun.Bag("[{\"i\": \"40a50003\", \"idx\": \"2\", \"n\": 1}]"));
         Assert.Empty(run.Sent("market/3"));
     }
 }

@@ -8,16 +8,6 @@ using Xunit;
 /// </summary>
 public class RepliesTests
 {
-    // the login reply with the player's bag ("bd") replaced, and further replies beside it
-    private static string Bag(string bd, string more = null)
-    {
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        ud["bd"] = JArray.Parse(bd);
-        JObject o = more != null ? JObject.Parse(more) : new JObject();
-        o["ud"] = ud;
-        return o.ToString();
-    }
-
     // ---- "b" ----
 
     [Fact]
@@ -25,7 +15,7 @@ public class RepliesTests
     {
         GameRun run = GameRun.Play(GameRun.Login + "click Global/itemTier/50300001_4\nwait 60\ndump Global/itemTier\n"
             + "dump Global/TipDlg/Panel/Content\nclick Global/RMenuUi/picBoxC\nwait 20\ndump Global/CatShopUI/t_goodsLVParent",
-            Bag("[{\"i\":\"50300001\",\"idx\":\"4\",\"n\":1}]", "{\"b/1\":{\"bd\":[{\"i\":\"20910003\",\"idx\":\"9\",\"n\":3}]}}"));
+            GameRun.Bag("[{\"i\":\"50300001\",\"idx\":\"4\",\"n\":1}]", "{\"b/1\":{\"bd\":[{\"i\":\"20910003\",\"idx\":\"9\",\"n\":3}]}}"));
         Assert.Single(run.Sent("b/1"));
         // the chest is out of the bag, so it is not put back in the room when it has opened
         Assert.DoesNotContain("50300001_4", run.DumpAfter("Global/itemTier"));
@@ -42,7 +32,7 @@ public class RepliesTests
         GameRun run = GameRun.Play(GameRun.Login + "click Global/RMenuUi/picBoxC\nwait 20\n"
             + "click Global/CatShopUI/t_goodsLVParent/20d10001_11\nwait 10\n" + taps + "wait 5\ndump " + egg + "\n"
             + "dump Global/CatShopUI/t_goodsLVParent",
-            Bag("[{\"i\":\"20d10001\",\"idx\":\"11\",\"n\":1}]", "{\"b/1\":{\"bd\":{\"i\":\"20a10003\",\"idx\":\"12\",\"n\":1}}}"));
+            GameRun.Bag("[{\"i\":\"20d10001\",\"idx\":\"11\",\"n\":1}]", "{\"b/1\":{\"bd\":{\"i\":\"20a10003\",\"idx\":\"12\",\"n\":1}}}"));
         Assert.Single(run.Sent("b/1"));
         Assert.Contains("txtEggHave \"" + string.Format(LocalLang.EGG_HAVE, 0) + "\"", run.DumpAfter(egg));
         string bag = run.DumpAfter("Global/CatShopUI/t_goodsLVParent");
@@ -57,7 +47,7 @@ public class RepliesTests
         const string tree = "Global/paintTier/40430003_6";
         GameRun run = GameRun.Play(GameRun.Login + "wait 200\nclick " + tree + "\nwait 2\nclick " + tree + "/ChristmasUI/btnGain\nwait 30\n"
             + "dump Global/itemTier\nclick Global/itemTier/50110003\nwait 30\nclick Global/FixUi/yardTt\nwait 60",
-            Bag("[{\"i\":\"40430003\",\"idx\":\"6\",\"n\":1,\"p\":\"9_0_1\",\"fi\":1}]", "{\"b/10\":{\"ttlm\":20}}"));
+            GameRun.Bag("[{\"i\":\"40430003\",\"idx\":\"6\",\"n\":1,\"p\":\"9_0_1\",\"fi\":1}]", "{\"b/10\":{\"ttlm\":20}}"));
         // 20 coins: two gold coins of 10, one picked
         Assert.Equal(2, run.DumpAfter("Global/itemTier").Split('\n').Count(l => l.Trim().StartsWith("50110003")));
         JObject told = run.Sent("c/2").Single();
@@ -73,7 +63,7 @@ public class RepliesTests
     {
         GameRun run = GameRun.Play(GameRun.Login + "click Global/paintTier/40800001_1/money\nwait 5\nclick Global/itemTier/50110003\nwait 30\n"
             + "dump Global/UserUi\nclick Global/FixUi/yardTt\nwait 60\ndump Global/UserUi",
-            Bag("[{\"i\":\"40800001\",\"idx\":\"1\",\"n\":1,\"p\":\"4_2_1\",\"fi\":1,\"st\":1,\"sl\":0}]", "{\"c/2\":{\"md\":{\"gm\":1234}}}"));
+            GameRun.Bag("[{\"i\":\"40800001\",\"idx\":\"1\",\"n\":1,\"p\":\"4_2_1\",\"fi\":1,\"st\":1,\"sl\":0}]", "{\"c/2\":{\"md\":{\"gm\":1234}}}"));
         Assert.Contains("\"1010\"", run.DumpAfter("Global/UserUi"));
         Assert.Equal(10, (int)run.Sent("c/2").Single()["v"]);
         string after = run.Output.Substring(run.Output.LastIndexOf("> dump Global/UserUi"));
@@ -88,9 +78,7 @@ public class RepliesTests
     public void TheMessageSettingTheServerKeepsIsTheOneShownNextTime()
     {
         // the friend card (cfe) runs: the robot shows
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        ud["upda"]["cfe"] = "2024-06-01 00:00:00";
-        string replies = new JObject { ["ud"] = ud, ["up/11"] = JObject.Parse("{\"upda\":{\"mfrdlmsg\":0}}") }.ToString();
+        string replies = GameRun.Ud(ud => ud["upda"]["cfe"] = "2024-06-01 00:00:00", "{\"up/11\": {\"upda\":{\"mfrdlmsg\":0}}}");
         GameRun run = GameRun.Play(GameRun.Login + "click Global/UserUi/picRobot0\nwait 5\nclick Global/RobotUI/txtBtn\ndump Global/RobotUI/txtBtn\n"
             + "click Global/RobotUI/btnClose\nwait 5\nclick Global/UserUi/picRobot0\nwait 5\ndump Global/RobotUI/txtBtn", replies);
         Assert.Equal(1, (int)run.Sent("up/11").Single()["mfrdlmsg"]);

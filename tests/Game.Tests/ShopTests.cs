@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
-using GameServer;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -14,14 +13,6 @@ public class ShopTests
     // The toolbar's box opens the shop on the food page's bag tab.
     private const string OpenShop = GameRun.Login + "click Global/RMenuUi/picBoxC\nwait 20\n";
     private const string Shop = "Global/CatShopUI/";
-
-    // The default user data with a change.
-    private static string Ud(Action<JObject> change)
-    {
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        change(ud);
-        return new JObject { ["ud"] = ud }.ToString();
-    }
 
     private static JArray Bag(params string[] items)
     {
@@ -51,7 +42,7 @@ public class ShopTests
     public void TooLittleMoneyShowsTheGamesMessageInsteadOfTheBuyButton()
     {
         GameRun run = GameRun.Play(OpenShop + "click " + Shop + "tfShop\nclick " + Shop + "t_typesLVParent/type2\n" +
-            "click " + Shop + "t_goodsLVParent/30300001\ndump " + Shop + "detail", Ud(ud => ud["md"]["gm"] = 10));
+            "click " + Shop + "t_goodsLVParent/30300001\ndump " + Shop + "detail", GameRun.Ud(ud => ud["md"]["gm"] = 10));
         string detail = run.DumpAfter(Shop + "detail");
         Assert.Contains("detailConTxt \"" + LocalLang.ConfirmUi.payTip + "\"", detail);
         Assert.Contains("btnBuy (off)", detail);
@@ -64,7 +55,7 @@ public class ShopTests
         string[] items = Enumerable.Range(1, 20).Select(n => "30300001_" + n).Concat(new[] { "30200001_1", "70300101_1" }).ToArray();
         GameRun run = GameRun.Play(OpenShop + "dump " + Shop + "t_goodsLVParent/goods19\nclick " + Shop + "t_typesLVParent/type1\n" +
             "dump " + Shop + "t_goodsLVParent\nclick " + Shop + "t_goodsLVParent/30200001_1\ndump Global/itemTier",
-            Ud(ud => ud["bd"] = Bag(items)));
+            GameRun.Ud(ud => ud["bd"] = Bag(items)));
         Assert.Contains("txt_page \"" + LocalLang.NEXT_PAGE + "\"", run.DumpAfter(Shop + "t_goodsLVParent/goods19"));
         string tab = run.DumpAfter(Shop + "t_goodsLVParent");
         Assert.Contains("  30200001_1\n", tab);
@@ -80,7 +71,7 @@ public class ShopTests
         string garden = "Global/House/yard/Garden/";
         GameRun run = GameRun.Play(GameRun.Login + "click Global/FixUi/yardTt\nwait 60\nclick " + garden + "landCell1\nwait 2\n" +
             "click " + garden + "enterFarm\nwait 2\nclick Global/FixUi/picAct6\nwait 10\nclick " + Shop + "t_goodsLVParent/4f00100b_7\n" +
-            "dump " + Shop + "detail", Ud(ud => ud["bd"] = Bag("4f00100b_7")));
+            "dump " + Shop + "detail", GameRun.Ud(ud => ud["bd"] = Bag("4f00100b_7")));
         string detail = run.DumpAfter(Shop + "detail");
         Assert.Contains("detailNameTxt \"Rose\"", detail);
         Assert.Contains("btnBuy (off)", detail);
@@ -108,7 +99,7 @@ public class ShopTests
     public void AFullStorageRefusesAnotherPet()
     {
         GameRun run = GameRun.Play(OpenStorage + "click Global/StorageUI/floorList/100001_1\nclick Global/StorageUI/floorList/100001_1/storeDog\n" +
-            "dump Global/TipDlg/Panel/Content\nclick Global/StorageUI/btnOk\nwait 5", Ud(ud => ud["upda"]["store_lvl"] = 1));
+            "dump Global/TipDlg/Panel/Content\nclick Global/StorageUI/btnOk\nwait 5", GameRun.Ud(ud => ud["upda"]["store_lvl"] = 1));
         Assert.Contains(LocalLang.NO_STORAGE_CAPACITY, run.DumpAfter("Global/TipDlg/Panel/Content"));
         JObject layout = JObject.Parse((string)run.Sent("d/19").Single()["store"]);
         Assert.Equal("1", (string)layout["1"]);
@@ -122,7 +113,7 @@ public class ShopTests
 
     private static string FewBones()
     {
-        return Ud(ud => { ud["md"]["rmb"] = 1; ud["md"]["bind_rmb"] = 0; });
+        return GameRun.Ud(ud => { ud["md"]["rmb"] = 1; ud["md"]["bind_rmb"] = 0; });
     }
 
     [Fact]
@@ -149,7 +140,7 @@ public class ShopTests
     [Fact]
     public void TheFreeBoneButtonOfAPhoneBuildFindsNoVideo()
     {
-        InProcessGame run = InProcessGame.Play(OpenShop + "click " + Shop + "ttFreeBone\nwait 5", Ud(ud => ud["cb_open"] = 1),
+        InProcessGame run = InProcessGame.Play(OpenShop + "click " + Shop + "ttFreeBone\nwait 5", GameRun.Ud(ud => ud["cb_open"] = 1),
             game => game.Set("Native", "i", "myPlat", Enum.Parse(game.Type("MyPlat"), "IOS_CN")));
         Assert.Equal(new[] { "cache:Default", "show:Default" }, (List<string>)run.Get("ChartboostSDK.Chartboost", "requests"));
         Assert.Empty(run.Sent("am"));
@@ -159,7 +150,7 @@ public class ShopTests
     // A coin tree in the room: its coin icon opens the runs; a run starts on the server.
     private static string CoinTree(string settleReply)
     {
-        JObject r = JObject.Parse(Ud(ud => ud["bd"] = new JArray(new JObject { ["i"] = "40800001", ["idx"] = "5", ["n"] = 1, ["p"] = "4_2_1", ["fi"] = 1 })));
+        JObject r = JObject.Parse(GameRun.Ud(ud => ud["bd"] = new JArray(new JObject { ["i"] = "40800001", ["idx"] = "5", ["n"] = 1, ["p"] = "4_2_1", ["fi"] = 1 })));
         if (settleReply != null) r["st/1"] = JObject.Parse(settleReply);
         return r.ToString();
     }
@@ -209,12 +200,10 @@ public class ShopTests
     /// statics), which lets a test's own call reach the game's stand-ins (the phone's store) before
     /// it starts. Keeps what the game printed and what the server stand-in received.
     /// </summary>
-    private sealed class InProcessGame
+    private sealed class InProcessGame : GameRun
     {
         private static readonly object console = new object();
         private readonly AssemblyLoadContext context = new GameContext();
-        public string Output;
-        public List<JObject> Requests;
 
         private sealed class GameContext : AssemblyLoadContext
         {
@@ -248,11 +237,7 @@ public class ShopTests
         public static InProcessGame Play(string script, string replies, Action<InProcessGame> before)
         {
             InProcessGame game = new InProcessGame();
-            string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            string scriptFile = Path.Combine(dir, "script.txt");
-            File.WriteAllText(scriptFile, script + "\nquit\n");
-            using (ReplyServer server = new ReplyServer(0, GameRun.Replies(replies).ToString(), null))
+            game.Run(script, replies, null, args =>
             {
                 before(game);
                 MethodInfo main = game.context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "Start.dll")).GetType("Program").GetMethod("Main");
@@ -261,28 +246,12 @@ public class ShopTests
                 {
                     TextWriter was = Console.Out;
                     Console.SetOut(output);
-                    try { main.Invoke(null, new object[] { new[] { "--server", server.Url, "--script", scriptFile, "--data", dir } }); }
+                    try { main.Invoke(null, new object[] { args }); }
                     finally { Console.SetOut(was); }
                 }
-                game.Output = output.ToString();
-                lock (server.Requests) game.Requests = new List<JObject>(server.Requests);
-            }
+                return output.ToString();
+            });
             return game;
-        }
-
-        public List<JObject> Sent(string key)
-        {
-            string[] k = key.Split('/');
-            return Requests.FindAll(r => (string)r["m"] == k[0] && (k.Length < 2 || (string)r["cmd"] == k[1]));
-        }
-
-        public string DumpAfter(string path)
-        {
-            int at = Output.IndexOf("> dump " + path + "\n", StringComparison.Ordinal);
-            if (at < 0) return "";
-            int start = at + ("> dump " + path + "\n").Length;
-            int end = Output.IndexOf("\n> ", start, StringComparison.Ordinal);
-            return end < 0 ? Output.Substring(start) : Output.Substring(start, end - start);
         }
     }
 }

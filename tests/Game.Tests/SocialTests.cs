@@ -159,10 +159,8 @@ public class SocialTests
     public void APetsBabyIconAsksForABabyAndGoingOnStartsItsBabyTimer()
     {
         // the pet's baby time is over; it is male, so the new timer is its own
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        ud["dd"][0]["bt"] = 0;
-        ud["dd"][0]["s"] = "1";
-        string replies = new JObject { ["ud"] = ud, ["i/104"] = JObject.Parse("{\"bbd\": [{\"u\": \"100001\", \"di\": 1, \"tu\": \"100002\", \"tdi\": 1}]}") }.ToString();
+        string replies = GameRun.Ud(ud => { ud["dd"][0]["bt"] = 0; ud["dd"][0]["s"] = "1"; },
+            "{\"i/104\": {\"bbd\": [{\"u\": \"100001\", \"di\": 1, \"tu\": \"100002\", \"tdi\": 1}]}}");
         GameRun run = GameRun.Play(GameRun.Login + "click Global/100001_1/babyIcon\nwait 2\nclick Global/MsgConfirmUI/Panel/BtnOk\nwait 10\n"
             + "click Global/BabyUI/btnOk\nwait 10\ndump Global/BabyUI/txtContent\nclick Global/BabyUI/btnGo\nwait 10\ndump Global", replies);
         Assert.Equal(1, (int)run.Sent("i/104").Single()["di"]);
@@ -180,9 +178,7 @@ public class SocialTests
     [Fact]
     public void ABabyThatDoesNotComeTellsTheTriesLeftAndClosesTheScreen()
     {
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        ud["dd"][0]["bt"] = 0;
-        string replies = new JObject { ["ud"] = ud, ["i/103"] = JObject.Parse("{\"rm\": \"1\", \"rt\": \"3\", \"xc\": \"2\"}") }.ToString();
+        string replies = GameRun.Ud(ud => ud["dd"][0]["bt"] = 0, "{\"i/103\": {\"rm\": \"1\", \"rt\": \"3\", \"xc\": \"2\"}}");
         GameRun run = GameRun.Play(GameRun.Login + "click Global/100001_1/babyIcon\nwait 2\nclick Global/MsgConfirmUI/Panel/BtnOk\nwait 10\n"
             + "click Global/BabyUI/btnGo\nwait 10\ndump Global", replies);
         Assert.Single(run.Sent("i/103"));
@@ -197,9 +193,7 @@ public class SocialTests
     public void TheRobotOpensThePrivateMessageSettingWhichIsSentOnClosing()
     {
         // the friend card (cfe) runs: the robot shows
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        ud["upda"]["cfe"] = "2024-06-01 00:00:00";
-        string replies = new JObject { ["ud"] = ud }.ToString();
+        string replies = GameRun.Ud(ud => ud["upda"]["cfe"] = "2024-06-01 00:00:00");
         GameRun run = GameRun.Play(GameRun.Login + "click Global/UserUi/picRobot0\nwait 5\ndump Global/RobotUI\n"
             + "click Global/RobotUI/txtBtn\nclick Global/RobotUI/btnClose\nwait 5\ndump Global", replies);
         string ui = run.DumpAfter("Global/RobotUI");

@@ -89,10 +89,7 @@ public class StartTests
     {
         string script = GameRun.Login + "click Global/FixUi/picStairs\ndump Global/House/m_upStairs\n" +
             "click Global/House/m_secondDoor\ndump Global/House/m_downStairs\ndump Global/MsgConfirmUI/Panel/Content";
-        JObject ud = (JObject)GameRun.Replies()["ud"];
-        ud["d"]["r"] = 2;
-        ud["upda"]["lvl"] = 30;
-        GameRun twoFloors = GameRun.Play(script, new JObject { ["ud"] = ud }.ToString());
+        GameRun twoFloors = GameRun.Play(script, GameRun.Ud(ud => { ud["d"]["r"] = 2; ud["upda"]["lvl"] = 30; }));
         Assert.Equal("m_upStairs", twoFloors.DumpAfter("Global/House/m_upStairs").Trim());
         Assert.Equal("m_downStairs", twoFloors.DumpAfter("Global/House/m_downStairs").Trim());
         GameRun oneFloor = GameRun.Play(script);
