@@ -41,7 +41,6 @@ public static partial class GameStart
         Application.RegisterScene("RobotUI", () => Scene("RobotUI", typeof(CareRobotMgr)));
         Application.RegisterScene("SettleUI", () => Scene("SettleUI", typeof(SettleUi)));
         Application.RegisterScene("PhbUI", () => Scene("PhbUI", typeof(CPhbUI)));
-        Application.RegisterScene("Package", () => Scene("Package", typeof(PackageUI)));
         foreach (Type t in new[] { typeof(OptUI), typeof(AdUi), typeof(PaintUi), typeof(StorageUI), typeof(RwdUI), typeof(BabyUI),
             typeof(SelfInfo), typeof(ScreenShot), typeof(GiftUI), typeof(NewsUI), typeof(LeaveMsgUI), typeof(Sport) })
         {

@@ -2,8 +2,10 @@ using System;
 using System.IO;
 
 /// <summary>
-/// Start [--server URL] [--script FILE] [--data DIR]: starts the game against the server at URL
-/// (the server stand-in's address), then applies the commands of FILE, or of standard input.
+/// Start [--server URL] [--script FILE] [--data DIR] [--plat NAME] [--channel NAME]: starts the
+/// game against the server at URL (the server stand-in's address), then applies the commands of
+/// FILE, or of standard input. --plat and --channel pick the build (a MyPlat name, and the Android
+/// store channel); the default is the editor's.
 /// </summary>
 public static class Program
 {
@@ -16,6 +18,8 @@ public static class Program
             if (args[i] == "--server") server = args[i + 1];
             else if (args[i] == "--script") script = args[i + 1];
             else if (args[i] == "--data") data = args[i + 1];
+            else if (args[i] == "--plat") Native.i.myPlat = (MyPlat)Enum.Parse(typeof(MyPlat), args[i + 1]);
+            else if (args[i] == "--channel") SwithPlat.channel = args[i + 1];
         }
         GameStart.Boot(server, data);
         TextReader input = script != null ? new StreamReader(script) : Console.In;

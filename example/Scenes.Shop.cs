@@ -10,6 +10,19 @@ public static partial class GameStart
     private static void RegisterScenes_Shop()
     {
         Application.RegisterScene("CatShopUI", BuildCatShop);
+        Application.RegisterScene("Package", BuildPackage);
+    }
+
+    // The gift-pack screen: the code field, its title, and the OK and close buttons.
+    private static void BuildPackage()
+    {
+        GameObject root = new GameObject("Package");
+        Obj<PackageUI>(root.transform, "PackageUI", true, ui =>
+        {
+            ui.input = FamInput(ui.transform, "input");
+            Button(ui.transform, "btnOK", ui.gameObject, "OnClickOK");
+            Button(ui.transform, "btnClose", ui.gameObject, "OnClickClose");
+        });
     }
 
     // The shop: tabs by category (row lengths: the category's sub tabs and the "all" tab before

@@ -125,6 +125,8 @@ public class Global : MonoBehaviour {
 		House.i.Enter();
 		SoundManager.Instance.PlayMusic();
 		AchieveManager.SendGetMsg(DataFactory.MyUserId);
+		// the login told of rewards to take today ("t_r"): the reward screen opens
+		if (DataFactory.MyUserData.rwdTimes > 0) BaseUI.LoadLevel(BaseUI.RWD_UI);
 		StartCoroutine(Poll());
 		Debug.Log("[Global.EnterScene] " + DataFactory.MyUserData.NickName + " entered " + loc);
 	}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using GameServer;
 using Newtonsoft.Json.Linq;
 
@@ -41,10 +42,10 @@ public class GameRun
     /// <summary>Logs in as the README's example does.</summary>
     public const string Login = "type Global/LoginUi/Id tom\ntype Global/LoginUi/Pw secret\nclick Global/LoginUi/BtnLogin\nwait 30\n";
 
-    public static GameRun Play(string script, string replies = null, string dataDir = null)
+    public static GameRun Play(string script, string replies = null, string dataDir = null, params string[] startArgs)
     {
         GameRun run = new GameRun();
-        run.Run(script, replies, dataDir, args =>
+        run.Run(script, replies, dataDir, startArgs, args =>
         {
             ProcessStartInfo psi = new ProcessStartInfo("dotnet")
             {
@@ -70,7 +71,7 @@ public class GameRun
     /// with start, which gets the Start program's arguments and gives what the game printed,
     /// against the server stand-in with the replies; keeps what the server received.
     /// </summary>
-    protected void Run(string script, string replies, string dataDir, Func<string[], string> start)
+    protected void Run(string script, string replies, string dataDir, string[] startArgs, Func<string[], string> start)
     {
         string dir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
@@ -78,7 +79,7 @@ public class GameRun
         File.WriteAllText(scriptFile, script + "\nquit\n");
         using (ReplyServer server = new ReplyServer(0, Replies(replies).ToString(), null))
         {
-            Output = start(new[] { "--server", server.Url, "--script", scriptFile, "--data", dir });
+            Output = start(new[] { "--server", server.Url, "--script", scriptFile, "--data", dir }.Concat(startArgs ?? new string[0]).ToArray());
             lock (server.Requests) Requests = new List<JObject>(server.Requests);
         }
     }

@@ -195,6 +195,28 @@ public class ShopTests
         Assert.Contains("money [find_coin]", run.DumpAfter("Global/paintTier/40800001_5"));
     }
 
+    [Fact]
+    public void TheGiftPackButtonOfTheMyCardBuildTakesACodeAndTheOpenedPackGoesToTheBag()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + "click Global/UserUi/picNewPackage\nwait 10\ntype Global/PackageUI/input GIFT2024\n" +
+            "click Global/PackageUI/btnOK\nwait 10\ndump Global/UserUi/picNewPackage\ndump Global/TipDlg/Panel/Content", null, null, "--plat", "ANDROID", "--channel", "mycard");
+        Assert.Equal("GIFT2024", (string)run.Sent("package/1").Single()["id"]);
+        Assert.StartsWith("picNewPackage (off)", run.DumpAfter("Global/UserUi/picNewPackage"));
+        Assert.Contains("Honey bone x1", run.DumpAfter("Global/TipDlg/Panel/Content"));
+    }
+
+    [Fact]
+    public void ALoginWithARewardToTakeOpensTheRewardScreenAndTakingOneAppliesIt()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + "click Global/RwdUI/btnRwd1\nwait 10\ndump Global/RwdUI\ndump Global/UserUi",
+            "{\"l/1\": {\"ui\": \"100001\", \"cookie\": \"sid=100001\", \"t_r\": 1, \"l_d\": 3}}");
+        Assert.Equal(1, (int)run.Sent("rwd/1").Single()["r_i"]);
+        string screen = run.DumpAfter("Global/RwdUI");
+        Assert.Contains("btnRwd1 (off)", screen);
+        Assert.Contains("txtBtnRwd2 \"" + LocalLang.ACTIVITY.BTN_RECEIVE + "\"", screen);
+        Assert.Contains("GUIText \"1500\"", run.DumpAfter("Global/UserUi"));
+    }
+
     /// <summary>
     /// Runs the Start program inside the test process, in a load context of its own (so its own
     /// statics), which lets a test's own call reach the game's stand-ins (the phone's store) before
@@ -237,7 +259,7 @@ public class ShopTests
         public static InProcessGame Play(string script, string replies, Action<InProcessGame> before)
         {
             InProcessGame game = new InProcessGame();
-            game.Run(script, replies, null, args =>
+            game.Run(script, replies, null, null, args =>
             {
                 before(game);
                 MethodInfo main = game.context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "Start.dll")).GetType("Program").GetMethod("Main");
