@@ -5,7 +5,7 @@ using UnityEngine;
 /// coin furniture (it takes touches), the breeding icon over an expecting pet, the firework
 /// manager with its particle effects (each with its sound timing), the treasure chest model (its
 /// opening animation, its box mesh), the toy rocket (a touch starts its flight, as its prefab's
-/// button message wires it); the parts of the toolbars' scene that belong to the home
+/// button message wires it), the picture frame's two materials; the parts of the toolbars' scene that belong to the home
 /// (HomeUiParts, which BuildUi calls): the picture viewer, the pets' alert icons, the memory
 /// overlay; and the draggable info text of the event screen (HomeCommonActivityParts).
 /// </summary>
@@ -26,6 +26,9 @@ public static partial class GameStart
             mgr.simpleParticles = new[] { Resources.Load<GameObject>("ItemRes/firework/simple1") };
             mgr.normalParticles = new[] { Resources.Load<GameObject>("ItemRes/firework/normal1") };
         });
+        // the picture frame (item 40d00001): its frame and, on the second material, the photo
+        Resources.RegisterPrefab("ItemRes/paint/40d00001", go => go.GetComponent<MeshRenderer>().materials =
+            new[] { new Material(Shader.Find("Diffuse")) { name = "frame" }, new Material(Shader.Find("Diffuse")) { name = "photo" } });
         // the treasure chest (item 50300001): closed until touched, then its lid opens
         Resources.RegisterPrefab("ItemRes/prop/50300001", go =>
         {

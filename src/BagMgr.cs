@@ -166,6 +166,8 @@ public class BagMgr {
 				item.settleLeft = CommonUtils.GetVal<float>(ht, "sl");
 				item.settlePass = CommonUtils.GetVal<float>(ht, "sp");
 				item.settleNow = DateTime.Now;
+				// a picture frame's photo, where the server keeps it
+				item.path = CommonUtils.GetVal<string>(ht, ProtocolConstants.BagData.ITEM_PATH);
 				dict[item.key] = item;
 			}
 		}

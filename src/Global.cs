@@ -131,6 +131,11 @@ public class Global : MonoBehaviour {
 		Debug.Log("[Global.EnterScene] " + DataFactory.MyUserData.NickName + " entered " + loc);
 	}
 
+	/// <summary>Each frame: the queue of pictures and files to download moves on.</summary>
+	void Update() {
+		GameUtils.Update();
+	}
+
 	/// <summary>Seconds between two polls of the server.</summary>
 	public const float POLL_SPAN = 60f;
 
