@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -242,11 +244,11 @@ public class HomeTests
     public void APictureFrameShowsItsPhotoInTheViewerWhenTouched()
     {
         // the phone keeps the frame's photo from before (the device's copy of "photos/frame1.png")
-        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-test-" + System.Guid.NewGuid().ToString("N"));
-        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "img"));
-        System.IO.File.Copy(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources/Lang/sound1.png"), System.IO.Path.Combine(dir, "img/photos_frame1.png_0"));
+        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(dir, "img"));
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "Resources/Lang/sound1.png"), Path.Combine(dir, "img/photos_frame1.png_0"));
         GameRun run = GameRun.Play(GameRun.Login + "wait 30\nclick Global/paintTier/40d00001_1\nwait 5\ndump Global/PicViewUi",
-            GameRun.Ud(ud => ud["bd"] = new JArray(JObject.Parse("{\"i\":\"40d00001\",\"idx\":\"1\",\"n\":1,\"p\":\"4_2_1\",\"fi\":1,\"item_p\":\"photos/frame1.png\"}"))), dir);
+            GameRun.Bag("[{\"i\":\"40d00001\",\"idx\":\"1\",\"n\":1,\"p\":\"4_2_1\",\"fi\":1,\"item_p\":\"photos/frame1.png\"}]"), dir);
         string viewer = run.DumpAfter("Global/PicViewUi");
         Assert.Contains("GuiTt [", viewer);
         Assert.DoesNotContain("GuiTt (off)", viewer);
