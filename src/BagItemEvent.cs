@@ -11,6 +11,6 @@ public class BagItemEvent : MonoBehaviour {
 	// its index in the bag (the item's idx)
 	public int bagIndex;
 	public Skill skill;
-	// the row's item for the other-items list
+	// the row's item for the other-items list, or the piece of a worn-gear row
 	public object data;
 }

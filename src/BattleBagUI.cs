@@ -148,6 +148,7 @@ public class BattleBagUI : MonoBehaviour
         foreach (KeyValuePair<EquimentIdx, Equipment> pair in Data.equipments)
         {
             BagItemEvent ev = Row(wornRoot, "worn_" + pair.Key, NameOf(pair.Value.id));
+            ev.data = pair.Value;
             ButtonsEquip(ev.transform);
         }
         if (curCheckType != BattleUiCheckType.CUR_CHECK_TYPE_EQUIPMENT)

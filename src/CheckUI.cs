@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The detail panel of the battle bag (NGUI): what the checked piece of gear, skill, pet or item
-/// is. The Check* calls fill it with their subject; InitUI shows it again for a list's check
-/// button. The panel builds itself on first use.
+/// is. The Check* calls fill it with their subject; InitUI fills it for a row's check button
+/// from the row pressed. The panel builds itself on first use.
 /// </summary>
 public class CheckUI : MonoBehaviour {
 
@@ -41,8 +41,23 @@ public class CheckUI : MonoBehaviour {
 		if (_i == this) _i = null;
 	}
 
-	/// <summary>Shows the panel for a list of the battle bag with what was checked last.</summary>
+	/// <summary>
+	/// Shows the panel for the check button pressed (NGUI's current touch) with what its row
+	/// (BagItemEvent) holds: a worn piece, the skill in a slot, or a bag item.
+	/// </summary>
 	public void InitUI(BattleUiCheckType type) {
+		BagItemEvent row = UICamera.currentTouch.pressed.transform.parent.parent.GetComponent<BagItemEvent>();
+		if (row.data is Equipment) {
+			CheckEquip((Equipment)row.data);
+		} else if (row.skill != null) {
+			CheckSkill(row.skill);
+		} else {
+			ShowItem(((BagItem)row.data).sId);
+			Show(type);
+		}
+	}
+
+	private void Show(BattleUiCheckType type) {
 		curType = type;
 		switch (curType) {
 		case BattleUiCheckType.CUR_CHECK_TYPE_EQUIPMENT: txtTitle.text = LocalLang.Battle.Battle_Equip; break;
@@ -55,14 +70,19 @@ public class CheckUI : MonoBehaviour {
 	/// <summary>A piece of gear: its item's name, description and attributes.</summary>
 	public void CheckEquip(Equipment equip) {
 		if (equip == null) return;
-		StdItem std = ItemMgr.i[equip.id];
-		txtName.text = std != null ? std.name : equip.id;
-		string s = std != null ? Tool.BreakLine(std.des ?? string.Empty, 20) : string.Empty;
+		StdItem std = ShowItem(equip.id);
 		if (std != null && std.equipmentAttrs != null) {
-			foreach (string attr in std.equipmentAttrs) s += "\n" + attr;
+			foreach (string attr in std.equipmentAttrs) txtContent.text += "\n" + attr;
 		}
-		txtContent.text = s;
-		InitUI(BattleUiCheckType.CUR_CHECK_TYPE_EQUIPMENT);
+		Show(BattleUiCheckType.CUR_CHECK_TYPE_EQUIPMENT);
+	}
+
+	// An item's name and description.
+	private StdItem ShowItem(string id) {
+		StdItem std = ItemMgr.i[id];
+		txtName.text = std != null ? std.name : id;
+		txtContent.text = std != null ? Tool.BreakLine(std.des ?? string.Empty, 20) : string.Empty;
+		return std;
 	}
 
 	/// <summary>A skill: its name in the skill table.</summary>
@@ -70,7 +90,7 @@ public class CheckUI : MonoBehaviour {
 		if (skill == null) return;
 		txtName.text = skill.id.ToString();
 		txtContent.text = "No. " + (int)skill.id;
-		InitUI(BattleUiCheckType.CUR_CHECK_TYPE_SKILL);
+		Show(BattleUiCheckType.CUR_CHECK_TYPE_SKILL);
 	}
 
 	/// <summary>A pet of the battle team: its name, level and sex.</summary>
@@ -78,7 +98,7 @@ public class CheckUI : MonoBehaviour {
 		if (gd == null) return;
 		txtName.text = gd.Name;
 		txtContent.text = LocalLang.PhbConst.PHB_LEVEL + " " + gd.Level + "\n" + (gd.IsBoy ? "♂" : "♀");
-		InitUI(BattleUiCheckType.CUR_CHECK_TYPE_RELATION);
+		Show(BattleUiCheckType.CUR_CHECK_TYPE_RELATION);
 	}
 
 	private void OnClickClose(GameObject go) {

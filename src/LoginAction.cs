@@ -216,6 +216,10 @@ public class LoginAction : AbstractBaseAction
                     ud.addBoneCnt = CommonUtils.ParseInt(jo.GetRecd<string>("labc"));
                 }
             }
+
+            // whether the Amazon store may sell
+            if (jo.RecdHasKey(ProtocolConstants.HandShakeData.AMAZON_PAY))
+                SwithPlat.canBuy = jo.GetRecd<string>(ProtocolConstants.HandShakeData.AMAZON_PAY) == ProtocolConstants.HandShakeData.AMAZON_PAY_YES;
 			
 			//公告通知
 			if(jo.RecdHasKey("h_a")) {

@@ -59,8 +59,8 @@ public class Native {
 		for (int n = 0; n < args.Length; n++) s[n] = Convert.ToString(args[n]);
 		PhoneDevice.Call(name, s);
 	}
-	/// <summary>Opens the phone's payment view for an item whose payJson is set.</summary>
-	public void CallNative(ShopItem item) { PhoneDevice.Call("pay", item.sId, item.payJson); }
+	/// <summary>Pays for an item whose payJson (the channel's order) is set in the phone's store, as BuyItem does.</summary>
+	public void CallNative(ShopItem item) { BuyItem("BuyReceiveMsg", item); }
 
 	/// <summary>
 	/// Buys an item in the phone's store; the store's answer comes back through the named

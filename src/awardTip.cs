@@ -107,6 +107,8 @@ public class AwardTip : MonoBehaviour
 				// The queue is created in Start, so PushMsgData before Start throws.
 				msgList = new List<MsgAward> ();
 				InitFont ();
+				// hidden until an award is shown
+				OnShow (IsAct);
 				
 		}
 		

@@ -100,10 +100,11 @@ public class GamesTests
     {
         GameRun run = GameRun.Play(GameRun.Login + OpenBag + "dump " + Bb + "list\n" +
             "click " + Bb + "list/equip_0/btns/btnEquip\nwait 3\ndump " + Bb + "worn\n" +
-            "click " + Bb + "list/equip_0/btns/btnCheck\ndump Global/CheckUI/txtName\n" +
-            "click " + Bb + "tabSkill\nclick " + Bb + "list/skill_5/btns/btnEquip\nwait 3\n" +
+            "click " + Bb + "list/equip_1/btns/btnCheck\ndump Global/CheckUI/txtName\nclick " + Bb + "worn/worn_Weapon/btns/btnCheck\ndump Global/CheckUI/txtName\n" +
+            "click " + Bb + "tabSkill\nclick " + Bb + "list/skill_5/btns/btnEquip\nwait 3\nclick " + Bb + "slots/slot_LeftMid/btns/btnCheck\ndump Global/CheckUI/txtName\n" +
             "click " + Bb + "slots/slot_LeftTop\nclick " + Bb + "slots/slot_LeftTop/btns/btnDown\nwait 3\ndump " + Bb + "slots\n" +
-            "click " + Bb + "tabItem\nclick " + Bb + "list/item_2/btns/btnUse\nwait 3\nclick " + Bb + "tabSkill\ndump " + Bb + "list",
+            "click " + Bb + "tabItem\nclick " + Bb + "list/item_2/btns/btnCheck\ndump Global/CheckUI/txtName\n" +
+            "click " + Bb + "list/item_2/btns/btnUse\nwait 3\nclick " + Bb + "tabSkill\ndump " + Bb + "list",
             GameRun.Bag(BattleBag));
         JObject data = run.Sent("battlemsg/1").Single();
         Assert.Equal("100001", (string)data["t_user_id"]);
@@ -115,7 +116,9 @@ public class GamesTests
         Assert.Equal("10c10001", (string)equip[ProtocolConstants.BattleMsg.USE_ITEM_ID]);
         Assert.Equal("1", (string)equip[ProtocolConstants.BattleMsg.ITEM_BAG_INDEX]);
         Assert.Contains("worn_Weapon", run.DumpAfter(Bb + "worn"));
-        Assert.Contains("\"Wooden sword\"", run.DumpAfter("Global/CheckUI/txtName"));
+        // each View shows its row: a bag piece, the worn piece, the skill in a slot, a bag item
+        Assert.Equal(new[] { "Iron helmet", "Wooden sword", "5", "Battle stone" },
+            run.Dumps("Global/CheckUI/txtName").Select(d => d.Split('"')[1]));
         // skill 5 goes into the first open empty slot; the skill of the left top slot is taken off
         JObject[] skills = run.Sent("battlemsg/12").ToArray();
         Assert.Equal(2, skills.Length);

@@ -71,11 +71,12 @@ public class ShopTests
         string garden = "Global/House/yard/Garden/";
         GameRun run = GameRun.Play(GameRun.Login + "click Global/FixUi/yardTt\nwait 60\nclick " + garden + "landCell1\nwait 2\n" +
             "click " + garden + "enterFarm\nwait 2\nclick Global/FixUi/picAct6\nwait 10\nclick " + Shop + "t_goodsLVParent/4f00100b_7\n" +
-            "dump " + Shop + "detail", GameRun.Ud(ud => ud["bd"] = Bag("4f00100b_7")));
+            "dump " + Shop + "detail\nclick " + Shop + "t_goodsLVParent/4f00100c_8\ndump " + Shop + "detail", GameRun.Ud(ud => ud["bd"] = Bag("4f00100b_7", "4f00100c_8")));
         string detail = run.DumpAfter(Shop + "detail");
         Assert.Contains("detailNameTxt \"Rose\"", detail);
         Assert.Contains("btnBuy (off)", detail);
         Assert.Contains("btnGetBone (off)", detail);
+        Assert.Contains("detailNameTxt \"Tulip\"", run.LastDump(Shop + "detail"));
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 
@@ -116,10 +117,17 @@ public class ShopTests
         return GameRun.Ud(ud => { ud["md"]["rmb"] = 1; ud["md"]["bind_rmb"] = 0; });
     }
 
-    [Fact]
-    public void ATopUpGoesToTheStoreWhichAnswersUnpaidAndTheGameSaysSo()
+    [Theory]
+    [InlineData(null)]
+    [InlineData("vivo")]
+    [InlineData("amazon")]
+    public void ATopUpGoesToTheStoreWhichAnswersUnpaidAndTheGameSaysSo(string channel)
     {
-        GameRun run = GameRun.Play(BuyBones + "dump Global/TipDlg/Panel/Content", FewBones());
+        JObject replies = JObject.Parse(FewBones());
+        replies["l/1"] = GameRun.Replies()["l/1"];
+        replies["l/1"][ProtocolConstants.HandShakeData.AMAZON_PAY] = ProtocolConstants.HandShakeData.AMAZON_PAY_YES;
+        GameRun run = GameRun.Play(BuyBones + "dump Global/TipDlg/Panel/Content", replies.ToString(), null,
+            channel == null ? null : new[] { "--plat", "ANDROID", "--channel", channel });
         Assert.Contains("[device] buy 60100001", run.Output);
         Assert.Contains(LocalLang.BUY_NOT_PAID, run.DumpAfter("Global/TipDlg/Panel/Content"));
         Assert.Empty(run.Sent("am"));
@@ -162,6 +170,7 @@ public class ShopTests
     {
         GameRun run = GameRun.Play(StartRun, CoinTree(null));
         Assert.Contains("txtSettle0 \"Small  10'  +20" + LocalLang.CommConst.STR_MONEY, run.DumpAfter("Global/SettleUi"));
+        Assert.Contains("  Lv5\"", run.DumpAfter("Global/SettleUi"));
         JObject req = run.Sent("st/1").Single();
         Assert.Equal("40800001", (string)req["i"]);
         Assert.Equal("5", (string)req["idx"]);
@@ -175,7 +184,7 @@ public class ShopTests
     [Fact]
     public void AnAwardInABuyReplyShowsInTheAwardTipAndGoesToTheBag()
     {
-        GameRun run = GameRun.Play(OpenShop + "click Global/RMenuUi/1\nwait 5\nclick " + Shop + "tfShop\nclick " + Shop + "t_typesLVParent/type0\n" +
+        GameRun run = GameRun.Play(OpenShop + "dump Ui/AwardTip\nclick Global/RMenuUi/1\nwait 5\nclick " + Shop + "tfShop\nclick " + Shop + "t_typesLVParent/type0\n" +
             "click " + Shop + "t_goodsLVParent/10100101\nclick " + Shop + "detail/btnBuy\nclick Global/MsgConfirmUI/Panel/BtnOk\nwait 5\n" +
             "dump Ui/AwardTip/txt_content\nclick Ui/AwardTip/btnMid\ndump Ui/AwardTip\nclick Global/RMenuUi/0\nwait 5\n" +
             "dump " + Shop + "t_goodsLVParent",
@@ -183,6 +192,7 @@ public class ShopTests
         Assert.Equal("10100101", (string)run.Sent("s").Single()["i"]);
         Assert.Matches("^txt_content \"[^\"]+\"", run.DumpAfter("Ui/AwardTip/txt_content"));
         Assert.StartsWith("AwardTip (off)", run.DumpAfter("Ui/AwardTip"));
+        Assert.StartsWith("AwardTip (off)", run.LastDump("Ui/AwardTip"));
         Assert.Contains("20100001_7", run.DumpAfter(Shop + "t_goodsLVParent"));
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
