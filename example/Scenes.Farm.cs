@@ -4,8 +4,8 @@ using UnityEngine;
 /// Area 6 (farm): the house's farm parts (FarmHouseParts, which BuildHouse calls): what the scene
 /// holds on the garden beyond the scripts the start's BuildGarden adds (colliders the touches land
 /// on, the yard camera the icons turn to, the quick-harvest button on each timer, the care icon's
-/// picture) and the yard's tree with its info panel; the flower exchange's scene; the Christmas
-/// tree decoration's prefab.
+/// picture) and the yard's tree with its info and control panels; the flower exchange's scene; the
+/// Christmas tree decoration's prefab.
 /// </summary>
 public static partial class GameStart
 {
@@ -66,6 +66,12 @@ public static partial class GameStart
         SendsTo(info.m_btnDuihuan.gameObject, info.gameObject, "OnClickDuihuanBtn");
         info.m_panel.gameObject.SetActive(false);
         info.gameObject.SetActive(true);
+        // the tree's control panel: its water button, and the fruit's dialog with its pick and
+        // later buttons
+        TreeCtrlUI ctrl = Obj<TreeCtrlUI>(tree, "TreeCtrlUI", true, c => c.m_fruitDlg = Obj<DlgUI>(c.transform, "DlgUI", false, null));
+        Button(ctrl.transform, "btnWater", ctrl.gameObject, "OnClickWater");
+        SendsTo(ctrl.m_fruitDlg.m_OKLabel.gameObject, ctrl.m_fruitDlg.gameObject, "OnClickOK");
+        SendsTo(ctrl.m_fruitDlg.m_CancelLabel.gameObject, ctrl.m_fruitDlg.gameObject, "OnClickCancel");
     }
 
     // The flower exchange: its slots of things to make (each a button showing the pick), the pick

@@ -45,7 +45,6 @@ public class Global : MonoBehaviour {
 		i = this;
 		DontDestroyOnLoad(gameObject);
 		gameObject.AddComponent<FingerManager>();
-		isDay = IsDayTime(System.DateTime.Now);
 		foreach (Transform t in transform) own.Add(t);
 	}
 

@@ -694,6 +694,8 @@ public class House:MouseGo
 		if (Global.i.IsMyRoom)
 		{
 			TaskManager.OnRoom();
+			// the holiday event's data (the candy the Christmas tree's shake spends)
+			GameUtils.SendMsg(ProtocolConstants.ChildrenRegisterMsg.MSG_VAL, ProtocolConstants.ChildrenRegisterMsg.CMD_REFRESH);
 			EmailMng.i.OnRoom();
 			FarmManager.i.EnterHouse(DataFactory.MyUserId);
 		}
@@ -733,6 +735,7 @@ public class House:MouseGo
 		UserUi.i.OnYard();
 		IconViewMng.i.OnYard();
 		GiftManager.i.LeaveRoom();
+		if (TreeCtrlUI.i != null) TreeCtrlUI.i.ShowPanel();
 		
 		if(Global.i.isEnterGame)
 		{

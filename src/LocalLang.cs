@@ -337,6 +337,8 @@ public static class LocalLang {
 		public const string BONE_NOT_ENOUGH = "Not enough bones.";
 		public const string COLOR_LEAF_COUNT = "Color leaves: {0}";
 		public const string DUIHUAN_BTN_TEXT = "Exchange";
+		public const string FRUIT_TEXT = "The tree bears fruit. Pick it?";
+		public const string GOLD_FRUIT_TEXT = "The tree bears a golden fruit. Pick it?";
 		public const string SHAKE_TREE_BY_BONE_BUTTON = "Shake with Bones";
 		public const string SHAKE_TREE_TIMES_LABEL = "Shakes: {0}/{1}";
 		public const string START_PICK_BTN_TEXT = "Pick Now";

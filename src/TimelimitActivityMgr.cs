@@ -439,30 +439,14 @@ public class TimelimitActivityMgr
 	}
 
 	/// <summary>
-	/// Gives the player what a reply hands out: items ("bd": one {i, idx, n} or a table of them),
-	/// money ("md": gm, rmb) and user values ("upda"). Returns the "count name" text of the items.
+	/// Gives the player what a reply hands out: items ("bd": one {i, idx, n} or a table of them, n
+	/// the count now), money ("md": gm, rmb) and user values ("upda"). Returns the "count name"
+	/// text of what came in.
 	/// </summary>
 	private string AddRewards(JSONObject json)
 	{
 		string items = string.Empty;
-		if (json.RecdHasKey("bd"))
-		{
-			Hashtable bd = json.GetRecd<object>("bd") as Hashtable;
-			List<Hashtable> list = new List<Hashtable>();
-			if (bd != null && bd.ContainsKey("i")) list.Add(bd);
-			else if (bd != null)
-				foreach (object o in bd.Values)
-					if (o is Hashtable) list.Add((Hashtable)o);
-			foreach (Hashtable h in list)
-			{
-				string itemId = h.GetVal<string>("i");
-				if (CommonUtils.IsEmpty(itemId)) continue;
-				BagMgr.i.AddItem(itemId, h.GetVal<string>("idx"));
-				int num = h.ContainsKey("n") ? h.GetVal<int>("n") : 1;
-				StdItem std = ItemMgr.i[itemId];
-				items += string.Format(LocalLang.ITEM_NUM, num, std != null ? std.name : itemId);
-			}
-		}
+		if (json.RecdHasKey("bd")) items = BagMgr.i.AddItems(json.GetRecd<object>("bd"));
 		if (json.RecdHasKey("md"))
 		{
 			Hashtable md = json.GetRecd<object>("md") as Hashtable;

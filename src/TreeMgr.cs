@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The trees of the player and of the visited player: keeps their data for the tree panel and sends
-/// the shake and fruit requests ("tree" messages, answered in TreeAction).
+/// the water, shake and fruit requests ("tree" messages, answered in TreeAction).
 /// </summary>
 public class TreeMgr {
 	private static TreeMgr _i;
@@ -35,6 +35,17 @@ public class TreeMgr {
 	/// <summary>The owner of the tree on screen: the player at home, else the visited player.</summary>
 	private string TreeOwnerId {
 		get { return Global.i.IsMyRoom ? DataFactory.MyUserId : DataFactory.VisitUserId; }
+	}
+
+	/// <summary>The tree on screen: the player's at home, else the visited player's.</summary>
+	public TreeData m_screenTreeData {
+		get { return Global.i.IsMyRoom ? m_myTreeData : m_friendTreeData; }
+	}
+
+	/// <summary>Waters the tree on screen (answered with its new counts).</summary>
+	public void SendWaterRQ() {
+		GameUtils.SendMsg(ProtocolConstants.TreeAttr.MSG_VAL, ProtocolConstants.TreeAttr.CMD_WATER,
+			ProtocolConstants.TreeAttr.WATER_TARGET_ID, TreeOwnerId);
 	}
 
 	/// <summary>
@@ -96,35 +107,15 @@ public class TreeMgr {
 	}
 
 	/// <summary>
-	/// Puts the items under key into the bag: one item ({i, idx}), a table or a list of them. Gives
-	/// the "count name" text of what was added.
+	/// Puts the items under key into the bag, each "n" the count now (BagMgr.AddItems). Gives the
+	/// "count name" text of what came in.
 	/// </summary>
 	private string AddItems(JSONObject json, string key) {
-		if (!json.RecdHasKey(key)) return string.Empty;
-		object v = json.GetRecd<object>(key);
-		ArrayList list = new ArrayList();
-		Hashtable one = v as Hashtable;
-		if (one != null && one.ContainsKey("i")) list.Add(one);
-		else if (one != null) list.AddRange(one.Values);
-		else if (v is ArrayList) list = (ArrayList)v;
-
-		string items = string.Empty;
-		foreach (object o in list) {
-			Hashtable h = o as Hashtable;
-			if (h == null) continue;
-			string id = h.GetVal<string>("i");
-			if (CommonUtils.IsEmpty(id)) continue;
-			BagMgr.i.AddItem(id, h.GetVal<string>("idx"));
-			int num = h.ContainsKey("n") ? h.GetVal<int>("n") : 1;
-			StdItem std = ItemMgr.i[id];
-			items += string.Format(LocalLang.ITEM_NUM, num, std != null ? std.name : id);
-		}
-		return items;
+		return json.RecdHasKey(key) ? BagMgr.i.AddItems(json.GetRecd<object>(key)) : string.Empty;
 	}
 
 	private void RefreshPanel() {
 		if (TreeInfoUI.i == null || !TreeInfoUI.i.gameObject.activeInHierarchy) return;
-		TreeData data = Global.i.IsMyRoom ? m_myTreeData : m_friendTreeData;
-		if (data != null) TreeInfoUI.i.UpdateTreeInfo();
+		if (m_screenTreeData != null) TreeInfoUI.i.UpdateTreeInfo();
 	}
 }

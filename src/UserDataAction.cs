@@ -52,7 +52,10 @@ public class UserDataAction : AbstractBaseAction {
 	private static void ParseServerData(JSONObject json) {
 		if (json.RecdHasKey("now_server_time")) {
 			DateTime now = CommonUtils.DateParse(json.GetRecd<string>("now_server_time"));
-			if (now != DateTime.MinValue) BaseData.nowServerDateTime = now;
+			if (now != DateTime.MinValue) {
+				BaseData.nowServerDateTime = now;
+				Global.i.isDay = Global.IsDayTime(now);
+			}
 		}
 		if (json.RecdHasKey("act_start_time")) BaseData.actStartTime = json.GetRecd<string>("act_start_time");
 		if (json.RecdHasKey("act_end_time")) BaseData.actEndTime = json.GetRecd<string>("act_end_time");

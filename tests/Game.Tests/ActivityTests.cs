@@ -18,7 +18,8 @@ public class ActivityTests
     {
         GameRun run = GameRun.Play(GameRun.Login + OpenWindow + "dump Global/CommonActivityUI/InfoPage\n"
             + "click Global/CommonActivityUI/tab2\nwait 2\ndump Global/CommonActivityUI/RechargePage\n"
-            + "click " + Rows + "/rechargeitem2/btnReceive\nwait 10\ndump " + Rows + "/rechargeitem2\ndump Global/TipDlg/Panel/Content");
+            + "click " + Rows + "/rechargeitem2/btnReceive\nwait 10\ndump " + Rows + "/rechargeitem2\ndump Global/TipDlg/Panel/Content",
+            GameRun.Bag("[{\"i\":\"20910003\",\"idx\":\"3\",\"n\":2}]", "{\"timelimit_activity/2\":{\"bd\":{\"i\":\"20910003\",\"idx\":\"3\",\"n\":3}}}"));
         Assert.Single(run.Sent("timelimit_activity/1"));
         Assert.Contains("textTime \"Event time:2024-05-01 00:00:00~2030-12-31 23:59:59\"", run.DumpAfter("Global/CommonActivityUI/InfoPage"));
         // 600 bones recharged, the first step (101) already taken
@@ -30,6 +31,7 @@ public class ActivityTests
         string claimed = run.DumpAfter(Rows + "/rechargeitem2");
         Assert.Contains("textReceived \"Claimed\"", claimed);
         Assert.Contains("btnReceive (off)", claimed);
+        // the reward's count is the bag's now: 2 honey bones become 3
         Assert.Contains("\"Honey bone x1\\n\"", run.DumpAfter("Global/TipDlg/Panel/Content"));
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }

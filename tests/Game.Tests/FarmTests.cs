@@ -221,6 +221,39 @@ public class FarmTests
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 
+    const string Ctrl = "Global/House/yard/tree/TreeCtrlUI";
+
+    [Fact]
+    public void TheWaterButtonWatersTheVisitedPlayersTreeAndThePanelShowsTheNewCounts()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + VisitJerry + TreeInfo + "click " + Ctrl + "/btnWater\nwait 5\ndump " + Tree + "/m_panel");
+        Assert.Equal("100002", (string)run.Sent("tree/1").Single()["t_u"]);
+        string panel = run.LastDump(Tree + "/m_panel");
+        Assert.Contains("m_myWaterTimes \"My waterings: 1/4\"", panel);
+        Assert.Contains("m_friendWaterTimes \"Friends' waterings: 1/2\"", panel);
+        Assert.Contains("label \"5/10\"", panel);
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
+    public void ATreesRipeFruitIsOfferedAndThePickPutsItInTheBag()
+    {
+        // the fruit open to pick since 8:00; the bag's 2 honey bones are 3 by the pick's reply
+        JObject replies = WithTree(JObject.Parse("{\"tree/3\": {\"bd\": {\"i\": \"20910003\", \"idx\": \"2\", \"n\": 3}}}"),
+            "ud", "{\"FHC\": 1, \"fpst\": \"2024-05-02 08:00:00\"}");
+        replies["ud"]["bd"] = JArray.Parse("[{\"i\": \"20910003\", \"idx\": \"2\", \"n\": 2}]");
+        GameRun run = GameRun.Play(GameRun.Login + ToYard + "dump " + Ctrl + "\nclick " + Ctrl + "/DlgUI/m_OKLabel\nwait 5\n"
+            + "dump Global/TipDlg/Panel/Content\nclick Global/RMenuUi/picBoxC\nwait 20\ndump Global/CatShopUI/t_goodsLVParent/20910003_2",
+            replies.ToString());
+        Assert.Contains("DlgUI\n    m_label \"" + LocalLang.TreeConst.FRUIT_TEXT + "\"", run.DumpAfter(Ctrl));
+        JObject pick = run.Sent("tree/3").Single();
+        Assert.Equal("100001", (string)pick["foid"]);
+        Assert.Equal("1", (string)pick["ft"]);
+        Assert.Contains("\"Honey bone x1\\n\"", run.DumpAfter("Global/TipDlg/Panel/Content"));
+        Assert.Contains("itemNum \"3\"", run.DumpAfter("Global/CatShopUI/t_goodsLVParent/20910003_2"));
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
     [Fact]
     public void TheShakeIsRefusedWithoutTheBonesAndWhenTheServerSaysTheTreeIsShaken()
     {
@@ -254,18 +287,20 @@ public class FarmTests
     const string Xmas = "Global/paintTier/40430003_6";
 
     [Fact]
-    public void TheChristmasTreeShowsItsButtonsAndSendsTheGainButItsShakeWantsCandy()
+    public void TheChristmasTreeShowsItsButtonsShakesDownTheCandySpentAndSendsTheGain()
     {
+        // the holiday event's data, asked on entering the room, gives 3 candy; the shake leaves 1
         GameRun run = GameRun.Play(GameRun.Login + "wait 200\nclick " + Xmas + "\nwait 2\ndump " + Xmas + "/ChristmasUI\n"
-            + "click " + Xmas + "/ChristmasUI/btnShake\nwait 2\ndump Global/MsgConfirmUI\n"
+            + "click " + Xmas + "/ChristmasUI/btnShake\nwait 60\ndump Global/itemTier\n"
             + "click " + Xmas + "\nwait 2\nclick " + Xmas + "/ChristmasUI/btnGain\nwait 5",
-            WithUser(new JObject(), "[{\"i\": \"40430003\", \"idx\": \"6\", \"n\": 1, \"p\": \"9_0_1\", \"fi\": 1}]", 50));
+            WithUser(JObject.Parse("{\"b/9\": {\"candy_num\": 1}}"), "[{\"i\": \"40430003\", \"idx\": \"6\", \"n\": 1, \"p\": \"9_0_1\", \"fi\": 1}]", 50));
         string shown = run.DumpAfter(Xmas + "/ChristmasUI");
         Assert.Contains("btnShake", shown);
         Assert.Contains("btnGain", shown);
         Assert.DoesNotContain("(off)", shown);
-        Assert.Contains("\"You have no candy left.\"", run.DumpAfter("Global/MsgConfirmUI"));
-        Assert.Empty(run.Sent("b/9"));
+        Assert.NotEmpty(run.Sent("childrenregister/1"));
+        Assert.Equal("6", (string)run.Sent("b/9").Single()["idx"]);
+        Assert.Equal(2, run.DumpAfter("Global/itemTier").Split('\n').Count(l => l.Trim() == "20910002"));
         JObject gain = run.Sent("b/10").Single();
         Assert.Equal("40430003", (string)gain["i"]);
         Assert.Equal("6", (string)gain["idx"]);

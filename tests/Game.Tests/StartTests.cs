@@ -10,7 +10,10 @@ public class StartTests
     [Fact]
     public void LoginWithAccountEntersTheHomeWithTheToolbarAndThePetsSkin()
     {
-        GameRun run = GameRun.Play(GameRun.Login + "dump Global/UserUi\ndump Global/100001_1");
+        // the server's clock tells night while the machine's tells day, and day while it tells night
+        bool day = DateTime.Now.Hour >= 6 && DateTime.Now.Hour < 18;
+        GameRun run = GameRun.Play(GameRun.Login + "dump Global/UserUi\ndump Global/100001_1\ndump Global/House/sky",
+            GameRun.Ud(ud => ud["now_server_time"] = day ? "2024-05-02 21:30:00" : "2024-05-02 09:30:00"));
         JObject login = run.Sent("l/1").Single();
         Assert.Equal("tom", (string)login["u"]);
         Assert.Equal("0", (string)login["lt"]);
@@ -23,6 +26,7 @@ public class StartTests
         string pet = run.DumpAfter("Global/100001_1");
         Assert.Contains("body [11300001]", pet);
         Assert.Contains("eye [11100001]", pet);
+        Assert.Contains(day ? "sky [skyTtN]" : "sky [skyTt]", run.DumpAfter("Global/House/sky"));
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 

@@ -64,9 +64,10 @@ public class StreetTests
         Assert.Contains("hurdle_150", s0);
         Assert.DoesNotContain("pool", s0);
         Assert.Contains("pool_420", s1);
-        // the ad boards run on through the sections, and every viewer wears clothes
-        Assert.Contains("Board1 [sportBoardN1]", s0);
-        Assert.Contains("Board1 [sportBoardN3]", s1);
+        // the ad boards (the day's, by the server's 9:30) run on through the sections, and every
+        // viewer wears clothes
+        Assert.Contains("Board1 [sportBoardD1]", s0);
+        Assert.Contains("Board1 [sportBoardD3]", s1);
         Assert.Contains("Viewer11 [", s1);
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
