@@ -164,8 +164,8 @@ public static partial class GameStart
     }
 
     // The house's scene holds two floors' door textures, a wall with two materials, the doors and
-    // the gifts waiting at them (both take touches), and the garden; then the yard's farm parts,
-    // the paint tier and cameras (street), the rooms' sizes and solid floors (games).
+    // the gifts waiting at them, the note box (these take touches), and the garden; then the yard's
+    // farm parts, the paint tier and cameras (street), the rooms' sizes and solid floors (games).
     private static void BuildHouse()
     {
         GameObject root = new GameObject("House");
@@ -181,6 +181,7 @@ public static partial class GameStart
         }
         house.m_firstDoorGift.GetComponent<BoxCollider>();
         house.m_secondDoorGift.GetComponent<BoxCollider>();
+        house.msgBox.GetComponent<BoxCollider>();
         BuildGarden(house.yard);
         root.SetActive(true);
         FarmHouseParts(house);

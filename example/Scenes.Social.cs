@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The social screens' scenes: the park (its neighbour panel's buttons take touches), the park's
 /// friend strip (two lists of cells, friends and black list, with the page, visit and delete
-/// buttons) and the private-message setting dialog with its two buttons, as their scene files
-/// hold them.
+/// buttons), the private-message setting dialog with its two buttons, and the panel of another
+/// user's pet, as their scene files hold them.
 /// </summary>
 public static partial class GameStart
 {
@@ -15,6 +15,7 @@ public static partial class GameStart
         Application.RegisterScene("Park", BuildPark);
         Application.RegisterScene("Friend", BuildFriend);
         Application.RegisterScene("RobotUINew", BuildRobotUINew);
+        Application.RegisterScene("InterUI", () => Scene("InterUI", typeof(InterUI)));
     }
 
     // The park: its buttons of the neighbour panel take touches.

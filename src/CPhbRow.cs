@@ -42,6 +42,8 @@ public abstract class CPhbRow {
 	public void SetPos(float x, float y) {
 		this.x = x;
 		SetPosY(y);
+		// the row's texts and buttons lie above its background, to show and take presses
+		Tool.DepthComp(bgTexture.transform.position.z + 1, msgOrderText, msgNOText, msgNameText, msgValue, visitTt, guiSend);
 	}
 
 	public void SetPosY(float y) {
@@ -65,6 +67,7 @@ public abstract class CPhbRow {
 		this.x = x;
 		Tool.GuiEHV(_msgNext, x + CPhbUI.titleCenterX[1], topY + ITEM_H / 2);
 		Tool.GuiEHV(_clickTexture, x, topY);
+		Tool.DepthComp(bgTexture.transform.position.z + 1, _msgNext, _clickTexture);
 	}
 
 	/// <summary>Whether a pressed element is part of this row.</summary>
@@ -78,6 +81,7 @@ public abstract class CPhbRow {
 		msgNext = null;
 		ClickTexture = null;
 		fromUserId = userId;
+		if (userId == null) Tool.ActComp(false, visitTt, guiSend);
 		msgOrderText.text = order;
 		msgNOText.text = no;
 		msgNameText.text = name;

@@ -11,15 +11,20 @@ public class GiftUI : GuiListUI {
 	private string targetId;
 	private string targetNick;
 	private BagItem selected;
+	private InterData inter;
 	private GUIText txtMoney, txtInfo;
 	private GUITexture btnSend, btnLetter;
 
 	/// <summary>Loads the receiver's data first; the screen opens once it is there.</summary>
 	public static void OpenUI(int type, string userId, string nickName) {
-		BeautyParkMgr.i.VisitData(userId, GiftManager.i.VisitCallback, new object[] { type, userId, nickName });
+		OpenUI(type, userId, nickName, null);
+	}
+	/// <summary>A gift of a relation (types 2 and 3) goes with the relation's two pets.</summary>
+	public static void OpenUI(int type, string userId, string nickName, InterData inter) {
+		BeautyParkMgr.i.VisitData(userId, GiftManager.i.VisitCallback, new object[] { type, userId, nickName, inter });
 	}
 
-	/// <summary>Opens the screen with { type, user id, nick name }: loads its scene or shows it again.</summary>
+	/// <summary>Opens the screen with { type, user id, nick name[, relation] }: loads its scene or shows it again.</summary>
 	public static void Show(object[] vals) {
 		if (i == null) {
 			LoadLevel(GIFT_UI);
@@ -50,6 +55,7 @@ public class GiftUI : GuiListUI {
 		type = (int)vals[0];
 		targetId = (string)vals[1];
 		targetNick = (string)vals[2];
+		inter = vals.Length > 3 ? vals[3] as InterData : null;
 		selected = null;
 		page = 0;
 		IsAct = true;
@@ -104,8 +110,13 @@ public class GiftUI : GuiListUI {
 		}
 		string cmd = type == 2 ? ProtocolConstants.GiftData.CMD_SEND_INTER_GB
 			: type == 3 ? ProtocolConstants.GiftData.CMD_SEND_INTER_QH : ProtocolConstants.GiftData.CMD_SEND;
-		GameUtils.SendMsg(ProtocolConstants.GiftData.MSG_VAL, cmd,
+		JSONObject jo = GameUtils.GetJSONObject(ProtocolConstants.GiftData.MSG_VAL, cmd,
 			ProtocolConstants.GiftData.USER_ID, targetId, ProtocolConstants.GiftData.ITEM_ID, selected.sId);
+		if (inter != null) {
+			jo.Add(ProtocolConstants.InterConst.DOG_ID, inter.dogId);
+			jo.Add(ProtocolConstants.InterConst.T_DOG_ID, inter.tDogId);
+		}
+		GameUtils.SendMsg(jo);
 	}
 
 	/// <summary>The gift went out: says so, and offers the letter.</summary>

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The dog information panel of the house scene (NGUI): a click on one of the player's pets shows
-/// its name and level, with a button that opens the pet's battle bag and one that closes the panel.
+/// its name and level, with a button that opens the pet's battle bag and one that closes the panel;
+/// one on a pet of the user visited opens that pet's relation panel (InterUI).
 /// Unact closes it wherever it is open. Made on first use under Global.
 /// </summary>
 public class InfoUi : MonoBehaviour
@@ -44,6 +45,8 @@ public class InfoUi : MonoBehaviour
         GameData gd = DataFactory.GetData<GameData>(dog.name);
         if (gd == null || gd.UserId != DataFactory.MyUserId)
         {
+            // a pet of the user visited opens its relation panel
+            InterUI.Act(gd);
             return;
         }
         if (i == null)

@@ -405,6 +405,15 @@ public static class LocalLang {
 		public const string myCard = "This is your own card.";
 	}
 
+	public static class InterUi {
+		public const string BABY = "Ask for a baby";
+		public const string CANCEL = "Take the offer back";
+		public const string GIFT_GB = "Confession gift";
+		public const string GIFT_QH = "Proposal gift";
+		public const string INTER = "Interact";
+		public const string REMOVE = "End the relation";
+	}
+
 	public static class ConfirmUi {
 		public const string lvTip = "Needs level {0}. You are level {1}.";
 		public const string payTip = "Not enough coins.";

@@ -18,6 +18,8 @@ public class NoticeMgr : AbstractBaseAction {
 	private Dictionary<int, ArrayList> lists = new Dictionary<int, ArrayList>();
 	/// <summary>Tabs asked for since the session began.</summary>
 	private HashSet<int> asked = new HashSet<int>();
+	/// <summary>Whose note box was asked for last.</summary>
+	private string boxOwner;
 
 	public ArrayList this[int tab] {
 		get {
@@ -26,17 +28,22 @@ public class NoticeMgr : AbstractBaseAction {
 		}
 	}
 
+	/// <summary>Whether a tab was asked for; the note box only if asked of the room's owner.</summary>
 	public bool IsAsked(int tab) {
-		return asked.Contains(tab);
+		return asked.Contains(tab) && (tab != EmailType.leaveMsg || boxOwner == BoxOwner);
 	}
+
+	private static string BoxOwner { get { return Global.i.IsMyRoom ? DataFactory.MyUserId : DataFactory.VisitUserId; } }
 
 	/// <summary>Asks for a tab: the note box of the room's owner, the city notices, or a kind of the player's notices.</summary>
 	public void Req(int tab) {
 		asked.Add(tab);
 		if (tab == EmailType.leaveMsg) {
-			string owner = Global.i.IsMyRoom ? DataFactory.MyUserId : DataFactory.VisitUserId;
+			// another owner's box shows none of the last one's notes
+			if (boxOwner != BoxOwner) lists.Remove(tab);
+			boxOwner = BoxOwner;
 			GameUtils.SendMsg(ProtocolConstants.EmailConst.MSG_VAL, ProtocolConstants.EmailConst.CMD_GET,
-				ProtocolConstants.EmailConst.USER_ID, owner);
+				ProtocolConstants.EmailConst.USER_ID, boxOwner);
 		} else if (tab == TAB_CITY) {
 			GameUtils.SendMsg(ProtocolConstants.NoticeUserConst.MSG_VAL, ProtocolConstants.NoticeUserConst.CMD_GET_CITY);
 		} else {

@@ -33,6 +33,8 @@ public class UserDataAction : AbstractBaseAction {
 		if (json.RecdHasKey("dcd")) ParseDogCardData(uData, json.GetRecd<ArrayList>("dcd"));
 		if (json.RecdHasKey("bbd")) uData.babyList = ParseBabyData(json.GetRecd<ArrayList>("bbd"));
 		if (json.RecdHasKey("idm")) uData.butyMax = json.GetRecd<int>("idm");
+		// notes wait unread in the player's note box: the house shows it on the box
+		if (json.RecdHasKey(ProtocolConstants.EmailConst.HAS_NEW_EMAIL)) EmailMng.i.HasNewEmailData = json.GetRecd<int>(ProtocolConstants.EmailConst.HAS_NEW_EMAIL) > 0;
 
 		// The bag reads its part itself, as for a visit.
 		BagMgr.i.waitData = json.GetRecd<ArrayList>("bd");

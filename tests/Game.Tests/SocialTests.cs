@@ -187,7 +187,37 @@ public class SocialTests
         Assert.DoesNotContain("BabyUI", after);
     }
 
+    [Fact]
+    public void AFriendsPetOpensItsPanelAndEachActionSendsItsRequestAboutBothPets()
+    {
+        GameRun run = GameRun.Play(VisitJerry + "click Global/100002_1\nwait 5\nclick Global/InterUI/btnAct0\nwait 5\ndump Global/InterUI\n"
+            + "click Global/InterUI/btnAct3\nclick Global/InterUI/btnAct4\nclick Global/InterUI/btnAct5\nclick Global/InterUI/btnAct2\nwait 30\n"
+            + "click Global/GiftUI/row0\nclick Global/GiftUI/btnSend\nwait 10", "{\"i/2\": {\"im\": \"1\", \"v\": \"275\"}}");
+        string ui = run.DumpAfter("Global/InterUI");
+        Assert.Contains("txtTitle \"Lucky\"", ui);
+        Assert.Contains("txtInter \"Kitty & Lucky  Lv2  275\"", ui);
+        foreach (string req in new[] { "i/2", "g/9", "i/100", "i/4", "g/11" })
+        {
+            JObject r = run.Sent(req).Single();
+            Assert.Equal("100002", (string)(r["tu"] ?? r["u"]));
+            Assert.Equal(1, (int)r["di"]);
+            Assert.Equal(1, (int)r["tdi"]);
+        }
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
     // ---- private messages ----
+
+    [Fact]
+    public void TheNoteBoxShowsNewMailAndAsksForTheNotesOfTheHomesOwner()
+    {
+        // new mail waits (hne); the box is pressed at home, then in Jerry's home
+        GameRun run = GameRun.Play(GameRun.Login + "dump Global/House/msgBox\nclick Global/House/msgBox\nwait 10\ndump Global/House/msgBox\n"
+            + VisitJerry.Substring(GameRun.Login.Length) + "click Global/House/msgBox\nwait 10", GameRun.Ud(ud => ud["hne"] = 1));
+        Assert.Equal("msgBox [msgTt_new]", run.DumpAfter("Global/House/msgBox").Trim());
+        Assert.Equal("msgBox [msgTt]", run.LastDump("Global/House/msgBox").Trim());
+        Assert.Equal(new[] { "100001", "100002" }, run.Sent("em/1").Select(r => (string)r["u"]).ToArray());
+    }
 
     [Fact]
     public void TheRobotOpensThePrivateMessageSettingWhichIsSentOnClosing()
@@ -205,6 +235,9 @@ public class SocialTests
 
     // ---- rankings ----
 
+    // Ann's row (the first) is pressed, then one of its buttons
+    const string PressRow = "click Global/CPhbUI/dragParent/msgNameText\nwait 2\nclick Global/CPhbUI/dragParent/";
+
     [Fact]
     public void EachRankingTabLoadsItsListAndShowsTheEntriesInOrder()
     {
@@ -217,7 +250,8 @@ public class SocialTests
         foreach (string icon in new[] { "ImgtbLevel", "ImgtbCoins", "ImgtbRenqi", "ImgtbLove", "imgtbFamily", "ImgtbBeautyCup", "ImgtbVIP" })
             tabs += "click Global/CPhbUI/" + icon + "\nwait 5\n";
         GameRun run = GameRun.Play(Park + "click Global/FixUi/picMenuParkOpen\nwait 10\nclick Global/FixUi/picCharts\nwait 10\n"
-            + "dump Global/CPhbUI/dragParent\n" + tabs + "dump Global/CPhbUI", replies);
+            + "dump Global/CPhbUI/dragParent\n" + tabs + "dump Global/CPhbUI\n" + PressRow + "picSend\nwait 30\ndump Global/GiftUI/txtTitle\n"
+            + PressRow + "bgVisit\nwait 30", replies);
         // the server's day (a Thursday) picks the first tab: the family ranking
         Assert.Equal(new[] { 4, 0, 1, 2, 3, 4, 5, 6 }, run.Sent("phb/1").Select(r => (int)r["t"]).ToArray());
         Assert.All(run.Sent("phb/1"), r => Assert.Equal("0", (string)r["p"]));
@@ -228,6 +262,10 @@ public class SocialTests
         string ui = run.DumpAfter("Global/CPhbUI");
         Assert.Contains("GUIText \"" + LocalLang.VIP + "\"", ui);
         Assert.Contains("txtMyPHB \"" + LocalLang.PhbConst.MY_PHB + "7\"", ui);
+        // the three entries' rows show their buttons, the empty rows none; a row's buttons take presses
+        Assert.Equal(3, rows.Split('\n').Count(l => l == "  bgVisit [bgVisit]"));
+        Assert.Equal("txtTitle \"Ann\"", run.DumpAfter("Global/GiftUI/txtTitle").Trim());
+        Assert.Contains("enter  100002 house!", run.Output);
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 }
