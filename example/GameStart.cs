@@ -340,13 +340,14 @@ public static partial class GameStart
         return new Vector3(p.x, p.y, 0);
     }
 
-    // an NGUI widget, or anything that answers NGUI's click messages
+    // an NGUI widget, or anything that answers NGUI's click or drag messages
     private static bool IsWidget(GameObject go)
     {
+        const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c.GetType().Assembly == typeof(UICamera).Assembly) return true;
-            if (c is MonoBehaviour && (c.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null)) return true;
+            if (c is MonoBehaviour && (c.GetType().GetMethod("OnClick", any) != null || c.GetType().GetMethod("OnDrag", any) != null)) return true;
         }
         return false;
     }

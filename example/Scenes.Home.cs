@@ -77,11 +77,12 @@ public static partial class GameStart
         mem.gameObject.SetActive(true);
     }
 
-    // The event screen (BuildCommonActivity calls this): its info text is dragged to scroll it,
-    // and its scroll bar follows.
+    // The event screen (BuildCommonActivity calls this): its info text is dragged to scroll it (it
+    // drags the info page's draggable camera), and its scroll bar follows.
     private static void HomeCommonActivityParts(TextMesh text)
     {
         text.GetComponent<BoxCollider>();
+        text.gameObject.AddComponent<UIDragCamera>().draggableCamera = Part<UIDraggableCamera>(text.transform.parent, "draggableCamera");
         text.gameObject.AddComponent<DraggableText>();
     }
 

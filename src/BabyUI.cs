@@ -157,10 +157,10 @@ public class BabyUI : GuiDlgUI {
 		return gd != null ? gd.Name : string.Empty;
 	}
 
+	// a pet the replies told of by its name, else by its id (no pet is added)
 	private static string DogName(string userId, int dogId) {
-		UserData ud = DataFactory.GetData<UserData>(userId);
-		GameData gd = ud != null ? ud.GetGameData(dogId) : null;
-		return gd != null ? gd.Name : dogId.ToString();
+		GameData gd;
+		return DataFactory.GetData<UserData>(userId).dogDict.TryGetValue(dogId, out gd) && !CommonUtils.IsEmpty(gd.Name) ? gd.Name : dogId.ToString();
 	}
 
 	// the pair as the player sees it: the player's pet and the other owner's

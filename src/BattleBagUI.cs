@@ -8,9 +8,10 @@ using System.Collections.Generic;
 /// and a child with the row's buttons (DetailsItem, SkillItem, OtherItem, EquipItem), which read
 /// the entry from it; a worn-gear or slot row is an EquipItem row, and pressing a slot row picks
 /// the slot (skillFieId) its take-off button works on. A pressed master or servant row is
-/// curClickGameData. Built in code; the scene "BattleBag" holds it, opened from the pet's info
-/// panel (OpenUI). While it is open the toolbars keep out of the way; its close button (BattleUI's
-/// OnCloseBag) takes the scene away and brings them back.
+/// curClickGameData; a pressed picture of the player's pets (PhotoItem) is the pet shown. Built in
+/// code; the scene "BattleBag" holds it, opened from the pet's info panel (OpenUI). While it is
+/// open the toolbars keep out of the way; its close button (BattleUI's OnCloseBag) takes the scene
+/// away and brings them back.
 /// </summary>
 public class BattleBagUI : MonoBehaviour
 {
@@ -29,6 +30,7 @@ public class BattleBagUI : MonoBehaviour
     private Transform wornRoot;
     private Transform slotRoot;
     private Transform listRoot;
+    private Transform photoRoot;
 
     public void Awake()
     {
@@ -49,6 +51,7 @@ public class BattleBagUI : MonoBehaviour
         wornRoot = Tool.BldChild("worn", transform);
         slotRoot = Tool.BldChild("slots", transform);
         listRoot = Tool.BldChild("list", transform);
+        photoRoot = Tool.BldChild("photos", transform);
     }
 
     /// <summary>Opens the battle bag of a pet.</summary>
@@ -67,6 +70,7 @@ public class BattleBagUI : MonoBehaviour
         FixUi.i.OnBattleBag();
         UserUi.i.OnBattleBag();
         FillBag();
+        FillPhotos();
         // The servants' records are asked for once a pet (BattleUI caches them).
         BattleUI.curCatData = curCatData;
         BattleUI.RequireCurSelectDogXiaodiInfo();
@@ -119,6 +123,44 @@ public class BattleBagUI : MonoBehaviour
                 }
             }
         }
+    }
+
+    // One picture a pet of the player (PhotoItem, as the pet list's prefab holds it); the pet shown
+    // is marked.
+    void FillPhotos()
+    {
+        foreach (GameData gd in DataFactory.MyUserData.dogDict.Values)
+        {
+            GameObject go = Tool.BldChild(gd.key, photoRoot).gameObject;
+            go.SetActive(false);
+            go.AddComponent<BoxCollider>();
+            PhotoItem p = go.AddComponent<PhotoItem>();
+            p.txt_Name = Tool.BldChild("txt_Name", go.transform).gameObject.AddComponent<TextMesh>();
+            p.txt_Lv = Tool.BldChild("txt_Lv", go.transform).gameObject.AddComponent<TextMesh>();
+            p.sex = Tool.BldChild("sex", go.transform).gameObject.AddComponent<UISprite>();
+            p.photo = Tool.BldChild("photo", go.transform).gameObject.AddComponent<UITexture>();
+            p.photoMat = new Material(Shader.Find("Unlit/Transparent Colored"));
+            p.selected = Tool.BldChild("selected", go.transform);
+            go.SetActive(true);
+            p.InitItem(gd);
+            p.Selected(gd == curCatData);
+            UIEventListener.Get(go).onClick = delegate(GameObject g) { SelectCat(p); };
+        }
+    }
+
+    // A pressed picture: its pet's gear and skills are shown, and its servants' records asked for.
+    void SelectCat(PhotoItem picked)
+    {
+        curCatData = picked.curCatData;
+        foreach (PhotoItem p in photoRoot.GetComponentsInChildren<PhotoItem>())
+        {
+            p.Selected(p == picked);
+        }
+        BattleUI.curCatData = curCatData;
+        BattleUI.RequireCurSelectDogXiaodiInfo();
+        FreshEquipUI();
+        FreshSkillUI();
+        ShowTab(curCheckType);
     }
 
     /// <summary>Shows the list of type.</summary>

@@ -85,7 +85,8 @@ public class Global : MonoBehaviour {
 			Locale oldLoc = loc;
 			if (House.i != null && (value == House.i.yardCam || value == House.i.roomCam || value == House.i.m_firstCamera || value == House.i.m_secondCamera)) {
 				loc = value == House.i.yardCam ? Locale.Yard : Locale.Room;
-				// entering the place shown again (House.Enter after House.Start) leaves it first, so nothing is built twice
+				// the place shown already (House.Start after House.Enter) is not entered again
+				if (old == value && oldLoc == loc) return;
 				if (old != null && oldLoc == Locale.Room) House.i.LeaveRoom();
 				if (old != null && oldLoc == Locale.Yard) House.i.LeaveYard();
 				if (loc == Locale.Room) House.i.EnterRoom();
@@ -127,6 +128,8 @@ public class Global : MonoBehaviour {
 		AchieveManager.SendGetMsg(DataFactory.MyUserId);
 		// the login told of rewards to take today ("t_r"): the reward screen opens
 		if (DataFactory.MyUserData.rwdTimes > 0) BaseUI.LoadLevel(BaseUI.RWD_UI);
+		// and the server's ad (AdUi.setURL at the login), unless the player asked not to see it again
+		AdUi.OpenUI();
 		StartCoroutine(Poll());
 		Debug.Log("[Global.EnterScene] " + DataFactory.MyUserData.NickName + " entered " + loc);
 	}

@@ -51,6 +51,8 @@ public class IPlatform {
 	public virtual void PlatformServerMsg(JSONObject jo) {
 		if (jo.RecdHasKey("pt_id")) platId = jo.GetRecd<string>("pt_id");
 		if (jo.RecdHasKey("pt_token")) platToken = jo.GetRecd<string>("pt_token");
+		// the server's ad, shown on entering the game
+		if (jo.RecdHasKey("img_url")) AdUi.setURL(jo);
 		Debug.Log("[IPlatform.PlatformServerMsg] " + GetType().Name + " " + platId);
 	}
 

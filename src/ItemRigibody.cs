@@ -12,6 +12,11 @@ public class ItemRigibody : ItemBase {
 
 	#region public method
 
+	// each frame the item is kept from sinking below the floor (a plain item: the toy rocket)
+	void Update() {
+		UpdFunction();
+	}
+
 	/// <summary>
 	/// Returns true only on the frame the free item first drops below the floor height; a caught
 	/// item is then held in place by UpdCatch instead.

@@ -2,7 +2,8 @@
 // the client posts (a JSON object with "m" and "cmd") with {"rm":"0"} merged with the reply its
 // replies file gives for "m/cmd", or else for "m". A string "$key" in a reply takes the request's
 // value of key. A reply given as an array is served one element a request, the last one repeating.
-// Each request and its reply are logged on one line.
+// Each request and its reply are logged on one line. A GET under down/ is answered with the file
+// of that path in the files folder, when one is given.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,6 +20,7 @@ namespace GameServer
         private readonly JObject replies;
         private readonly Dictionary<string, int> served = new Dictionary<string, int>();
         private readonly TextWriter log;
+        private readonly string files;
         private readonly Thread loop;
         public int Port { get; private set; }
         /// <summary>The address the client is given.</summary>
@@ -26,10 +28,11 @@ namespace GameServer
         /// <summary>Every request received, in order.</summary>
         public readonly List<JObject> Requests = new List<JObject>();
 
-        public ReplyServer(int port, string repliesJson, TextWriter log)
+        public ReplyServer(int port, string repliesJson, TextWriter log, string files = null)
         {
             replies = JObject.Parse(repliesJson);
             this.log = log ?? TextWriter.Null;
+            this.files = files;
             Port = port > 0 ? port : FreePort();
             listener.Prefixes.Add(Url);
             listener.Start();
@@ -62,6 +65,15 @@ namespace GameServer
         {
             string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
             JObject reply;
+            string path = Uri.UnescapeDataString(ctx.Request.Url.AbsolutePath);
+            if (ctx.Request.HttpMethod == "GET" && files != null && path.StartsWith("/down/") && File.Exists(Path.Combine(files, path.Substring(6))))
+            {
+                byte[] file = File.ReadAllBytes(Path.Combine(files, path.Substring(6)));
+                lock (log) log.WriteLine("[server] GET " + path + " -> " + file.Length + " bytes");
+                ctx.Response.OutputStream.Write(file, 0, file.Length);
+                ctx.Response.Close();
+                return;
+            }
             if (ctx.Request.HttpMethod != "POST")
             {
                 reply = new JObject { ["rm"] = "404" };
@@ -152,12 +164,14 @@ namespace GameServer
         {
             int port = 8600;
             string file = Path.Combine(AppContext.BaseDirectory, "replies.json");
+            string files = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--port") port = int.Parse(args[i + 1]);
                 else if (args[i] == "--replies") file = args[i + 1];
+                else if (args[i] == "--files") files = args[i + 1];
             }
-            using (ReplyServer s = new ReplyServer(port, File.ReadAllText(file), Console.Out))
+            using (ReplyServer s = new ReplyServer(port, File.ReadAllText(file), Console.Out, files))
             {
                 Console.WriteLine("[server] listening on " + s.Url + " with " + file);
                 Console.Out.Flush();

@@ -17,10 +17,13 @@ public class ActivityTests
     public void EventWindowLoadsTheEventAndClaimsARechargeReward()
     {
         GameRun run = GameRun.Play(GameRun.Login + OpenWindow + "dump Global/CommonActivityUI/InfoPage\n"
+            + "drag Global/CommonActivityUI/InfoPage/textContent Global/FixUi/yardTt\npos Global/CommonActivityUI/InfoPage/draggableCamera\n"
             + "click Global/CommonActivityUI/tab2\nwait 2\ndump Global/CommonActivityUI/RechargePage\n"
             + "click " + Rows + "/rechargeitem2/btnReceive\nwait 10\ndump " + Rows + "/rechargeitem2\ndump Global/TipDlg/Panel/Content");
         Assert.Single(run.Sent("timelimit_activity/1"));
         Assert.Contains("textTime \"Event time:2024-05-01 00:00:00~2030-12-31 23:59:59\"", run.DumpAfter("Global/CommonActivityUI/InfoPage"));
+        // the info text drags the page's camera
+        Assert.DoesNotContain("(0.0, 0.0, 0.0)", run.After("pos Global/CommonActivityUI/InfoPage/draggableCamera")[0]);
         // 600 bones recharged, the first step (101) already taken
         string rows = run.DumpAfter("Global/CommonActivityUI/RechargePage");
         Assert.Contains("textRechargedBone \"Bones recharged during the event: 600\"", rows);

@@ -69,7 +69,8 @@ public class GameRun
     /// <summary>
     /// Writes the script into the data folder (a fresh one when none is given) and runs the game
     /// with start, which gets the Start program's arguments and gives what the game printed,
-    /// against the server stand-in with the replies; keeps what the server received.
+    /// against the server stand-in with the replies and the files of the folder's "server" folder
+    /// (under down/); keeps what the server received.
     /// </summary>
     protected void Run(string script, string replies, string dataDir, string[] startArgs, Func<string[], string> start)
     {
@@ -77,7 +78,7 @@ public class GameRun
         Directory.CreateDirectory(dir);
         string scriptFile = Path.Combine(dir, "script.txt");
         File.WriteAllText(scriptFile, script + "\nquit\n");
-        using (ReplyServer server = new ReplyServer(0, Replies(replies).ToString(), null))
+        using (ReplyServer server = new ReplyServer(0, Replies(replies).ToString(), null, Path.Combine(dir, "server")))
         {
             Output = start(new[] { "--server", server.Url, "--script", scriptFile, "--data", dir }.Concat(startArgs ?? new string[0]).ToArray());
             lock (server.Requests) Requests = new List<JObject>(server.Requests);

@@ -143,6 +143,27 @@ public class GamesTests
     }
 
     [Fact]
+    public void ThePicturesOfThePetsInTheBattleBagShowThePressedPetsSkills()
+    {
+        // a second pet, Rex; each pet's battle data has the skill of its dog id
+        JObject battle = (JObject)GameRun.Replies()["battlemsg/1"];
+        battle["btdata"]["skills"] = "$dog_id";
+        string replies = GameRun.Ud(ud => { JObject rex = (JObject)ud["dd"][0].DeepClone(); rex["di"] = 2; rex["name"] = "UmV4"; ((JArray)ud["dd"]).Add(rex); },
+            new JObject { ["battlemsg/1"] = battle }.ToString());
+        GameRun run = GameRun.Play(GameRun.Login + OpenBag + "click " + Bb + "tabSkill\nclick " + Bb + "photos/100001_2\nwait 5\n" +
+            "dump " + Bb + "photos\ndump " + Bb + "list", replies);
+        Assert.Equal(2, (int)run.Sent("battlemsg/1")[1]["dog_id"]);
+        string photos = run.DumpAfter(Bb + "photos");
+        Assert.Contains("txt_Name \"Rex\"", photos);
+        // the mark moved to the pet pressed
+        Assert.Contains("selected (off)\n  100001_2", photos);
+        Assert.EndsWith("    selected", photos.TrimEnd());
+        Assert.Contains("  skill_2\n", run.DumpAfter(Bb + "list"));
+        Assert.DoesNotContain("skill_1", run.DumpAfter(Bb + "list"));
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
     public void TheToolbarsMakeWayWhileTheBattleBagIsOpen()
     {
         GameRun run = GameRun.Play(GameRun.Login + OpenBag + "dump Global/UserUi\nclick Global/BattleBag/btnClose\nwait 3\ndump Global/BattleBag\ndump Global/UserUi");

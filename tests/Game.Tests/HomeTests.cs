@@ -87,12 +87,15 @@ public class HomeTests
     [Fact]
     public void TheToyRocketFliesItsRoundWhenTouchedAndTheProjectorFliesOverTheYard()
     {
-        GameRun run = GameRun.Play(GameRun.Login + "pos Global/itemTier/20600001_1\nclick Global/itemTier/20600001_1\nwait 150\n" +
-            "pos Global/itemTier/20600001_1\nclick Global/FixUi/yardTt\nwait 90\npos Global/paintTier/41600001_1",
+        GameRun run = GameRun.Play(GameRun.Login + "wait 300\npos Global/itemTier/20600001_1\nclick Global/itemTier/20600001_1\nwait 150\n" +
+            "pos Global/itemTier/20600001_1\nwait 150\npos Global/itemTier/20600001_1\nclick Global/FixUi/yardTt\nwait 90\npos Global/paintTier/41600001_1",
             GameRun.Bag("[{\"i\":\"20600001\",\"idx\":\"1\",\"n\":1,\"p\":\"0_0_1\"},{\"i\":\"41600001\",\"idx\":\"1\",\"n\":1,\"p\":\"1_1_2\"}]"));
         string[] rocket = run.Output.Split('\n').Where(l => l.StartsWith("pos Global/itemTier/20600001_1")).ToArray();
-        Assert.Equal(2, rocket.Length);
-        Assert.NotEqual(rocket[0].Split(' ')[2], rocket[1].Split(' ')[2]);
+        // it stands on the floor, flies when touched and comes back to its place
+        Assert.Equal(3, rocket.Length);
+        Assert.Contains(", 0.0, ", rocket[0]);
+        Assert.NotEqual(rocket[0], rocket[1]);
+        Assert.Equal(rocket[0], rocket[2]);
         // the projector drifts at the height of 40
         Assert.Contains(", 40.0, ", run.Output.Split('\n').Single(l => l.StartsWith("pos Global/paintTier/41600001_1")));
         Assert.DoesNotContain("EXCEPTION", run.Output);
@@ -213,7 +216,8 @@ public class HomeTests
         GameRun run = GameRun.Play(GameRun.Login + AskBaby, BabyTime(0));
         Assert.Contains(MsgManager.GetMsgContent("10128"), run.DumpAfter("Global/MsgConfirmUI/Panel/Content"));
         Assert.Equal(1, (int)run.Sent("i/104").Single()["di"]);
-        Assert.Contains("txtTitle \"Kitty & ", run.DumpAfter("Global/BabyUI"));
+        // the partner's pet is not among the data the replies gave: its id
+        Assert.Contains("txtTitle \"Kitty & 3\"", run.DumpAfter("Global/BabyUI"));
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 
@@ -243,15 +247,34 @@ public class HomeTests
     [Fact]
     public void APictureFrameShowsItsPhotoInTheViewerWhenTouched()
     {
-        // the phone keeps the frame's photo from before (the device's copy of "photos/frame1.png")
+        // the server keeps the frame's photo (down/photos/frame1.png); the download takes real time
         string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(dir, "img"));
-        File.Copy(Path.Combine(AppContext.BaseDirectory, "Resources/Lang/sound1.png"), Path.Combine(dir, "img/photos_frame1.png_0"));
-        GameRun run = GameRun.Play(GameRun.Login + "wait 30\nclick Global/paintTier/40d00001_1\nwait 5\ndump Global/PicViewUi",
+        Directory.CreateDirectory(Path.Combine(dir, "server/photos"));
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "Resources/Lang/sound1.png"), Path.Combine(dir, "server/photos/frame1.png"));
+        GameRun run = GameRun.Play(GameRun.Login + "pause 1\nwait 30\nclick Global/paintTier/40d00001_1\nwait 5\ndump Global/PicViewUi",
             GameRun.Bag("[{\"i\":\"40d00001\",\"idx\":\"1\",\"n\":1,\"p\":\"4_2_1\",\"fi\":1,\"item_p\":\"photos/frame1.png\"}]"), dir);
         string viewer = run.DumpAfter("Global/PicViewUi");
         Assert.Contains("GuiTt [", viewer);
         Assert.DoesNotContain("GuiTt (off)", viewer);
+    }
+
+    [Fact]
+    public void TheLoginsAdShowsItsPictureOnEnteringAndNotAgainOnceAskedNotTo()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(dir, "server/ads"));
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "Resources/Lang/sound1.png"), Path.Combine(dir, "server/ads/ad1.png"));
+        JObject login = (JObject)GameRun.Replies()["l/1"];
+        login["isalert"] = "0";
+        login["img_url"] = "ads/ad1.png";
+        login["ad_plat"] = 1;
+        string replies = new JObject { ["l/1"] = login }.ToString();
+        GameRun run = GameRun.Play(GameRun.Login + "pause 1\nwait 10\ndump Global/AdUi\nclick Global/AdUi/box\nclick Global/AdUi/btnClose\nwait 2\ndump Global/AdUi", replies, dir);
+        Assert.StartsWith("AdUi\n", run.DumpAfter("Global/AdUi").Trim());
+        Assert.Contains("  ad []", run.DumpAfter("Global/AdUi"));
+        Assert.StartsWith("?", run.LastDump("Global/AdUi").Trim());
+        // the saved account logs in at once, and the ad stays away
+        Assert.StartsWith("?", GameRun.Play("wait 30\ndump Global/AdUi", replies, dir).DumpAfter("Global/AdUi").Trim());
     }
 
     [Fact]
@@ -309,10 +332,12 @@ public class HomeTests
     [Fact]
     public void TheMemoryOverlayShowsTheMachinesMemory()
     {
-        GameRun run = GameRun.Play(GameRun.Login + "wait 20\ndump Ui/MemoryInfo");
+        GameRun run = GameRun.Play(GameRun.Login + "wait 20\ndump Ui/MemoryInfo\ndrag Ui/MemoryInfo/handle Global/FixUi/yardTt\npos Ui/MemoryInfo");
         string mem = run.DumpAfter("Ui/MemoryInfo");
         Assert.Matches("leftLable \"剩余内存: \\d+MB\"", mem);
         Assert.Matches("totalLable \"总 内 存: \\d+MB\"", mem);
         Assert.Matches("percentLable \"内存占用: \\d+%\"", mem);
+        // dragged by its handle, the overlay moves
+        Assert.DoesNotContain("(0.0, 10000.0, 0.0)", run.After("pos Ui/MemoryInfo")[0]);
     }
 }

@@ -15,6 +15,7 @@ public class StartTests
         Assert.Equal("tom", (string)login["u"]);
         Assert.Equal("0", (string)login["lt"]);
         Assert.Single(run.Sent("ud"));
+        Assert.Single(run.Sent("at/1"));
         Assert.Contains("[Checker.ChkScene]", run.Output);
         Assert.Contains("entered Room", run.Output);
         string bar = run.DumpAfter("Global/UserUi");
