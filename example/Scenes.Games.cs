@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// Scenes and prefabs of the games area as their files hold them: the battle bag with its close
-/// button; the house's games parts (GamesHouseParts, which BuildHouse calls): the rooms' size and
-/// cameras and the colliders the ball game meets (the room's floor and the yard's ground); a pet's
+/// button; the ball's model with its collider; the house's games parts (GamesHouseParts, which
+/// BuildHouse calls): the rooms' size and cameras and the colliders the ball game meets (the
+/// room's floor and the yard's ground); a pet's
 /// games parts (GamesPetParts, which the pet models' prefabs call): its body and head.
 /// </summary>
 public static partial class GameStart
@@ -11,6 +12,8 @@ public static partial class GameStart
     private static void RegisterScenes_Games()
     {
         Application.RegisterScene(BattleBagUI.SCENE, BuildBattleBag);
+        // the ball's model: a sphere of radius 8, the gap Ball.AddForce leaves between ball and pet
+        Resources.RegisterPrefab("ItemRes/toy/20100000", go => go.AddComponent<SphereCollider>().radius = 8);
     }
 
     // The battle bag: the bag on its root (it moves itself under Global), its screen, the battle
@@ -26,9 +29,11 @@ public static partial class GameStart
         root.SetActive(true);
     }
 
-    // Each floor of the room is 1000 by 600 (its size gives the room's bounds) and seen from 400 in
-    // front of it; the room's floor (layer floor, its top at the pets' height) and the yard's
-    // ground (layer ground) are solid.
+    // Each floor of the room is 1000 by 600 (its size gives the room's bounds) and seen from its
+    // front: 100 before the walkable area's front edge (z 0) and 150 above the floor, the camera
+    // looks toward the back wall (-z) and down by half its view, so an item dragged 150 to 350 before
+    // it (ItemRigibody) goes from the floor at the screen's bottom to the wall at its top; the room's
+    // floor (layer floor, its top at the pets' height) and the yard's ground (layer ground) are solid.
     private static void GamesHouseParts(House house)
     {
         RoomSize(house.m_firstFloor, house.m_firstCamera, House.FLOOR_Y_1);
@@ -41,7 +46,8 @@ public static partial class GameStart
     {
         floor.position = new Vector3(0, y, 0);
         floor.localScale = new Vector3(1000, 1, 600);
-        cam.position = new Vector3(0, y + 150, -400);
+        cam.position = new Vector3(0, y + 150, 100);
+        cam.rotation = Quaternion.Euler(30, 180, 0);
     }
 
     // a solid box under the floor's surface, as wide as the floor (at least 4000 across)

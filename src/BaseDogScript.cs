@@ -42,10 +42,49 @@ public class BaseDogScript : MouseGo
 		get { return DataFactory.GetData<GameData>(name); }
 	}
 
+	/// <summary>Forgets the bag item played with; the pet still goes for TargetItem (Frisbee.ThrowFrisbee
+	/// clears the data of a throw that sends the pet).</summary>
 	public void ClearTarget()
 	{
-		TargetItem = null;
 		targetData = null;
+	}
+
+	/// <summary>The state the pet starts playing is its state for the game's code (CmdData).</summary>
+	void PlayAnimNoticeStart(AnimState st)
+	{
+		DataFactory.GetData<CmdData>(name).NowState = st.state;
+	}
+
+	/// <summary>
+	/// The pet goes for the target of its state, covering the rest of the way in what is left of
+	/// the state's clip: the ball, or the frisbee's next point while it flies; the way back with a
+	/// caught frisbee.
+	/// </summary>
+	void Update()
+	{
+		string state = DataFactory.GetData<CmdData>(name).NowState;
+		Vector3 goal;
+		switch (state)
+		{
+			case "forBall":
+			case "forFrisbee":
+				if (TargetItem == null) return;
+				Frisbee frisbee = TargetItem.GetComponent<Frisbee>();
+				goal = frisbee != null && frisbee.fly && frisbee.GetNextPos() != Vector3.zero ? frisbee.GetNextPos() : TargetItem.position;
+				break;
+			case "goback":
+				goal = GameUtils.GetGoBackPoint();
+				break;
+			default:
+				return;
+		}
+		goal.y = transform.position.y;
+		Vector3 dir = goal - transform.position;
+		if (dir.sqrMagnitude < 1) return;
+		GameUtils.Rotate(transform, dir);
+		AnimationState st = anim[state];
+		float left = st.length - st.time;
+		GameUtils.SimpleMove(gameObject, goal, left > Time.deltaTime ? Time.deltaTime / left : 1);
 	}
 
 	/// <summary>Busy while a ball round runs, while holding the frisbee, or too sick to play.</summary>
@@ -55,10 +94,10 @@ public class BaseDogScript : MouseGo
 		return data.IsSick || Ball.playBall || (ai != null && ai.IsCatched);
 	}
 
-	/// <summary>The ball was let go: the pet runs for it.</summary>
+	/// <summary>The ball was let go: the pet runs for it, unless busy (a tap in a ball round lets it go too).</summary>
 	public void TouchBallEnd(Ball ball)
 	{
-		if (ball == null || data.IsSick) return;
+		if (ball == null || IsBusing()) return;
 		if (AnimationManager.GetInstance(characterName).PlayTargetAnimation(anim, "forBall"))
 		{
 			TargetItem = ball.transform;

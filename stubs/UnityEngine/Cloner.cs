@@ -15,7 +15,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class)]
     public sealed partial class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed partial class RequireComponent : Attribute { public RequireComponent(Type t) { } }
+    public sealed partial class RequireComponent : Attribute { public Type m_Type0; public RequireComponent(Type t) { m_Type0 = t; } }
 
     internal static partial class Cloner
     {

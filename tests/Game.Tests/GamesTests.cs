@@ -18,13 +18,17 @@ public class GamesTests
     [Fact]
     public void ABallRoundStartedByADoubleTapCountsItsHitsToTheGuideTask()
     {
-        GameRun run = GameRun.Play(GameRun.Login + "wait 30\ndump Global/GuideUI\n" +
-            // a throw: the pet runs for the ball; then a double tap starts the round
-            "click " + Ball + "\nwait 15\nclick " + Ball + "\nclick " + Ball + "\nwait 2\ndump Global/GuideUI\ndump Global/NoticeUi\n" +
-            // two hits: the first comes back off the pet's head, the second flies back under it (some
-            // 25 frames at the push a tap on the ball gives) and ends on the floor
-            "wait 13\nclick " + Ball + "\nwait 20\nclick " + Ball + "\nwait 40",
+        GameRun run = GameRun.Play(GameRun.Login + "wait 70\npos " + Ball + "\ndump Global/GuideUI\n" +
+            // a throw: the pet runs for the ball and stays under it; then a double tap starts the round
+            "click " + Ball + "\nwait 35\npos " + Ball + "\npos Global/100001_1\nclick " + Ball + "\nclick " + Ball + "\nwait 2\ndump Global/GuideUI\ndump Global/NoticeUi\n" +
+            // two hits, each coming back off the pet's head; after the second the ball flies to the
+            // room's side and falls to the floor
+            "wait 13\nclick " + Ball + "\nwait 30\nclick " + Ball + "\nwait 360",
             GameRun.Bag(BallBag, BallGuide));
+        // the ball fell to the floor (its radius, 8, above it); thrown, the pet ran under it
+        string[] ball = run.After("pos " + Ball);
+        Assert.Contains(", 8.0, ", ball[0]);
+        Assert.Equal(Xz(ball[1]), Xz(run.After("pos Global/100001_1")[0]));
         Assert.Contains("des \"" + LocalLang.TaskConst.TASK_BALL_CLICK_DOUBLE + "\"", run.DumpAfter("Global/GuideUI"));
         Assert.Contains("des (off)", run.LastDump("Global/GuideUI"));
         Assert.Contains("\"" + LocalLang.TaskConst.TASK_BALL_TEACH + "\"", run.DumpAfter("Global/NoticeUi"));
@@ -38,16 +42,42 @@ public class GamesTests
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 
-    // ---- job 2: the frisbee and big-stomach games ----
+    // the x and z of a printed position ("pos PATH (x, y, z)")
+    private static string Xz(string pos)
+    {
+        string[] p = pos.Split('(', ',');
+        return p[1] + p[3];
+    }
 
-    private const string GamesBag = "[{\"i\":\"0x41210001\",\"idx\":\"1\",\"n\":1,\"p\":\"1_1_1\"},{\"i\":\"0x41210002\",\"idx\":\"2\",\"n\":1,\"p\":\"3_1_1\"}]";
+    // ---- job 2: the frisbee toy, the frisbee and big-stomach games ----
+
+    [Fact]
+    public void ThePetCatchesAThrownFrisbeeAndBringsItBackForTheTask()
+    {
+        const string frisbee = "Global/itemTier/20200001_1";
+        GameRun run = GameRun.Play(GameRun.Login + "wait 30\nclick " + frisbee + "\nwait 25\ndump Global/100001_1/MouthCube\nwait 60\ndump Global/itemTier",
+            GameRun.Bag("[{\"i\":\"20200001\",\"idx\":\"1\",\"n\":5,\"p\":\"0_0_1\"}]", "{\"at/1\": {\"td\": [{\"i\":\"20003\",\"tt\":11,\"t\":1,\"v\":0,\"c\":0,\"r\":0}]}}"));
+        // caught in the flight, carried back in the mouth and let go: the catch task counts it
+        Assert.Contains("20200001_1", run.DumpAfter("Global/100001_1/MouthCube"));
+        Assert.Contains("20200001_1", run.DumpAfter("Global/itemTier"));
+        Assert.Equal(1, (int)run.Sent("at/2").Single(r => (string)r["i"] == "20003")["v"]);
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    // the games are yard items, placed there
+    private const string GamesBag = "[{\"i\":\"0x41210001\",\"idx\":\"1\",\"n\":1,\"p\":\"1_1_2\"},{\"i\":\"0x41210002\",\"idx\":\"2\",\"n\":1,\"p\":\"3_1_2\"}]";
+    private const string Yard = "click Global/FixUi/yardTt\nwait 30\n";
 
     [Fact]
     public void AFrisbeeRoundAsksTheStakeAndTheCatchWinsItsBones()
     {
-        GameRun run = GameRun.Play(GameRun.Login + "click Global/paintTier/0x41210001_1\nwait 5\ndump Global/FresbeeGame\n" +
+        // the game is laid out in the yard from the bag's furniture, then opened
+        GameRun run = GameRun.Play(GameRun.Login + Yard + "click Global/RMenuUi/picBoxC\nwait 30\nclick Global/RMenuUi/2\nwait 10\n" +
+            "click Global/CatShopUI/t_goodsLVParent/0x41210001_1\nwait 5\nclick Global/CatShopUI/btnClose\nwait 5\n" +
+            "click Global/paintTier/0x41210001_1\nwait 5\ndump Global/FresbeeGame\n" +
             "click Global/FresbeeGame/btnThrow\nwait 80\ndump Global/FresbeeGame/result\nclick Global/FixUi/yardTt\nwait 10\ndump Global/UserUi",
-            GameRun.Bag(GamesBag));
+            GameRun.Bag("[{\"i\":\"0x41210001\",\"idx\":\"1\",\"n\":1}]"));
+        Assert.Equal(new[] { "0_0_2" }, run.Sent("b/3").Single()["ip"].Select(t => (string)t));
         JObject stake = run.Sent("game/1").Single();
         Assert.Equal("3", (string)stake["game_type"]);
         Assert.Equal("0x41210001", (string)stake["i"]);
@@ -62,7 +92,7 @@ public class GamesTests
     [Fact]
     public void ABigStomachRoundSendsTheFeedsWhenTheTimeIsUp()
     {
-        GameRun run = GameRun.Play(GameRun.Login + "click Global/paintTier/0x41210002_2\nwait 5\nclick Global/BigStomachGame/btnStart\n" +
+        GameRun run = GameRun.Play(GameRun.Login + Yard + "click Global/paintTier/0x41210002_2\nwait 5\nclick Global/BigStomachGame/btnStart\n" +
             "click Global/BigStomachGame/btnFeed\nclick Global/BigStomachGame/btnFeed\nclick Global/BigStomachGame/btnFeed\n" +
             "dump Global/BigStomachGame/click\nwait 300\ndump Global/BigStomachGame",
             GameRun.Bag(GamesBag, "{\"game/2\": {\"result\": \"8\", \"bc_10\": 5}}"));
@@ -81,7 +111,7 @@ public class GamesTests
     [Fact]
     public void AFrisbeeRoundCannotBeLeftUntilThePetIsBack()
     {
-        GameRun run = GameRun.Play(GameRun.Login + "click Global/paintTier/0x41210001_1\nwait 5\nclick Global/FresbeeGame/btnThrow\n" +
+        GameRun run = GameRun.Play(GameRun.Login + Yard + "click Global/paintTier/0x41210001_1\nwait 5\nclick Global/FresbeeGame/btnThrow\n" +
             "click Global/FixUi/yardTt\nwait 3\ndump Global/FresbeeGame/result\nwait 80\nclick Global/FixUi/yardTt\nwait 5\ndump Global/FresbeeGame",
             GameRun.Bag(GamesBag));
         Assert.Contains("result \"\"", run.DumpAfter("Global/FresbeeGame/result"));

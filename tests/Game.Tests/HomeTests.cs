@@ -52,7 +52,7 @@ public class HomeTests
     {
         const string ball = "Global/itemTier/20100001_1";
         GameRun run = GameRun.Play(GameRun.Login + "wait 30\nclick " + ball + "\nwait 15\nclick " + ball + "\nclick " + ball + "\nwait 15\n" +
-            "click " + ball + "\nwait 20\nclick " + ball + "\nwait 40\ndump Global/itemTier\nwait 90\n" +
+            "click " + ball + "\nwait 30\nclick " + ball + "\nwait 360\ndump Global/itemTier\nwait 90\n" +
             "click Global/FixUi/yardTt\nwait 30",
             GameRun.Bag("[{\"i\":\"20100001\",\"idx\":\"1\",\"n\":5,\"p\":\"0_0_1\"}]"));
         // two hits at 2 joy each give the pet 8 experience: orbs of 5, 2 and 1, which collect
