@@ -4,8 +4,8 @@ using UnityEngine;
 /// <summary>
 /// The club's two scenes as their scene files hold them: "CreateFamily" (the club list, the
 /// create panel and the full-screen close button) and "Family" (the main page and, beside it, its
-/// panels), with the buttons wired to the screens' methods by UIButtonMessage as NGUI scenes wire
-/// them, and the row prefabs the lists clone.
+/// panels and its own full-screen close button), with the buttons wired to the screens' methods by
+/// UIButtonMessage as NGUI scenes wire them, and the row prefabs the lists clone.
 /// </summary>
 public static partial class GameStart
 {
@@ -33,11 +33,7 @@ public static partial class GameStart
         SceneContent.Add(root, typeof(FamilyHomePageUI));
         Transform r = root.transform;
 
-        BgClose bgClose = (BgClose)Obj(r, "BgClose", typeof(BgClose), true, c =>
-        {
-            BgClose bg = (BgClose)c;
-            bg.close = Button(c.transform, "close", c.gameObject, "Close");
-        });
+        BgClose bgClose = FamBgClose(r);
 
         // the list
         Transform listRoot;
@@ -97,6 +93,7 @@ public static partial class GameStart
         root.SetActive(false);
         SceneContent.Add(root, typeof(FamilyUI));
         Transform r = root.transform;
+        FamBgClose(r);
 
         // the message list
         Transform listRoot;
@@ -319,6 +316,12 @@ public static partial class GameStart
     }
 
     // ---- helpers ----
+    // the full-screen close button: it closes the window FamilyUI or FamilyHomePageUI set as its target
+    private static BgClose FamBgClose(Transform r)
+    {
+        return (BgClose)Obj(r, "BgClose", typeof(BgClose), true, c => ((BgClose)c).close = Button(c.transform, "close", c.gameObject, "Close"));
+    }
+
     /// <summary>An input field: its label and the collider that brings up the keyboard.</summary>
     private static YxInput FamInput(Transform parent, string name)
     {

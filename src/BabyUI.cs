@@ -211,9 +211,9 @@ public class BabyUI : GuiDlgUI {
 			InterMng.Instance.SendMsg("106", "tu", TargetUserId(), "di", MyDogId(), "tdi", TargetDogId());
 			break;
 		case MODE_BEAUTY:
-			// the picked pet enters the contest
+			// the picked pet takes a seat in the contest; the reply (ParkMgr) shows the seat
 			if (pickedDog == null) return;
-			GameUtils.SendMsg("bty_house", "4", "did", pickedDog.dogId);
+			GameUtils.SendMsg("u", ProtocolConstants.UserData.CMD_BUTY_ADD, "did", pickedDog.dogId);
 			IsAct = false;
 			break;
 		case MODE_NO_DOG:

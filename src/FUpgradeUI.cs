@@ -33,8 +33,7 @@ public class FUpgradeUI : FamilyPanel {
 
 	public override void FreshUI() {
 		for (int k = FUpgradeMgr.KIND_FAMILY; k <= FUpgradeMgr.KIND_SHOP; k++) {
-			int cost = FUpgradeMgr.i.GetCost(k);
-			txtLv[k].text = "Lv" + FUpgradeMgr.i.GetLv(k) + (cost < 0 ? string.Empty : "  " + cost);
+			txtLv[k].text = "Lv" + FUpgradeMgr.i.GetLv(k);
 		}
 		FamilyInfo info = FamilyMgr.i.self_familyInfo;
 		txtMoney.text = info == null ? string.Empty : info.f_money.ToString();
@@ -47,12 +46,7 @@ public class FUpgradeUI : FamilyPanel {
 			ShowTipDlg(LocalLang.FAMILY_NO_AUTHORY);
 			return;
 		}
-		int cost = FUpgradeMgr.i.GetCost(kind);
-		// the top level, or funds short of the cost
-		if (cost < 0 || cost > info.f_money) {
-			ShowTipDlg(LocalLang.FAMILY_UPLVL_FAILED);
-			return;
-		}
+		// the server refuses a top level or funds short of the cost (FAMILY_UPLVL_FAILED)
 		this.kind = kind;
 		TipDlg.i.AlertMsg(LocalLang.CommConst.STR_PROMPT, txtLv[kind].text, LocalLang.OK, LocalLang.UITxtConst.BTNCANCEL, UpCallback);
 	}

@@ -8,7 +8,7 @@ public class FamilyInfo {
 	public int f_id;
 	public string f_name;
 	public int f_level;
-	/// <summary>Member places of the level (FamilyMgr.familyFixDic).</summary>
+	/// <summary>Maintenance funds of the level (FamilyMgr.familyFixDic).</summary>
 	public int f_fix;
 	public int f_money;
 	public string f_leaderId;

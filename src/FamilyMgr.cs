@@ -20,14 +20,12 @@ public class FamilyMgr {
 	public Dictionary<string, bool> familiesEndDic = new Dictionary<string, bool>();
 	/// <summary>Next page index to ask for, by list key.</summary>
 	public Dictionary<string, int> familiesCountDic = new Dictionary<string, int>();
-	/// <summary>Member places of each family level.</summary>
+	/// <summary>Maintenance funds by family level. No reply or data file gives them: it stays empty.</summary>
 	public Dictionary<int, int> familyFixDic = new Dictionary<int, int>();
 
 	private FamilyMgr() {
 		familiesEndDic[s_index] = false;
 		familiesCountDic[s_index] = 0;
-		// places grow by ten a level, 20 at level 1
-		for (int lv = 1; lv <= 5; lv++) familyFixDic[lv] = 10 + lv * 10;
 	}
 
 	/// <summary>Drops all family data, so the next access starts empty.</summary>

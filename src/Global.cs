@@ -201,7 +201,7 @@ public class Global : MonoBehaviour {
 		PaintMgr.LogoutGC();
 		PaintUi.LogoutGC();
 		NPaintUI.LogoutGC();
-		FMainPageMgr.GC();
+		FamilyUI.LogouGC();
 		MarketUI.GC();
 		DogMgr.LogoutGC();
 		ParkMgr.LogoutGC();

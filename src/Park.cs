@@ -342,6 +342,11 @@ public class Park : MouseGo
 		{
 			NbInfo.i.Toggle(tf, true);
 		}
+		else if (tf.gameObject.layer == Constants.LAYER_DOG && NbInfo.i != null && tf.GetComponentInParent<CatUnitRoom>() != null)
+		{
+			// a tap on a seated pet is a tap on its seat
+			NbInfo.i.Toggle(tf.GetComponentInParent<CatUnitRoom>().transform, true);
+		}
 	}
 
 	//============================================

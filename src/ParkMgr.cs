@@ -719,6 +719,7 @@ public class ParkMgr : AbstractBaseAction
 			case ProtocolConstants.UserData.CMD_CARE_DOG: DoCareDog(jo); break;
 			case ProtocolConstants.UserData.CMD_BUTY_PY: DoPy(jo); break;
 			case ProtocolConstants.UserData.CMD_BUTY_VOTE: DoVoteButy(jo); break;
+			case ProtocolConstants.UserData.CMD_BUTY_ADD: DoButyAdd(jo); break;
 			case ProtocolConstants.UserData.CMD_GET_BLACKLIST: DealBlackListRS(jo); break;
 			case ProtocolConstants.UserData.CMD_DEL_BLACKLIST: DealDelBlackListRS(jo); break;
 			default: base.DoProcess(jo); break;
@@ -1093,6 +1094,19 @@ public class ParkMgr : AbstractBaseAction
 			}
 		}
 		if (DogMgr.i.iDog != null) ItemFactory.DropCoin(DogMgr.i.iDog.position);
+	}
+
+	/// <summary>A pet signed up for the contest: the seats are shown anew at the seat the reply gives (b_n).</summary>
+	private void DoButyAdd(JSONObject jo)
+	{
+		if (jo.GetRecd<string>("rm") != "0")
+		{
+			TipDlg.i.AlertMsg(LocalLang.CONTROL_FAILED);
+			return;
+		}
+		DataFactory.MyUserData.butyNum = jo.GetRecd<int>(ProtocolConstants.UserData.BUTY_NUM);
+		prevPyTime = float.NegativeInfinity;
+		FindPy(DataFactory.MyUserData.butyNum);
 	}
 
 	#endregion

@@ -51,10 +51,11 @@ public class UserData {
 	// what a reply sets shows on the player's user bar at once
 	private int _gameMoney;
 	private int _rmbMoney;
+	private int _bindRMB;
 	public int gameMoney { get { return _gameMoney; } set { _gameMoney = value; FreshMoney(); } }
 	public int rmbMoney { get { return _rmbMoney; } set { _rmbMoney = value; FreshMoney(); } }
 	/// <summary>Bones bound to the player (spent first, not tradable).</summary>
-	public int bindRMB;
+	public int bindRMB { get { return _bindRMB; } set { _bindRMB = value; FreshMoney(); } }
 
 	// ---- power ----
 	public int power;

@@ -40,10 +40,10 @@ public class UserProp {
 		if (upda.ContainsKey("hcm")) m_fLeftTime = upda.GetVal<float>("hcm");
 		if (upda.ContainsKey("cme")) m_nCareMachineEnergy = upda.GetVal<int>("cme");
 		if (upda.ContainsKey("c_t")) m_strCareType = upda.GetVal<string>("c_t") ?? string.Empty;
-		if (upda.ContainsKey("family_buy")) {
+		if (upda.ContainsKey(ProtocolConstants.UserPropAttr.FAMILY_BUY)) {
 			// The bought family-shop items: ids joined by ',' (or '_').
 			buyed.Clear();
-			string ids = upda.GetVal<string>("family_buy");
+			string ids = upda.GetVal<string>(ProtocolConstants.UserPropAttr.FAMILY_BUY);
 			if (!CommonUtils.IsEmpty(ids)) {
 				foreach (string id in ids.Split(',', '_', '|')) {
 					if (id.Trim().Length > 0) buyed.Add(id.Trim());

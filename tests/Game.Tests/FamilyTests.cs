@@ -19,7 +19,7 @@ public class FamilyTests
     static string B64(string s) { return Convert.ToBase64String(Encoding.UTF8.GetBytes(s)); }
 
     /// <summary>The default replies' player data with a level, a club and a post, and money; plus other replies.</summary>
-    static string Player(int lvl, int familyId = 0, int post = 0, int coins = 1000, int bones = 50, string more = null)
+    static string Player(int lvl, int familyId = 0, int post = 0, int coins = 1000, int bones = 50, string more = null, int bound = 10)
     {
         return GameRun.Ud(ud =>
         {
@@ -28,6 +28,7 @@ public class FamilyTests
             ud["upda"]["post"] = post;
             ud["md"]["gm"] = coins;
             ud["md"]["rmb"] = bones;
+            ud["md"]["bind_rmb"] = bound;
         }, more);
     }
 
@@ -69,13 +70,15 @@ public class FamilyTests
         string create = "click " + Home + "t_create\nwait 2\nclick Global/CreateFamily/CreateFamilyUI/t_createButton\ndump " + Tip + "/Content\n";
         GameRun run = GameRun.Play(GameRun.Login + ToClubs + create
             + "type Global/CreateFamily/CreateFamilyUI/yx_inputName Dog Lovers\nclick Global/CreateFamily/CreateFamilyUI/t_createButton\nwait 20\n"
-            + "dump " + Page + "txt_fname", Player(40, coins: 6000, bones: 500));
+            + "dump " + Page + "txt_fname\nclick Global/Family/BgClose/close\nwait 5\ndump Global", Player(40, coins: 6000, bones: 500));
         Assert.Contains("\"" + LocalLang.FAMILY_CREATE_NAME_NOT_NULL + "\"", run.DumpAfter(Tip + "/Content"));
         JObject sent = run.Sent("familylist/2").Single();
         Assert.Equal(B64("Dog Lovers"), (string)sent["name"]);
         Assert.Equal("100001", (string)sent["user_id"]);
         Assert.Equal(B64("Tom"), (string)sent["nick_name"]);
         Assert.Contains("\"Dog Lovers\"", run.DumpAfter(Page + "txt_fname"));
+        // the full-screen close button closes the club
+        Assert.DoesNotContain("\n  Family\n", run.DumpAfter("Global"));
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 
@@ -156,6 +159,8 @@ public class FamilyTests
         Assert.Contains("txtMsgXY \"Friends of dogs\"", info);
         Assert.Contains("txtMsgGG \"Meet at noon\"", info);
         Assert.Contains("txtFName \"Dog Club\"", info);
+        // no reply or data file gives the maintenance funds
+        Assert.Contains("txtFix \"0\"", info);
         Assert.Contains("\"Dog Club\"", run.DumpAfter(Page + "txt_fname"));
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
@@ -187,14 +192,16 @@ public class FamilyTests
         const string Slot = "Global/Family/FMainPageUI/tfShop/tfShopItemsParent/FShopItem(Clone)";
         const string Tree = "Global/Family/FamilyTreeUI";
         GameRun run = GameRun.Play(GameRun.Login + EnterClub + "click " + Page + "btn_fshop\nwait 3\ndump " + Slot + "\nclick " + Slot + "\n"
-            + "click " + Tip + "/BtnOk\nwait 5\ndump " + Slot + "/spSaleOut\nclick " + Page + "btn_fchenghao\nwait 3\ndump " + Tree + "/lbProgress\n"
-            + "click " + Tree + "/objBottom/waterArea/btnWater\nwait 5\ndump " + Tree, Leader);
+            + "click " + Tip + "/BtnOk\nwait 5\ndump " + Slot + "/spSaleOut\ndump Global/UserUi\nclick " + Page + "btn_fchenghao\nwait 3\ndump " + Tree + "/lbProgress\n"
+            + "click " + Tree + "/objBottom/waterArea/btnWater\nwait 5\ndump " + Tree, Player(40, 1, 100, 6000, 500, bound: 5));
         string slot = run.DumpAfter(Slot);
         Assert.Contains("spSaleOut (off)", slot);
         JObject buy = run.Sent("familylist/19").Single();
         Assert.Equal(1, (int)buy["id"]);
         Assert.Contains((string)buy["item_id"], new[] { "30600101", "40800001" });
         Assert.DoesNotContain("(off)", run.DumpAfter(Slot + "/spSaleOut"));
+        // the 5 bound bones are spent first, and the user bar shows them gone
+        Assert.Contains("GUIText \"0\"", run.DumpAfter("Global/UserUi"));
         Assert.Contains("\"22.2%\"", run.DumpAfter(Tree + "/lbProgress"));
         Assert.Equal(1, (int)run.Sent("familylist/17").Single()["id"]);
         string tree = run.DumpAfter(Tree);

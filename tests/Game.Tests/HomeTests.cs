@@ -281,12 +281,16 @@ public class HomeTests
     [Fact]
     public void LoggingOutFromTheOptionsScreenAsksFirstThenLogsInAgain()
     {
-        GameRun run = GameRun.Play(GameRun.Login + "click Global/FixUi/optTt\nwait 5\nclick Global/OptUI/m_btnLogoutText\nwait 2\n" +
-            "dump Global/MsgConfirmUI/Panel/Content\nclick Global/MsgConfirmUI/Panel/BtnOk\nwait 30");
+        const string Clubs = "click Global/FixUi/parkTt\nwait 30\nclick Park/Park/cam/Friend/tfFamily\nwait 20\n";
+        GameRun run = GameRun.Play(GameRun.Login + Clubs + "click Global/CreateFamily/BgClose/close\nclick Global/FixUi/yardTt\nwait 60\n" +
+            "click Global/FixUi/optTt\nwait 5\nclick Global/OptUI/m_btnLogoutText\nwait 2\n" +
+            "dump Global/MsgConfirmUI/Panel/Content\nclick Global/MsgConfirmUI/Panel/BtnOk\nwait 30\n" + Clubs);
         Assert.Contains(MsgManager.GetMsgContent("10037"), run.DumpAfter("Global/MsgConfirmUI/Panel/Content"));
         // the saved account logs in at once
         Assert.Equal(2, run.Sent("l/1").Count);
         Assert.Equal(2, run.Sent("ud").Count);
+        // the club list of before is forgotten and asked for anew
+        Assert.Equal(2, run.Sent("familylist/1").Count);
     }
 
     [Fact]

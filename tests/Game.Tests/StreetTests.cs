@@ -55,6 +55,32 @@ public class StreetTests
     }
 
     [Fact]
+    public void ATapOnASeatedPetOpensItsSeatAndItsVoteTellsTheSeatsNewTotal()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + ToPark + ParkMenu + "click Global/FixUi/butyTt\nwait 60\nclick Park/Park/Curr/2/100004_1\nwait 10\n"
+            + "click Park/Park/Curr/2/NbInfo/vote\nwait 10\ndump Global/MsgConfirmUI/Panel/Content", GameRun.Ud(ud => ud["upda"]["lvl"] = 10));
+        Assert.Equal(2, (int)run.Sent("u/20").Single()["b_n"]);
+        // the reply's 8 votes of the seat, and 4 of the player's 5 left
+        Assert.Contains("\"You voted! This entry now has 8 votes. Votes left: 4.\"", run.DumpAfter("Global/MsgConfirmUI/Panel/Content"));
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
+    public void SigningUpInTheSeatsSendsThePickedPetAndShowsItsSeat()
+    {
+        // the seats hold the player's entry at the seat the sign-up's reply gives (3)
+        JObject seats = (JObject)GameRun.Replies()["u/19"];
+        ((JArray)seats["d"]).Add(JObject.Parse("{\"p_n\": \"12\", \"i\": \"100001\", \"di\": 1, \"n\": \"VG9t\", \"us\": \"1\", \"lvl\": 3,"
+            + " \"btd\": {\"num\": 3, \"t\": 0, \"uid\": \"100001\", \"did\": 1, \"c\": \"\"}, \"dd\": {\"ui\": \"100001\", \"di\": 1, \"t\": 0}}"));
+        GameRun run = GameRun.Play(GameRun.Login + ToPark + ParkMenu + "click Global/FixUi/butyTt\nwait 60\nclick Global/UserUi/picBeautyAdd\nwait 10\n"
+            + "click Global/BabyUI/btnDog0\nclick Global/BabyUI/btnOk\nwait 60\ndump Park/Park/Curr/3", new JObject { ["u/19"] = seats }.ToString());
+        Assert.Equal(1, (int)run.Sent("u/21").Single()["did"]);
+        Assert.Equal(2, run.Sent("u/19").Count);
+        Assert.Contains("nick \"Tom\"", run.DumpAfter("Park/Park/Curr/3"));
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
     public void StadiumSectionsFillWithTheTrackObstaclesBoardsAndViewers()
     {
         GameRun run = GameRun.Play(GameRun.Login + ToPark + ParkMenu + "click Global/FixUi/picSport\nwait 30\ndump Sport/Sport/0\ndump Sport/Sport/1");
