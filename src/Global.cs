@@ -203,7 +203,7 @@ public class Global : MonoBehaviour {
 		PaintMgr.LogoutGC();
 		PaintUi.LogoutGC();
 		NPaintUI.LogoutGC();
-		FMainPageMgr.GC();
+		FamilyUI.LogouGC();
 		MarketUI.GC();
 		DogMgr.LogoutGC();
 		ParkMgr.LogoutGC();
