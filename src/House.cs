@@ -831,10 +831,6 @@ public class House:MouseGo
 
 	public void EnterDownStairsNoSetOptType()
 	{
-		if (Global.i.IsMyRoom && EmailMng.i.HasNewEmailData) {
-			ShowNewEmail();
-		}
-
 		m_nCurFloor = FLOOR_1;
 		
 		NGUITools.SetActive(m_downStairs.gameObject,true);
@@ -858,6 +854,10 @@ public class House:MouseGo
         posi2.z = 0;
         view.transform.localPosition = posi2;
 		Dress();
+		// after Dress, which gives the note box its plain picture
+		if (Global.i.IsMyRoom && EmailMng.i.HasNewEmailData) {
+			ShowNewEmail();
+		}
 		// Only the first-floor camera is left enabled; the yard and second-floor cameras are
 		// switched off.
 		Tool.ActComp(false,yardCam,m_secondCamera);

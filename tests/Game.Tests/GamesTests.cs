@@ -55,9 +55,9 @@ public class GamesTests
     public void ThePetCatchesAThrownFrisbeeAndBringsItBackForTheTask()
     {
         const string frisbee = "Global/itemTier/20200001_1";
-        GameRun run = GameRun.Play(GameRun.Login + "wait 30\nclick " + frisbee + "\nwait 25\ndump Global/100001_1/MouthCube\nwait 60\ndump Global/itemTier",
+        GameRun run = GameRun.Play(GameRun.Login + "wait 30\ndrag " + frisbee + " Global/100001_1\nwait 25\ndump Global/100001_1/MouthCube\nwait 60\ndump Global/itemTier",
             GameRun.Bag("[{\"i\":\"20200001\",\"idx\":\"1\",\"n\":5,\"p\":\"0_0_1\"}]", "{\"at/1\": {\"td\": [{\"i\":\"20003\",\"tt\":11,\"t\":1,\"v\":0,\"c\":0,\"r\":0}]}}"));
-        // caught in the flight, carried back in the mouth and let go: the catch task counts it
+        // thrown from beside the pet (which stands where chance put it): caught in the flight, carried back in the mouth and let go: the catch task counts it
         Assert.Contains("20200001_1", run.DumpAfter("Global/100001_1/MouthCube"));
         Assert.Contains("20200001_1", run.DumpAfter("Global/itemTier"));
         Assert.Equal(1, (int)run.Sent("at/2").Single(r => (string)r["i"] == "20003")["v"]);
