@@ -402,8 +402,8 @@ public static partial class GameStart
         GUITexture[] gui = go.GetComponents<GUITexture>();
         if (gui.Length > 0) return gui[0].texture != null ? gui[0].texture.name : null;
         Renderer[] r = go.GetComponents<Renderer>();
-        if (r.Length == 0 || r[0].materials.Length == 0 || r[0].materials[0] == null) return null;
-        Material m = r[0].materials[0];
+        if (r.Length == 0 || r[0].sharedMaterials.Length == 0 || r[0].sharedMaterials[0] == null) return null;
+        Material m = r[0].sharedMaterials[0];
         if (m.mainTexture != null) return m.mainTexture.name;
         // a material that shows no texture (a digit's, say) is named after what it shows
         string name = m.name.EndsWith("(Clone)") ? m.name.Substring(0, m.name.Length - "(Clone)".Length) : m.name;

@@ -11,24 +11,30 @@ namespace UnityEngine
     public partial class Renderer : Component
     {
         private Material mat;
-        private Material[] mats;
+        private Material[] mats, own;
         public bool enabled = true;
         public bool castShadows, receiveShadows;
         public int sortingOrder;
         public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-        public Material material
+        public Material material { get { Material m = sharedMaterial; return materials[0]; } set { sharedMaterial = value; } }
+        public Material sharedMaterial
         {
             get { if (mat == null) { mat = new Material(Shader.Find("Diffuse")); mats = new[] { mat }; } return mat; }
             // as in the engine, only the first of the materials is replaced
             set { mat = value; if (mats == null || mats.Length == 0) mats = new[] { value }; else mats[0] = value; }
         }
+        // as in the engine, the first read gives this renderer its own copies (a copied renderer's
+        // arrays are new ones, so a copy of a prefab makes its own too)
         public Material[] materials
         {
-            get { if (mats == null) { Material m = material; } return mats; }
+            get { if (own != sharedMaterials) sharedMaterials = own = Array.ConvertAll(mats, m => m == null ? null : new Material(m)); return mats; }
+            set { sharedMaterials = value; }
+        }
+        public Material[] sharedMaterials
+        {
+            get { if (mats == null) { Material m = sharedMaterial; } return mats; }
             set { mats = value; mat = value != null && value.Length > 0 ? value[0] : null; }
         }
-        public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
     }
     public partial class MeshRenderer : Renderer { }

@@ -247,15 +247,18 @@ public class HomeTests
     [Fact]
     public void APictureFrameShowsItsPhotoInTheViewerWhenTouched()
     {
-        // the server keeps the frame's photo (down/photos/frame1.png); the download takes real time
+        // the server keeps the first frame's photo (down/photos/frame1.png), not the second's; the
+        // downloads (three tries for the missing one) take real time
         string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(dir, "server/photos"));
         File.Copy(Path.Combine(AppContext.BaseDirectory, "Resources/Lang/sound1.png"), Path.Combine(dir, "server/photos/frame1.png"));
-        GameRun run = GameRun.Play(GameRun.Login + "pause 1\nwait 30\nclick Global/paintTier/40d00001_1\nwait 5\ndump Global/PicViewUi",
-            GameRun.Bag("[{\"i\":\"40d00001\",\"idx\":\"1\",\"n\":1,\"p\":\"4_2_1\",\"fi\":1,\"item_p\":\"photos/frame1.png\"}]"), dir);
-        string viewer = run.DumpAfter("Global/PicViewUi");
-        Assert.Contains("GuiTt [", viewer);
-        Assert.DoesNotContain("GuiTt (off)", viewer);
+        GameRun run = GameRun.Play(GameRun.Login + string.Concat(Enumerable.Repeat("pause 0.5\nwait 30\n", 6)) +
+            "click Global/paintTier/40d00001_1\nwait 5\ndump Global/PicViewUi\nclick Global/PicViewUi/closeTt\nwait 5\nclick Global/paintTier/40d00001_2\nwait 5\ndump Global/PicViewUi",
+            GameRun.Bag("[{\"i\":\"40d00001\",\"idx\":\"1\",\"n\":1,\"p\":\"4_2_1\",\"fi\":1,\"item_p\":\"photos/frame1.png\"}," +
+                "{\"i\":\"40d00001\",\"idx\":\"2\",\"n\":1,\"p\":\"4_5_1\",\"fi\":1,\"item_p\":\"photos/frame2.png\"}]"), dir);
+        // each frame shows its own picture: the photo (a downloaded picture has no name), then the blank
+        Assert.Contains("  GuiTt []", run.DumpAfter("Global/PicViewUi"));
+        Assert.Contains("  GuiTt [px_0_0_0_0]", run.LastDump("Global/PicViewUi"));
     }
 
     [Fact]
