@@ -257,7 +257,7 @@ public partial class UIDraggableCamera : IgnoreTimeScale
     public void Drag(Vector2 delta)
     {
         Vector3 offset = Vector3.Scale(new Vector3(delta.x, delta.y, 0), -(Vector3)scale);
-        transform.localPosition += offset * 0.001f;
+        transform.localPosition += offset;
     }
     public void Scroll(float delta) { Drag(new Vector2(0, delta * scrollWheelFactor)); }
     public bool ConstrainToBounds(bool immediate) { return false; }

@@ -23,8 +23,9 @@ public class ActivityTests
             GameRun.Bag("[{\"i\":\"20910003\",\"idx\":\"3\",\"n\":2}]", "{\"timelimit_activity/2\":{\"bd\":{\"i\":\"20910003\",\"idx\":\"3\",\"n\":3}}}"));
         Assert.Single(run.Sent("timelimit_activity/1"));
         Assert.Contains("textTime \"Event time:2024-05-01 00:00:00~2030-12-31 23:59:59\"", run.DumpAfter("Global/CommonActivityUI/InfoPage"));
-        // the info text drags the page's camera
-        Assert.DoesNotContain("(0.0, 0.0, 0.0)", run.After("pos Global/CommonActivityUI/InfoPage/draggableCamera")[0]);
+        // the info text drags the page's camera back by the length dragged: from where the text
+        // shows to the yard button is (-471, 305.1) on the screen
+        Assert.Contains("(471.0, -305.1, 0.0)", run.After("pos Global/CommonActivityUI/InfoPage/draggableCamera")[0]);
         // 600 bones recharged, the first step (101) already taken
         string rows = run.DumpAfter("Global/CommonActivityUI/RechargePage");
         Assert.Contains("textRechargedBone \"Bones recharged during the event: 600\"", rows);
