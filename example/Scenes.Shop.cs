@@ -82,6 +82,11 @@ public static partial class GameStart
         cell.draggableCamera = shop.moveCamera;
         SendsTo(cell.btnBack.gameObject, cell.gameObject, "OnClickItemBack");
         SendsTo(cell.gameObject, shop.gameObject, "ClickGoodsItem");
+        // the row's release ends the touch of the item a drag took out of the bag
+        UIButtonMessage release = cell.gameObject.AddComponent<UIButtonMessage>();
+        release.target = cell.gameObject;
+        release.functionName = "OnRelease";
+        release.trigger = UIButtonMessage.Trigger.OnRelease;
     }
 
     // The detail panel: picture, price, name, description, the condition line, and its buy,
