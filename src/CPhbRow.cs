@@ -70,18 +70,18 @@ public abstract class CPhbRow {
 		Tool.DepthComp(bgTexture.transform.position.z + 1, _msgNext, _clickTexture);
 	}
 
-	/// <summary>Whether a pressed element is part of this row.</summary>
+	/// <summary>Whether a pressed element is part of this row, and the row holds an entry.</summary>
 	public bool Clicked(GUIElement guiE) {
-		return guiE != null && (guiE == bgTexture || guiE == msgOrderText || guiE == msgNOText
+		return guiE != null && fromUserId != null && (guiE == bgTexture || guiE == msgOrderText || guiE == msgNOText
 			|| guiE == msgNameText || guiE == msgValue);
 	}
 
-	/// <summary>Fills the four columns; an empty entry blanks the row and drops its "more" parts.</summary>
+	/// <summary>Fills the four columns, buttons hidden; an empty entry blanks the row and drops its "more" parts.</summary>
 	protected void SetTexts(string userId, string order, string no, string name, string value) {
 		msgNext = null;
 		ClickTexture = null;
 		fromUserId = userId;
-		if (userId == null) Tool.ActComp(false, visitTt, guiSend);
+		Tool.ActComp(false, visitTt, guiSend);
 		msgOrderText.text = order;
 		msgNOText.text = no;
 		msgNameText.text = name;

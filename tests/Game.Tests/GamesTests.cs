@@ -178,13 +178,20 @@ public class GamesTests
     [Fact]
     public void ThePicturesOfThePetsInTheBattleBagShowThePressedPetsSkills()
     {
-        // a second pet, Rex; each pet's battle data has the skill of its dog id
-        JObject battle = (JObject)GameRun.Replies()["battlemsg/1"];
-        battle["btdata"]["skills"] = "$dog_id";
-        string replies = GameRun.Ud(ud => { JObject rex = (JObject)ud["dd"][0].DeepClone(); rex["di"] = 2; rex["name"] = "UmV4"; ((JArray)ud["dd"]).Add(rex); },
-            new JObject { ["battlemsg/1"] = battle }.ToString());
-        GameRun run = GameRun.Play(GameRun.Login + OpenBag + "click " + Bb + "tabSkill\nclick " + Bb + "photos/100001_2\nwait 5\n" +
-            "dump " + Bb + "photos\ndump " + Bb + "list", replies);
+        // a second pet, Rex; each pet's battle data, with its skill, slot and worn piece, comes with
+        // its reply: Kitty's when the bag opens, Rex's when its picture is pressed
+        JObject kitty = (JObject)GameRun.Replies()["battlemsg/1"], rex = (JObject)kitty.DeepClone();
+        kitty["btdata"]["skills"] = "1";
+        kitty["btdata"]["skills_field"] = "1_1_1,2_0_1,3_0_0,4_0_0,5_0_0,6_0_0";
+        kitty["btdata"]["equip"] = "10c10001";
+        rex["btdata"]["skills"] = "2";
+        rex["btdata"]["skills_field"] = "1_2_1,2_0_1,3_0_0,4_0_0,5_0_0,6_0_0";
+        rex["btdata"]["equip"] = "10c20001";
+        string replies = GameRun.Ud(ud => { JObject pet = (JObject)ud["dd"][0].DeepClone(); pet["di"] = 2; pet["name"] = "UmV4"; ((JArray)ud["dd"]).Add(pet); },
+            new JObject { ["battlemsg/1"] = new JArray(kitty, rex) }.ToString());
+        GameRun run = GameRun.Play(GameRun.Login + OpenBag + "dump " + Bb + "worn\ndump " + Bb + "slots\n" +
+            "click " + Bb + "tabSkill\nclick " + Bb + "photos/100001_2\nwait 5\n" +
+            "dump " + Bb + "photos\ndump " + Bb + "list\ndump " + Bb + "worn\ndump " + Bb + "slots", replies);
         Assert.Equal(2, (int)run.Sent("battlemsg/1")[1]["dog_id"]);
         string photos = run.DumpAfter(Bb + "photos");
         Assert.Contains("txt_Name \"Rex\"", photos);
@@ -193,6 +200,13 @@ public class GamesTests
         Assert.EndsWith("    selected", photos.TrimEnd());
         Assert.Contains("  skill_2\n", run.DumpAfter(Bb + "list"));
         Assert.DoesNotContain("skill_1", run.DumpAfter(Bb + "list"));
+        // each pet's worn piece and slot skill show as its reply comes
+        string[] worn = run.Dumps(Bb + "worn"), slots = run.Dumps(Bb + "slots");
+        Assert.Contains("worn_Weapon\n    text \"Wooden sword\"", worn[0]);
+        Assert.Contains("slot_LeftTop\n    text \"1\"", slots[0]);
+        Assert.Contains("worn_Head\n    text \"Iron helmet\"", worn[1]);
+        Assert.DoesNotContain("worn_Weapon", worn[1]);
+        Assert.Contains("slot_LeftTop\n    text \"2\"", slots[1]);
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 

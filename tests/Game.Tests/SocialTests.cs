@@ -241,16 +241,23 @@ public class SocialTests
     [Fact]
     public void EachRankingTabLoadsItsListAndShowsTheEntriesInOrder()
     {
-        string replies = "{\"phb/1\": {\"dphb\": ["
+        // the player's own entry (Tom) is second; the level tab's list is empty
+        string list = "{\"dphb\": ["
             + "{\"u\": \"100002\", \"pn\": \"20002\", \"o\": 1, \"n\": \"QW5u\", \"v\": 99, \"id\": \"3\", \"fname\": \"\"},"
-            + "{\"u\": \"100003\", \"pn\": \"20003\", \"o\": 2, \"n\": \"Qm9i\", \"v\": 89, \"id\": \"4\", \"fname\": \"\"},"
-            + "{\"u\": \"100004\", \"pn\": \"20004\", \"o\": 3, \"n\": \"Q2F0\", \"v\": 79, \"id\": \"5\", \"fname\": \"\"}],"
-            + "\"mphb\": {\"u\": \"100001\", \"pn\": \"20001\", \"o\": 7, \"n\": \"VG9t\", \"v\": 40, \"id\": \"6\", \"fname\": \"\"}}}";
+            + "{\"u\": \"100001\", \"pn\": \"20001\", \"o\": 2, \"n\": \"VG9t\", \"v\": 94, \"id\": \"6\", \"fname\": \"\"},"
+            + "{\"u\": \"100003\", \"pn\": \"20003\", \"o\": 3, \"n\": \"Qm9i\", \"v\": 89, \"id\": \"4\", \"fname\": \"\"},"
+            + "{\"u\": \"100004\", \"pn\": \"20004\", \"o\": 4, \"n\": \"Q2F0\", \"v\": 79, \"id\": \"5\", \"fname\": \"\"}],"
+            + "\"mphb\": {\"u\": \"100001\", \"pn\": \"20001\", \"o\": 2, \"n\": \"VG9t\", \"v\": 94, \"id\": \"6\", \"fname\": \"\"}}";
+        string replies = "{\"phb/1\": [" + list + ", {\"dphb\": []}, " + list + "]}";
         string tabs = "";
-        foreach (string icon in new[] { "ImgtbLevel", "ImgtbCoins", "ImgtbRenqi", "ImgtbLove", "imgtbFamily", "ImgtbBeautyCup", "ImgtbVIP" })
+        foreach (string icon in new[] { "ImgtbCoins", "ImgtbRenqi", "ImgtbLove", "imgtbFamily", "ImgtbBeautyCup", "ImgtbVIP" })
             tabs += "click Global/CPhbUI/" + icon + "\nwait 5\n";
+        // an empty row pressed, then Ann's row and Tom's own (the first of the second background)
+        string rowsPressed = "click Global/CPhbUI/dragParent/msgNameText\nwait 2\ndump Global/CPhbUI/dragParent\n" + tabs + "dump Global/CPhbUI\n"
+            + "click Global/CPhbUI/dragParent/msgNameText\nwait 2\ndump Global/CPhbUI/dragParent\n"
+            + "click Global/CPhbUI/dragParent/ImgTextbgMid2\nwait 2\ndump Global/CPhbUI/dragParent\n";
         GameRun run = GameRun.Play(Park + "click Global/FixUi/picMenuParkOpen\nwait 10\nclick Global/FixUi/picCharts\nwait 10\n"
-            + "dump Global/CPhbUI/dragParent\n" + tabs + "dump Global/CPhbUI\n" + PressRow + "picSend\nwait 30\ndump Global/GiftUI/txtTitle\n"
+            + "dump Global/CPhbUI/dragParent\nclick Global/CPhbUI/ImgtbLevel\nwait 5\n" + rowsPressed + PressRow + "picSend\nwait 30\ndump Global/GiftUI/txtTitle\n"
             + PressRow + "bgVisit\nwait 30", replies);
         // the server's day (a Thursday) picks the first tab: the family ranking
         Assert.Equal(new[] { 4, 0, 1, 2, 3, 4, 5, 6 }, run.Sent("phb/1").Select(r => (int)r["t"]).ToArray());
@@ -261,9 +268,15 @@ public class SocialTests
         Assert.Contains("msgOrderText \"1\"\n  msgNOText \"20002\"\n  msgNameText \"Ann\"\n  msgValue \"99\"", rows);
         string ui = run.DumpAfter("Global/CPhbUI");
         Assert.Contains("GUIText \"" + LocalLang.VIP + "\"", ui);
-        Assert.Contains("txtMyPHB \"" + LocalLang.PhbConst.MY_PHB + "7\"", ui);
-        // the three entries' rows show their buttons, the empty rows none; a row's buttons take presses
-        Assert.Equal(3, rows.Split('\n').Count(l => l == "  bgVisit [bgVisit]"));
+        Assert.Contains("txtMyPHB \"" + LocalLang.PhbConst.MY_PHB + "2\"", ui);
+        // a tab opens with no row's buttons shown; a pressed empty row shows none, Ann's row its own
+        // (which take presses), the player's own row none
+        string[] dumps = run.Dumps("Global/CPhbUI/dragParent");
+        Assert.Equal(4, dumps.Length);
+        Assert.DoesNotContain("msgNameText \"Ann\"", dumps[1]);
+        Assert.All(new[] { dumps[0], ui, dumps[1], dumps[3] }, d => Assert.DoesNotContain("bgVisit [bgVisit]", d));
+        Assert.Contains("msgNameText \"Ann\"\n  msgValue \"99\"\n  ImgTextbgMid [ImgTextbgMid]\n  bgVisit [bgVisit]\n  picSend [picSend]\n", dumps[2]);
+        Assert.Single(dumps[2].Split('\n'), l => l == "  bgVisit [bgVisit]");
         Assert.Equal("txtTitle \"Ann\"", run.DumpAfter("Global/GiftUI/txtTitle").Trim());
         Assert.Contains("enter  100002 house!", run.Output);
         Assert.DoesNotContain("EXCEPTION", run.Output);
