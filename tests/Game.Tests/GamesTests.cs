@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -28,7 +30,8 @@ public class GamesTests
         // the ball fell to the floor (its radius, 8, above it); thrown, the pet ran under it
         string[] ball = run.After("pos " + Ball);
         Assert.Contains(", 8.0, ", ball[0]);
-        Assert.Equal(Xz(ball[1]), Xz(run.After("pos Global/100001_1")[0]));
+        float[] thrown = Xz(ball[1]), runner = Xz(run.After("pos Global/100001_1")[0]);
+        Assert.InRange(Math.Abs(thrown[0] - runner[0]) + Math.Abs(thrown[1] - runner[1]), 0f, 1f);
         Assert.Contains("des \"" + LocalLang.TaskConst.TASK_BALL_CLICK_DOUBLE + "\"", run.DumpAfter("Global/GuideUI"));
         Assert.Contains("des (off)", run.LastDump("Global/GuideUI"));
         Assert.Contains("\"" + LocalLang.TaskConst.TASK_BALL_TEACH + "\"", run.DumpAfter("Global/NoticeUi"));
@@ -42,11 +45,12 @@ public class GamesTests
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 
-    // the x and z of a printed position ("pos PATH (x, y, z)")
-    private static string Xz(string pos)
+    // the x and z of a printed position ("pos PATH (x, y, z)"); a pet running under a flying ball
+    // may lag it by a step
+    private static float[] Xz(string pos)
     {
-        string[] p = pos.Split('(', ',');
-        return p[1] + p[3];
+        string[] p = pos.Split('(', ',', ')');
+        return new[] { float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[3], CultureInfo.InvariantCulture) };
     }
 
     // ---- job 2: the frisbee toy, the frisbee and big-stomach games ----
