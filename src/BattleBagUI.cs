@@ -158,9 +158,21 @@ public class BattleBagUI : MonoBehaviour
         }
         BattleUI.curCatData = curCatData;
         BattleUI.RequireCurSelectDogXiaodiInfo();
-        FreshEquipUI();
-        FreshSkillUI();
+        FreshCatUI();
+    }
+
+    /// <summary>Redraws the shown pet: the open tab, then its worn gear and skill slots where that tab does not.</summary>
+    public void FreshCatUI()
+    {
         ShowTab(curCheckType);
+        if (curCheckType != BattleUiCheckType.CUR_CHECK_TYPE_EQUIPMENT)
+        {
+            FreshEquipUI();
+        }
+        if (curCheckType != BattleUiCheckType.CUR_CHECK_TYPE_SKILL)
+        {
+            FreshSkillUI();
+        }
     }
 
     /// <summary>Shows the list of type.</summary>

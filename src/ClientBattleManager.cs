@@ -284,13 +284,11 @@ public class ClientBattleManager : AbstractBaseAction
                     if (data != null)
                     {
                         GetDogBattleData(jo.GetSend<string>(ProtocolConstants.BattleMsg.T_USER_ID), jo.GetSend<int>(ProtocolConstants.BattleMsg.DOG_ID)).Parse(data);
-                        // the shown pet's worn gear and skill slots again, drawn before its data came
+                        // the shown pet again, drawn before its data came
                         if (BattleBagUI.i != null)
                         {
-                            BattleBagUI.i.FreshEquipUI();
-                            BattleBagUI.i.FreshSkillUI();
+                            BattleBagUI.i.FreshCatUI();
                         }
-                        FreshBag();
                     }
                 }
                 break;
