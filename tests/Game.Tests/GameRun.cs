@@ -92,6 +92,19 @@ public class GameRun
         return Requests.FindAll(r => (string)r["m"] == k[0] && (k.Length < 2 || (string)r["cmd"] == k[1]));
     }
 
+    /// <summary>The x, y and z of a printed position ("pos PATH (x, y, z)").</summary>
+    public static float[] Position(string printed)
+    {
+        return printed.Split('(', ')')[1].Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+    }
+
+    /// <summary>How far apart on the floor (in x and z) two printed positions are.</summary>
+    public static float FloorDistance(string printed, string other)
+    {
+        float[] a = Position(printed), b = Position(other);
+        return (float)Math.Sqrt((a[0] - b[0]) * (a[0] - b[0]) + (a[2] - b[2]) * (a[2] - b[2]));
+    }
+
     /// <summary>The lines printed after each input command given (e.g. "dump PATH"), in order.</summary>
     public string[] After(string command)
     {

@@ -1,5 +1,3 @@
-using System;
-using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -30,8 +28,8 @@ public class GamesTests
         // the ball fell to the floor (its radius, 8, above it); thrown, the pet ran under it
         string[] ball = run.After("pos " + Ball);
         Assert.Contains(", 8.0, ", ball[0]);
-        float[] thrown = Xz(ball[1]), runner = Xz(run.After("pos Global/100001_1")[0]);
-        Assert.InRange(Math.Abs(thrown[0] - runner[0]) + Math.Abs(thrown[1] - runner[1]), 0f, 1f);
+        // a pet running under a flying ball may lag it by a step
+        Assert.InRange(GameRun.FloorDistance(ball[1], run.After("pos Global/100001_1")[0]), 0f, 1f);
         Assert.Contains("des \"" + LocalLang.TaskConst.TASK_BALL_CLICK_DOUBLE + "\"", run.DumpAfter("Global/GuideUI"));
         Assert.Contains("des (off)", run.LastDump("Global/GuideUI"));
         Assert.Contains("\"" + LocalLang.TaskConst.TASK_BALL_TEACH + "\"", run.DumpAfter("Global/NoticeUi"));
@@ -43,14 +41,6 @@ public class GamesTests
         Assert.Equal(1, (int)pet["num"]);
         Assert.Equal(74, (int)pet["j"]);
         Assert.DoesNotContain("EXCEPTION", run.Output);
-    }
-
-    // the x and z of a printed position ("pos PATH (x, y, z)"); a pet running under a flying ball
-    // may lag it by a step
-    private static float[] Xz(string pos)
-    {
-        string[] p = pos.Split('(', ',', ')');
-        return new[] { float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[3], CultureInfo.InvariantCulture) };
     }
 
     // ---- job 2: the frisbee toy, the frisbee and big-stomach games ----

@@ -88,14 +88,14 @@ public class HomeTests
     public void ABallDraggedUpOutOfTheBagFallsAndAPetWalksToIt()
     {
         // the ball's row dragged up (to the portrait) takes the ball out; let go, it falls to the
-        // floor (its radius, 8, above it) and the pet, wherever chance put it, walks under it
+        // floor (its radius, 8, above it) and the pet, wherever chance put it, walks under it (it
+        // stops within 1 of its goal)
         GameRun run = GameRun.Play(GameRun.Login + "click Global/RMenuUi/picBoxC\nwait 30\n" +
             "drag Global/CatShopUI/t_goodsLVParent/20100001_1 Global/UserUi/picUser\nwait 120\npos Global/itemTier/20100001_1\npos Global/100001_1",
             GameRun.Bag("[{\"i\":\"20100001\",\"idx\":\"1\",\"n\":5}]"));
-        Func<string, float[]> at = path => run.After("pos " + path)[0].Split('(', ')')[1].Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
-        float[] ball = at("Global/itemTier/20100001_1"), pet = at("Global/100001_1");
-        Assert.Equal(8f, ball[1]);
-        Assert.InRange(Math.Abs(ball[0] - pet[0]) + Math.Abs(ball[2] - pet[2]), 0f, 1f);
+        string ball = run.After("pos Global/itemTier/20100001_1")[0];
+        Assert.Equal(8f, GameRun.Position(ball)[1]);
+        Assert.InRange(GameRun.FloorDistance(ball, run.After("pos Global/100001_1")[0]), 0f, 1f);
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
 
