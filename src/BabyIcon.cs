@@ -23,13 +23,13 @@ public class BabyIcon : ItemBase {
 		else {
 			InterData interData = null; 
 			var hasFlag = false;
-            // interData ends up holding the last pet checked, not the matching one, so it is only
-            // sent on when that last result is a match.
+            // The loop stops at the first matching pet, so interData holds that pet's data when it
+            // is sent on.
             foreach (var md in DataFactory.MyUserData.dogDict.Values) {
 				interData = InterMng.Instance.GetInterData(DataFactory.MyUserId, md.dogId, DataFactory.VisitUserId, dogData.dogId);
 				// Only baby states 8 and 9 let a visitor start breeding.
 				if (interData.baby != 8 && interData.baby != 9) continue;
-                else hasFlag = true;
+                else { hasFlag = true; break; }
 			}
             if (!hasFlag) return;
 			MsgConfirmUI.i.Alert(true, new OkFunction(OkFunc),interData, null, null, "10128");

@@ -176,6 +176,23 @@ public class SocialTests
     }
 
     [Fact]
+    public void AVisitedPetsBabyIconAsksForABabyWithThePlayersPetThatMayHaveOne()
+    {
+        // the first of the player's two pets may have a baby with Jerry's pet, the second may not
+        JObject replies = JObject.Parse(GameRun.Ud(ud => ud["dd"] = new JArray(ud["dd"][0], ((JObject)ud["dd"][0]).DeepClone()), "{\"i/9\": {\"iad\": [{\"u\": \"100001\", \"di\": 1, \"tu\": \"100002\", \"tdi\": 1, \"bb\": 8}]}}"));
+        replies["ud"]["dd"][1]["di"] = 2;
+        JObject jerry = (JObject)GameRun.Replies()["u/1"];
+        jerry["dd"][0]["bt"] = 0;
+        replies["u/1"] = jerry;
+        GameRun run = GameRun.Play(VisitJerry + "click Global/100002_1/babyIcon\nwait 2\nclick Global/MsgConfirmUI/Panel/BtnOk\nwait 10", replies.ToString());
+        JObject ask = run.Sent("i/104").Single();
+        Assert.Equal("100002", (string)ask["tu"]);
+        Assert.Equal(1, (int)ask["di"]);
+        Assert.Equal(1, (int)ask["tdi"]);
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
     public void ABabyThatDoesNotComeTellsTheTriesLeftAndClosesTheScreen()
     {
         string replies = GameRun.Ud(ud => ud["dd"][0]["bt"] = 0, "{\"i/103\": {\"rm\": \"1\", \"rt\": \"3\", \"xc\": \"2\"}}");
