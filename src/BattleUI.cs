@@ -87,7 +87,7 @@ public class BattleUI : MonoBehaviour
     { 
         Dictionary<CatID, System.DateTime> dict = new Dictionary<CatID, System.DateTime>(); 
 
-        if (curCatData.battleData == null) return;
+        if (curCatData.battleData == null || curCatData.battleData.servantData == null) return;
 
         if (curCatData.battleData.servantData.IsServant)
         {
@@ -124,11 +124,11 @@ public class BattleUI : MonoBehaviour
             bool hasCat1 = false;
             foreach(string str in btData.Keys)
             {
-                if(str.Contains(val))
+                if(str == val)
                 {
                     hasCat = true;
                 }
-                if(str.Contains(val1))
+                if(str == val1)
                 {
                     hasCat1 = true;
                 }

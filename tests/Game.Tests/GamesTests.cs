@@ -252,4 +252,16 @@ public class GamesTests
         Assert.Contains("\"Rex\"", run.DumpAfter(Bb + "list"));
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
+
+    [Fact]
+    public void TheMastersRowStartsTheRevoltWhenTheRelationReplyHoldsOnlyAnotherPetsRecord()
+    {
+        // pet 100003_21's record, none of the master 100003_2
+        GameRun run = GameRun.Play(GameRun.Login + OpenBag + Revolt + "wait 10",
+            "{\"battlemsg/17\": {\"btdata\": {\"100003_21\": {\"ui\": \"100003\", \"di\": 21, \"name\": \"Qm9i\", \"t\": 0, \"lv\": 5, \"s\": \"1\"}}}}");
+        JObject fight = run.Sent("battlemsg/4").Single();
+        Assert.Equal("100003", (string)fight[ProtocolConstants.BattleMsg.T_USER_ID]);
+        Assert.Equal(2, (int)fight[ProtocolConstants.BattleMsg.T_DOG_ID]);
+        Assert.Empty(run.Sent("battlemsg/18"));
+    }
 }
