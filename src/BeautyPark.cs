@@ -170,9 +170,9 @@ public class BeautyPark: MouseGo
         CommGc();
         InitRoomVal();                            
 
-        // initUnitH ends up at 0 after logout. Code that divides by it or compares against
-        // Mathf.Abs(initUnitH) then works with a zero width.
-        initUnitH = 0.0f;                                                  //初始进入样位置，进一步调整
+        // initUnitH returns to its starting value after logout, so the room width derived from
+        // Mathf.Abs(initUnitH) stays valid.
+        initUnitH = -175.0f;                                                  //初始进入样位置，进一步调整
         initNbType = NbType.None;                                      //下方nbUnit初始取值标识，需随起始进入而变
 
         bInitUnitH = 0.0f;
@@ -638,7 +638,7 @@ public class BeautyPark: MouseGo
         else if (delta > (Mathf.Abs(initUnitH) - 100.0f))
         {
             UpdNbUnit(NbType.Next);
-            if (delta > Mathf.Abs(initUnitH) && dogDir == NbType.Next && !BeautyParkMgr.i.HasNb(currUnit.minId + 1))
+            if (delta > Mathf.Abs(initUnitH) && dogDir == NbType.Next && !BeautyParkMgr.i.HasNb(currUnit.maxId + 1))
             {
                 BeautyParkMgr.i.isNextBan = true;
                 i.ForbidGo();
