@@ -353,6 +353,7 @@ public class BeautyParkNbInfo : MouseGo
         // this one.
         ReAct();
         dog = _dog;
+        btyData = BeautyParkMgr.i.GetBeautyHouseDataByUserId(_dog.uId);
         ActInfo();
     }
 
