@@ -134,9 +134,9 @@ public class BeautyParkUnit : MonoBehaviour {
         name = t.ToString();
     }
     public void UpdRoom() {
-        // Prev pages reload from the top of the current window and other types reload from the
-        // bottom.
-        UpdRoom(type == NbType.Prev ? maxId : minId);
+        // Outside the park locale, Prev pages reload from the top of the current window and other
+        // types reload from the bottom. The park locale always reloads from the bottom.
+        UpdRoom(BeautyPark.loc != Locale.BeautyPark && type == NbType.Prev ? maxId : minId);
     }
     /// <summary>
     /// Only the park locale is handled here, and other locales leave the houses as they are.
