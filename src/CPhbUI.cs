@@ -99,6 +99,12 @@ public class CPhbUI : BaseUI
     {
         m_nCurType = curTypeBTY;
 
+        // 已有实例不是按美女排行构建的，需要重新加载
+        if (i != null && i.m_pMyOrderText == null)
+        {
+            Close();
+        }
+
        if (i == null)
         {
             BaseUI.pVals[PHB_UI] = param;
@@ -118,6 +124,11 @@ public class CPhbUI : BaseUI
     public static void OpenBeautyParkPHB(int nPage, params object[] param)
     {
         m_nCurType = curTypeBTYPark;
+
+        if (i != null && i.m_pMyOrderText == null)
+        {
+            Close();
+        }
 
         if (i == null)
         {

@@ -298,4 +298,20 @@ public class SocialTests
         Assert.Contains("enter  100002 house!", run.Output);
         Assert.DoesNotContain("EXCEPTION", run.Output);
     }
+
+    [Fact]
+    public void TheContestRankingOpensAfterAVisitFromTheRankings()
+    {
+        // the rankings stay loaded, hidden, after the visit; the contest's own are built anew
+        string list = "{\"phb/1\": {\"dphb\": [{\"u\": \"100002\", \"pn\": \"20002\", \"o\": 1, \"n\": \"QW5u\", \"v\": 99, \"id\": \"3\", \"fname\": \"\"}],"
+            + " \"mphb\": {\"u\": \"100001\", \"pn\": \"20001\", \"o\": 2, \"n\": \"VG9t\", \"v\": 94, \"id\": \"6\", \"fname\": \"\"}}}";
+        GameRun run = GameRun.Play(Park + "click Global/FixUi/picMenuParkOpen\nwait 10\nclick Global/FixUi/picCharts\nwait 10\nclick Global/CPhbUI/ImgtbCoins\nwait 5\n"
+            + PressRow + "bgVisit\nwait 30\nclick Global/FixUi/parkTt\nwait 60\nclick Global/FixUi/picMenuParkOpen\nwait 10\nclick Global/FixUi/butyTt\nwait 60\n"
+            + "click Global/FixUi/picCharts(Clone)\nwait 10\ndump Global/CPhbUI", list);
+        Assert.Equal(16, (int)run.Sent("phb/1").Last()["t"]);
+        string ui = run.DumpAfter("Global/CPhbUI");
+        Assert.Contains("GUIText \"" + LocalLang.BeautyPHBConst.TITLE + "\"", ui);
+        Assert.Contains("myTicket \"" + LocalLang.BeautyPHBConst.MY_TICKET + "94\"", ui);
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
 }
