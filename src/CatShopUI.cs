@@ -388,6 +388,14 @@ public class CatShopUI : MonoBehaviour
             Tool.NGUIActive(false, tfBag, tfBagSlt, tfShop, tfShopSlt, tfBtnReset, tfBtnBack, uiOff.transform);
             Tool.NGUIActive(true, tfBtnBackEmpty, tfBtnEmpty);
         }
+        else if (nowSltType == Constant.CAT_SHOP_SHOP)
+        {
+            bool preview = nowType == Constant.CAT_SHOP_OUTFIT || nowType == SHOP_TYPE_PAINT || nowType == Constant.CAT_SHOP_HOUSE;
+            Tool.NGUIActive(false, tfBagSlt, tfShop, tfBtnBack, uiOff.transform);
+            Tool.NGUIActive(true, tfBag, tfShopSlt, tfBtnBackEmpty);
+            Tool.NGUIActive(preview, tfBtnReset);
+            Tool.NGUIActive(!preview, tfBtnEmpty);
+        }
         else
         {
             nowSltType = Constant.CAT_SHOP_BAG;

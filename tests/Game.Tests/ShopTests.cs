@@ -206,6 +206,15 @@ public class ShopTests
     }
 
     [Fact]
+    public void ASettleRefusedForPowerOpensTheShopOnItsEnergyDrinks()
+    {
+        GameRun run = GameRun.Play(StartRun + "click Global/MsgConfirmUI/Panel/BtnOk\nwait 20\ndump " + Shop + "t_goodsLVParent",
+            CoinTree("{\"rm\": \"1\", \"rt\": \"3\"}"));
+        Assert.Contains("  30500001\n", run.DumpAfter(Shop + "t_goodsLVParent"));
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
     public void TheGiftPackButtonOfTheMyCardBuildTakesACodeAndTheOpenedPackGoesToTheBag()
     {
         GameRun run = GameRun.Play(GameRun.Login + "click Global/UserUi/picNewPackage\nwait 10\ntype Global/PackageUI/input GIFT2024\n" +
