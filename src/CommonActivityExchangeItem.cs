@@ -84,8 +84,8 @@ public class CommonActivityExchangeItem : MonoBehaviour
             for (int i = 0; i < mData.needItemList.Count; i++)
             {
                 string itemId = mData.needItemList[i];
-                // A needed item missing from the flower list gives index -1 and would fail on the
-                // array lookups below.
+                // A needed item missing from the flower list gives index -1 and gets no count text;
+                // it still goes into the cost text.
                 int index = Array.IndexOf(needItemArray, itemId);
 
                 int needNum = mData.needItemNumList[i];
@@ -93,12 +93,12 @@ public class CommonActivityExchangeItem : MonoBehaviour
 
                 // Short counts go to the invalid-number text and the normal text is cleared, so
                 // only one of the pair is visible.
-                if (needNum > currNum)
+                if (index >= 0 && needNum > currNum)
                 {
                     needItemUnvalidNumArray[index].text = currNum + "/" + needNum;
                     needItemNumArray[index].text = string.Empty;
                 }
-                else
+                else if (index >= 0)
                 {
                     needItemUnvalidNumArray[index].text = string.Empty;
                     needItemNumArray[index].text = currNum + "/" + needNum;
@@ -140,6 +140,10 @@ public class CommonActivityExchangeItem : MonoBehaviour
         {
             string itemId = mData.needItemList[i];
             int index = Array.IndexOf(needItemArray, itemId);
+            if (index < 0)
+            {
+                continue;
+            }
 
             int needNum = mData.needItemNumList[i];
             int currNum = FarmManager.i.GetFlowerNum(itemId);
