@@ -118,6 +118,15 @@ public class DamageState : MonoBehaviour {
 		}
 	}
 	
+	void OnDestroy(){
+		if(nums==null)return;
+		for(int i=0;i<nums.Length;i++){
+			if(nums[i]==null)continue;
+			Material mat=nums[i].GetComponent<Renderer>().sharedMaterial;
+			if(mat!=null)Destroy(mat);
+		}
+	}
+
 	void Test(){
 
 	}
