@@ -93,13 +93,14 @@ public class FDelcareUI : MonoBehaviour {
 				txt_title.text = LocalLang.FAMILY_DECLARATION;
 				if(string.IsNullOrEmpty(FamilyMgr.i.self_familyInfo.f_declare)){
 					txt_content.text = LocalLang.FAMILY_NO_DECLARTION;
+					yx_input.labelText = string.Empty;
 				}
 				else{
-					// The stored text is wrapped at 30 characters before it is copied into the
-					// input, so the edit field starts with the inserted line breaks.
+					// The stored text is wrapped at 30 characters for display, while the
+					// input receives the stored text without inserted line breaks.
 					txt_content.text = Tool.BreakLine(FamilyMgr.i.self_familyInfo.f_declare,LINENUM);
 					yx_input.mDefaultText = string.Empty;
-					yx_input.labelText = txt_content.text;
+					yx_input.labelText = FamilyMgr.i.self_familyInfo.f_declare;
 				}
 				break;
 			case 1:
@@ -108,11 +109,12 @@ public class FDelcareUI : MonoBehaviour {
 				txt_title.text = LocalLang.FAMILY_GONGGAO;
 				if(string.IsNullOrEmpty(FamilyMgr.i.self_familyInfo.f_bulletin)){
 					txt_content.text = LocalLang.FAMILY_NO_BULLETIN;
+					yx_input.labelText = string.Empty;
 				}
 				else{
 					txt_content.text = Tool.BreakLine(FamilyMgr.i.self_familyInfo.f_bulletin,LINENUM);
 					yx_input.mDefaultText = string.Empty;
-					yx_input.labelText = txt_content.text;
+					yx_input.labelText = FamilyMgr.i.self_familyInfo.f_bulletin;
 				}
 				break;
 				case 2:

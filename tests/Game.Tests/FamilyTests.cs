@@ -146,11 +146,20 @@ public class FamilyTests
     {
         const string Info = "Global/Family/FInfoMgrUI/";
         const string Edit = "Global/Family/FDelcareUI/";
+        // the club has no declaration and a bulletin longer than a shown line
+        JObject clubs = (JObject)GameRun.Replies()["familylist/1"];
+        clubs["familyListData"][0]["declaration"] = "";
+        clubs["familyListData"][0]["bulletin"] = B64("Water the tree at noon and at six, every day");
         GameRun run = GameRun.Play(GameRun.Login + EnterClub + "click " + Page + "btn_fmgr\nwait 10\nclick Global/Family/FamilyMgrUI/btn_info\nwait 5\n"
-            + "click " + Info + "btn_modifyXY\nwait 3\ntype " + Edit + "yx_input Friends of dogs\nclick " + Edit + "btn_ok\nwait 5\ndump " + Tip + "/Content\n"
+            + "click " + Info + "btn_modifyGG\nwait 3\ndump " + Edit + "yx_input\nclick " + Edit + "btn_close\nwait 3\n"
+            + "click " + Info + "btn_modifyXY\nwait 3\ndump " + Edit + "yx_input\ntype " + Edit + "yx_input Friends of dogs\nclick " + Edit + "btn_ok\nwait 5\ndump " + Tip + "/Content\n"
             + "click " + Info + "btn_modifyGG\nwait 3\ntype " + Edit + "yx_input Meet at noon\nclick " + Edit + "btn_ok\nwait 5\n"
             + "click " + Info + "btn_modifyName\nwait 3\ntype " + Edit + "yxInputName Dog Club\nclick " + Edit + "btn_ok\nwait 5\ndump Global/Family/FInfoMgrUI\n"
-            + "click " + Info + "btn_close\nwait 3\ndump " + Page + "txt_fname", Leader);
+            + "click " + Info + "btn_close\nwait 3\ndump " + Page + "txt_fname", Player(40, 1, 100, 6000, 500, new JObject { ["familylist/1"] = clubs }.ToString()));
+        // the bulletin is edited as stored, not as shown with its line breaks; the empty declaration's edit starts empty
+        string[] inputs = run.Dumps(Edit + "yx_input");
+        Assert.Contains("label \"Water the tree at noon and at six, every day\"", inputs[0]);
+        Assert.Contains("label \"\"", inputs[1]);
         Assert.Equal(B64("Friends of dogs"), (string)run.Sent("familylist/6").Single()["declaration"]);
         Assert.Contains("\"" + LocalLang.FAMILY_DEL_MODIFY_SUC + "\"", run.DumpAfter(Tip + "/Content"));
         Assert.Equal(B64("Meet at noon"), (string)run.Sent("familylist/7").Single()["bulletin"]);
