@@ -415,6 +415,9 @@ public class FMainPageUI : MonoBehaviour {
 		if(count < 3) {//handle 防止 1.2 跳动， 最少3 个panel
 			for(int j=count; j<3; j++) {
 				count ++ ;
+				if(j >= listviewParent.GetChildCount())
+				AddPanelListItem(null, null, j, listviewParent);
+				else
 				SetListViewItem(listviewParent.GetChild(j).gameObject, j, null);
 			}
 		}
