@@ -162,6 +162,7 @@ public class FamilyListAction : AbstractBaseAction
                 break;
             case "10":
                 FamilyMgr.i.self_familyInfo.f_storage_lv++;
+                StorageMgr.i.storageMaxDogs[200] = StorageMgr.i.fStorageMaxDogs[FamilyMgr.i.self_familyInfo.f_storage_lv];
 
                 Hashtable table4 = json.GetRecd<Hashtable>("familyListData");
                 int nm3 = table4.GetVal<int>("money");
@@ -213,6 +214,7 @@ public class FamilyListAction : AbstractBaseAction
                 // scope.
                 table = json.GetRecd<Hashtable>("familyListData");
                 FamilyMgr.i.self_familyInfo = ParseFamilyTable(table);
+                StorageMgr.i.storageMaxDogs[200] = StorageMgr.i.fStorageMaxDogs[FamilyMgr.i.self_familyInfo.f_storage_lv];
 
                 // An optional callback passed with the request runs after self_familyInfo has been
                 // replaced.

@@ -175,6 +175,18 @@ public class FamilyTests
     }
 
     [Fact]
+    public void UpgradingTheStorageLetsItHoldMoreDogs()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + EnterClub + "click " + Page + "btn_fmgr\nwait 10\nclick Global/Family/FamilyMgrUI/btn_upgrade\nwait 5\n"
+            + "click Global/Family/FUpgradeUI/kind1/btn_up\nwait 3\nclick " + Tip + "/BtnOk\nwait 10\nclick Global/Family/FUpgradeUI/btn_close\nwait 3\n"
+            + "click " + Page + "btn_fstorage\nwait 10\ndump Global/Family/FStorageUI/txt_cnt", Leader);
+        Assert.Single(run.Sent("familylist/10"));
+        // storage level 1 holds one dog, level 2 two
+        Assert.Contains("\"0/2\"", run.DumpAfter("Global/Family/FStorageUI/txt_cnt"));
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
     public void FacilityThresholdsAreSavedAndADonationRaisesTheClubFunds()
     {
         const string Rows5 = "Global/Family/FDeviceMgrUI/listViewRoot/listView/";
