@@ -24,8 +24,8 @@ public class FamilyMsgAction : AbstractBaseAction
                     if (string.IsNullOrEmpty(FMainPageMgr.i.gmtCreateDic[type]))
                         FMainPageMgr.i.gmtCreateDic[type] = info.time;
                 }
-                // Fewer than 20 entries in total for this type marks the log as fully loaded.
-                if (FMainPageMgr.i.dataDic[type].Count < 20)
+                // Fewer than 20 entries in this page marks the log as fully loaded.
+                if (list.Count < 20)
                     FMainPageMgr.i.endDic[type] = true;
                 if (FMainPageUI.i.isAct && type == FMainPageMgr.i.type)
                     FMainPageUI.i.FreshPageUI(type);

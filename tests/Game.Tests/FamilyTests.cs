@@ -125,6 +125,23 @@ public class FamilyTests
     }
 
     [Fact]
+    public void TheClubLogAsksForOlderPagesUntilAShortOne()
+    {
+        JArray full = new JArray(), last = new JArray();
+        for (int n = 0; n < 25; n++)
+            (n < 20 ? full : last).Add(new JObject { ["user_id"] = "1002", ["nick_name"] = B64("Bob"), ["g_c"] = "2024-05-01 10:00:00", ["content"] = B64("Note " + n), ["type"] = 1 });
+        JObject pages = new JObject { ["familymsg/1"] = new JArray(new JObject { ["familyMsgData"] = full, ["g_c"] = "2024-04-30 00:00:00" }, new JObject { ["familyMsgData"] = last }) };
+        GameRun run = GameRun.Play(GameRun.Login + EnterClub + "dump " + Page + "btn_more\nclick " + Page + "btn_more\nwait 10\ndump " + Page + "btn_more",
+            Player(40, 1, 100, more: pages.ToString()));
+        Assert.Equal(new[] { 0, 1 }, run.Sent("familymsg/1").Select(r => (int)r["idx"]));
+        // a page of twenty leaves more to ask for; the five of the next page are the last
+        string[] more = run.Dumps(Page + "btn_more");
+        Assert.StartsWith("btn_more\n", more[0]);
+        Assert.StartsWith("btn_more (off)", more[1]);
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
     public void TheLeaderRenamesARankTogglesAPermissionAndSaves()
     {
         const string Row = "Global/Family/FPostMgrUI/posts/post104/";
