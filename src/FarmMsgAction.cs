@@ -207,8 +207,11 @@ public class FarmMsgAction : AbstractBaseAction
 
                 //施肥操作之后玩家经验数据有变化所以需要重新解析 upgrade节点中的数据
                 upda3 = json.GetRecd<Hashtable>("upda");
-                DataFactory.MyUserData.exp = upda3.GetVal<int>("exp");
-                DataFactory.MyUserData.level = upda3.GetVal<int>("lvl");
+                if (upda3 != null)
+                {
+                    DataFactory.MyUserData.exp = upda3.GetVal<int>("exp");
+                    DataFactory.MyUserData.level = upda3.GetVal<int>("lvl");
+                }
 
 	                handler = delegate(int index) { 
 	                    if(FarmManager.userGurdenData.ContainsKey(cellIdx3))
@@ -524,11 +527,11 @@ public class FarmMsgAction : AbstractBaseAction
             }
         }
 
-        if (farm_data_json.ContainsKey("flower"))
+        if (farm_data_json.ContainsKey("flower") && userId == DataFactory.MyUserId)
         {
             Hashtable flowerHashtable = farm_data_json.GetVal<Hashtable>("flower");
             // The flower totals are replaced, not merged, whenever the reply carries them. This
-            // happens even when the data loaded belongs to a visited user.
+            // happens only when the data loaded belongs to the player.
             FarmManager.userFlowerData.Clear();
             foreach (string strIndex in flowerHashtable.Keys)
             {

@@ -171,6 +171,21 @@ public class FarmTests
         Assert.Empty(run.Sent("farmmsg_new/11"));
     }
 
+    [Fact]
+    public void AVisitedFarmsFlowersLeaveThePlayersOwnForTheExchange()
+    {
+        // Jerry's farm, loaded on the visit, holds one rose; the player keeps six
+        JObject replies = Farm();
+        JObject jerry = Farm();
+        jerry["farmmsg_new/1"]["fard"]["farm_data_json"]["flower"] = new JObject { [Rose] = 1 };
+        replies["farmmsg_new/1"] = new JArray(replies["farmmsg_new/1"], jerry["farmmsg_new/1"]);
+        GameRun run = GameRun.Play(GameRun.Login + VisitJerry + "click Global/FixUi/parkTt\nwait 30\nclick Global/FixUi/yardTt\nwait 30\n"
+            + ToYard + PlantMode + "click Global/FixUi/picFarmCreation\nwait 5\ndump " + Creation, replies.ToString());
+        Assert.Equal("100002", (string)run.Sent("farmmsg_new/1").Last()["faru"]);
+        Assert.Contains("condition \"6/5\"", run.DumpAfter(Creation));
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
     const string Tree = "Global/House/yard/tree/TreeInfoUI";
     // the yard shows the whole tree panel; a tap on its title folds it, the next shows the tree's data
     const string TreeInfo = ToYard + "click " + Tree + "/title\nwait 2\nclick " + Tree + "/title\nwait 2\ndump " + Tree + "/m_panel\n";
