@@ -21,6 +21,7 @@ public class FlyItem : ItemBase {
 		rigid.useGravity = false;
 		rigid.isKinematic = false;
 		rigid.mass = 1;
+		preFreshTime = Time.time;
 	}
 
 	public void SetPos() {
@@ -33,7 +34,7 @@ public class FlyItem : ItemBase {
 		var yPos = 40;
 		transform.localPosition = new Vector3(xPos, yPos, zPos);
 	}
-	float preFreshTime = Time.time;
+	float preFreshTime;
 
 	// Update is called once per frame
 	void Update() {
