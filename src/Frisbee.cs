@@ -184,6 +184,7 @@ public class Frisbee : ItemPack
             GetComponent<Rigidbody>().isKinematic = true;
             transform.localRotation = Quaternion.AngleAxis(30, Vector3.right);
             nowIdx = 0;
+            fly = false;
         }
     }
 
