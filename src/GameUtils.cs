@@ -16,6 +16,7 @@ public class GameUtils {
 	private static bool downEnd = true;
 	private static int syncCnt = 3;
 	private static float preCheck;
+	private static string loadingLvlName;
 	
 	public static string[] INTER_NEED_PROP = null;
 	
@@ -1714,8 +1715,9 @@ public class GameUtils {
 	{
 		// Stops the same scene from being loaded again while it is already loading, and returns
 		// null in that case.
-		if(Application.isLoadingLevel && Application.loadedLevelName == lvlName) return null;
+		if(Application.isLoadingLevel && loadingLvlName == lvlName) return null;
 		AsyncOperation sync = Application.LoadLevelAsync(lvlName);
+		loadingLvlName = lvlName;
 		return sync;
 	}
 	
