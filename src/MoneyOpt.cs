@@ -343,6 +343,7 @@ public class MoneyOpt : ItemBase {
 	}
 
 	bool collectFlag;
+	bool msgSent;
 
 	public void Collect() {
         // During task 10012 the state is reset to START but collection still continues below.
@@ -363,7 +364,7 @@ public class MoneyOpt : ItemBase {
         }
         InterData interData = null;
         if (!Global.i.IsMyRoom) {
-            // A visitor needs to be a park friend or hold an unexpired card friendship.
+            // While the host's friend card is unexpired, only a park friend may collect.
             if (!ParkMgr.i.HasFrdByYxId(DataFactory.VisitUserId) && !DataFactory.OUserData.isCardFrdExpire) {
                 MsgConfirmUI.i.Alert("10171");
                 return;
@@ -384,12 +385,14 @@ public class MoneyOpt : ItemBase {
 
 		var parInfo = transform.parent.name.Split('_');
 		SendMsgToServer("3", parInfo[0], parInfo[1], interData);
+		if (!msgSent) return;
 		collectFlag = true;
         if (!Global.i.IsMyRoom)
             TaskManager.TaskExecute(15, 1);
 	}
 
 	public void SendMsgToServer(string cmd, string itemId, string itemIdx, InterData interData) {
+		msgSent = false;
 		var jsonReq = new JSONObject();
 		jsonReq.Add("m", "st");
 		jsonReq.Add("cmd", cmd);
@@ -420,6 +423,7 @@ public class MoneyOpt : ItemBase {
 		jsonReq.Add("i", itemId);
 		jsonReq.Add("idx", itemIdx);
 		GameUtils.SendMsg(jsonReq);
+		msgSent = true;
 	}
 
     public void GenCoins() {
