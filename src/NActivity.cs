@@ -177,7 +177,7 @@ public class NActivity : MonoBehaviour{
     {
         if(obj==m_btn_close)
         {
-            Tool.Destroy(this.gameObject);
+            CloseUI();
         }else if(obj==m_btn_start)
         {
             DoBoneStart();

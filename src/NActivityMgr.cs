@@ -168,14 +168,16 @@ public class NActivityMgr
         Debug.Log("NActivityMgr ParseGetMsg Recd:" + json.RecdDataJosn);
         // The money display is refreshed before the reply is checked, so it runs even when no
         // prize keys came back.
-        NActivity.i.UpdateMoney();
+        if (NActivity.i != null)
+            NActivity.i.UpdateMoney();
         if (json.RecdHasKey("lndex"))
         {
 
             // The index is used against items without a range check. It relies on ParseInitMsg
             // having filled items first.
             finalIndex = json.GetRecd<int>("lndex");
-            NActivity.i.SetFinalIndex(items[finalIndex]);
+            if (NActivity.i != null)
+                NActivity.i.SetFinalIndex(items[finalIndex]);
         }
         if (json.RecdHasKey("bd"))
         {
