@@ -107,8 +107,9 @@ public class OptUI : BaseUI
 					
 					Tool.ActComp(false, btnAbout, btnLogout,
 						m_btnAboutText, m_btnLogoutText);
+				} else {
+					Tool.ActComp(true, btnAbout, m_btnAboutText);
 				}
-				Tool.ActComp(false, btnAbout, m_btnAboutText);
 			}
 			else {
 

@@ -313,8 +313,9 @@ public class HomeTests
     public void TheOptionsScreenSwitchesTheMusicOffAndClosesFromTheToolbar()
     {
         GameRun run = GameRun.Play(GameRun.Login + "click Global/FixUi/optTt\nwait 5\nclick Global/OptUI/m_btnMusucText\nwait 2\n" +
-            "dump Global/OptUI\nclick Global/OptUI/picClose\nwait 2\ndump Global/OptUI/picBgWhole");
+            "dump Global/OptUI\nclick Global/OptUI/m_btnAboutText\nwait 2\nclick Global/OptUI/picClose\nwait 2\ndump Global/OptUI/picBgWhole");
         Assert.Contains("picMusicOn [picMusicOff]", run.DumpAfter("Global/OptUI"));
+        Assert.Contains("[device] view AboutUs", run.Output);
         Assert.Contains("m_btnLogoutText \"" + LocalLang.UITxtConst.BTNLOGOUT + "\"", run.DumpAfter("Global/OptUI"));
         Assert.StartsWith("picBgWhole (off)", run.DumpAfter("Global/OptUI/picBgWhole").Trim());
     }
