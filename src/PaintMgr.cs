@@ -531,7 +531,12 @@ public class PaintMgr
 
         go = Store.i.GetGo(item.std.fbxId, tfParent, layer);
 
+        Transform placedTf = GetTf(item.key);
         Transform tf = GenItem(go, item, false);
+        if (placedTf != null)
+        {
+            SetData(placedTf, item);
+        }
 
         tf.localPosition = Vector3.zero;
         tf.localEulerAngles = Vector3.zero;
@@ -1351,6 +1356,7 @@ public class PaintMgr
 		Gc(tarItem);
 
 		MarkMap(null);
+		DelExpire(tarItem.key);
 		DelData(tarItem.key);
 				
 		tarItem.h = -1;
