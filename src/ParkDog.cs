@@ -109,9 +109,8 @@ public class ParkDog {
     if (head != null)
       Tool.CompDeltaX(head, d);
     if (Global.i.loc == Locale.AuctionStreet) {
-      // The auction street recycles at 430, inside maxH, so a dog starting at ±500 is removed on
-      // its first moving frame.
-      if (Mathf.Abs(modelHeight) > 430) {
+      // The auction street recycles at maxH, the same edge the dog starts from.
+      if (Mathf.Abs(modelHeight) > maxH) {
         Gc();
         AuctionStreetScene.i.passers.Remove(this);
       }
