@@ -257,7 +257,7 @@ public class PartConstants
 	
 	public const string PARTS_DRESS_TAIL_02 = "dress/tail02";
 	
-	public const string PARTS_DRESS_RABBIT_TAIL = "dress/rabbitTail ";
+	public const string PARTS_DRESS_RABBIT_TAIL = "dress/rabbitTail";
 	
 	public const string PARTS_SKIN_PREFIX = "bodys/";
 	public const string PARTS_SKIN_BODY = PARTS_SKIN_PREFIX + "body"; 
