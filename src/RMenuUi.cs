@@ -463,7 +463,9 @@ public class RMenuUi : MouseUi
 	 * 关闭
 	 */
 	void CloseBox () {
-		Revert ();
+		if (!bUnact) {
+			Revert ();
+		}
 		
 		Tool.ActComp (false, boxOB);
 		// The fold button stays hidden while the whole panel has been forced off by Unact.

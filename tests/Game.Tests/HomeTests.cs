@@ -310,6 +310,14 @@ public class HomeTests
     }
 
     [Fact]
+    public void TheRightMenuOpenWhenPlantingStartsFoldsAndItsButtonStaysHidden()
+    {
+        GameRun run = GameRun.Play(GameRun.Login + "click Global/FixUi/yardTt\nwait 60\nclick Global/RMenuUi/picBoxC\nwait 30\n" +
+            "click Global/House/yard/Garden/landCell1\nwait 2\nclick Global/House/yard/Garden/enterFarm\nwait 30\ndump Global/RMenuUi/picBoxC");
+        Assert.StartsWith("picBoxC (off)", run.DumpAfter("Global/RMenuUi/picBoxC").Trim());
+    }
+
+    [Fact]
     public void TheOptionsScreenSwitchesTheMusicOffAndClosesFromTheToolbar()
     {
         GameRun run = GameRun.Play(GameRun.Login + "click Global/FixUi/optTt\nwait 5\nclick Global/OptUI/m_btnMusucText\nwait 2\n" +
