@@ -42,9 +42,9 @@ public class ResourceData
     /// <returns></returns>
     public static int Compare(ResourceData comX, ResourceData comY)
     {
-        // Sorts the higher priority value first: priorities 3 and 1 give -1, so 3 comes before 1.
-        // The comment's scale of 1 for most urgent therefore ends up last.
-        if (comX.priority > comY.priority)
+        // Sorts the lower priority value first: priorities 1 and 3 give -1, so 1 comes before 3.
+        // The comment's scale of 1 for most urgent therefore comes first.
+        if (comX.priority < comY.priority)
         {
             return -1;
         }
@@ -101,9 +101,9 @@ public class ResourceData
             case ResourceType.particle:
                 key = "battle/Particle/" + id;
                 break;
-			// The id is ignored here, so every level id maps to the same key.
+			// Each level id maps to its own key under level/.
 			case ResourceType.level:
-				key = "level/";
+				key = "level/" + id;
 				break;
             default:
                 return type.ToString() + "/" + id;
