@@ -448,7 +448,7 @@ public class ShopMgr : AbstractBaseAction
 
             // The item goes into the outgoing message so the reply handler can read it back with
             // GetSend.
-            jo.JustAdd("ShopItem", this[getitemid]);
+            jo.JustAdd("ShopItem", GetAnyData(getitemid));
             GameUtils.SendMsg(jo);
         }
     }
@@ -600,8 +600,8 @@ public class ShopMgr : AbstractBaseAction
                     string itemId = CommonUtils.GetVal<string>(subHt, "i");
                     BagMgr.i.AddItem(itemId, idx);
 					// Reassigns item to the last granted entry, so the task call below uses that
-					// id. If the id is not in allItems, item becomes null and item.sId throws.
-					item = i[itemId];
+					// id. If the id is in neither table, item becomes null and item.sId throws.
+					item = i.GetAnyData(itemId);
 				}
 
 			}

@@ -39,6 +39,17 @@ public class ShopTests
     }
 
     [Fact]
+    public void AWebQQBundleHoldingAnItemOffSaleIsTakenWithTheServersMoney()
+    {
+        GameRun run = GameRun.Play(OpenShop + "click " + Shop + "tfShop\nclick " + Shop + "t_typesLVParent/type2\n" +
+            "click " + Shop + "t_goodsLVParent/30300001\nclick " + Shop + "detail/btnBuy\nclick Global/MsgConfirmUI/Panel/BtnOk\nwait 5\ndump Global/UserUi",
+            "{\"s\": {\"bd\": [{\"i\": \"30300001\", \"idx\": \"1\"}, {\"i\": \"70100101\", \"idx\": \"2\"}], \"md\": {\"rmb\": 50, \"gm\": 970}}}",
+            null, "--plat", "WEB_QQ");
+        Assert.Contains("\"970\"", run.DumpAfter("Global/UserUi"));
+        Assert.DoesNotContain("EXCEPTION", run.Output);
+    }
+
+    [Fact]
     public void TooLittleMoneyShowsTheGamesMessageInsteadOfTheBuyButton()
     {
         GameRun run = GameRun.Play(OpenShop + "click " + Shop + "tfShop\nclick " + Shop + "t_typesLVParent/type2\n" +
