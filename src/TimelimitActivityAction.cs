@@ -29,8 +29,9 @@ public class TimelimitActivityAction : AbstractBaseAction
             case "2":
                 break;
         }
-        // Reset on failure too, so the sign-in item can send again.
+        // Reset on failure too, so the sign-in and recharge items can send again.
         CommonActivityQiandaoItem.isSending = false;
+        CommonActivityRechargeItem.isSending = false;
     }
 
     private void ParseSuccMsg(JSONObject json)
