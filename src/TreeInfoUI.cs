@@ -56,6 +56,9 @@ public class TreeInfoUI : MonoBehaviour
             data = TreeMgr.i.m_friendTreeData;
         }
 
+        if (data == null)
+            return;
+
         //设置等级
         int total = 0;
         for (int i = 0; i < Constants.TREE_EXP_VALUE.Length; i++)
@@ -171,7 +174,7 @@ public class TreeInfoUI : MonoBehaviour
             data = TreeMgr.i.m_friendTreeData;
         }
 
-        // UpdateTreeInfo has no such check, so it must only run once tree data exists.
+        // Nothing below applies until tree data exists.
         if (data == null)
             return;
 
