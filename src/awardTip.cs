@@ -84,6 +84,7 @@ public class AwardTip : MonoBehaviour
 		}
 
 		private void PushMsgData(MsgAward msgData){
+				if (msgList == null) msgList = new List<MsgAward> ();
 				msgList.Add (msgData);
 				// While a notice is showing, new ones wait in the queue; Next shows them when this
 				// one is dismissed.
@@ -104,8 +105,8 @@ public class AwardTip : MonoBehaviour
 		
 		void Start ()
 		{
-				// The queue is created in Start, so PushMsgData before Start throws.
-				msgList = new List<MsgAward> ();
+				// The queue is created here unless PushMsgData already created it.
+				if (msgList == null) msgList = new List<MsgAward> ();
 				InitFont ();
 				// hidden until an award is shown
 				OnShow (IsAct);
