@@ -633,16 +633,16 @@ public class landCell : BaseBehaviour
             case GrowStage.PLANT_GROW_STAGE_HALF_MATURE:
                 // maxDieDays index 0 is used for the half-mature stages and index 1 for the mature
                 // stages. The "to" stages add half of maxGrowDays first.
-                attr.plantInfo.dieTM = DateTime.Now.AddDays(ItemMgr.i[attr.plantInfo.plantSid].maxDieDays[0]);
+                attr.plantInfo.dieTM = BaseData.nowServerDateTime.AddDays(ItemMgr.i[attr.plantInfo.plantSid].maxDieDays[0]);
                 break;
             case GrowStage.PLANT_GROW_STAGE_MATURE:
-                attr.plantInfo.dieTM = DateTime.Now.AddDays(ItemMgr.i[attr.plantInfo.plantSid].maxDieDays[1]);
+                attr.plantInfo.dieTM = BaseData.nowServerDateTime.AddDays(ItemMgr.i[attr.plantInfo.plantSid].maxDieDays[1]);
                 break;
             case GrowStage.PLANT_GROW_STAGE_TO_HALF_MATURE:
-                attr.plantInfo.dieTM = DateTime.Now.AddDays(ItemMgr.i[attr.plantInfo.plantSid].maxGrowDays * 0.5f + ItemMgr.i[attr.plantInfo.plantSid].maxDieDays[0]);
+                attr.plantInfo.dieTM = BaseData.nowServerDateTime.AddDays(ItemMgr.i[attr.plantInfo.plantSid].maxGrowDays * 0.5f + ItemMgr.i[attr.plantInfo.plantSid].maxDieDays[0]);
                 break;
             case GrowStage.PLANT_GROW_STAGE_TO_MATURE:
-                attr.plantInfo.dieTM = DateTime.Now.AddDays(ItemMgr.i[attr.plantInfo.plantSid].maxGrowDays * 0.5f + ItemMgr.i[attr.plantInfo.plantSid].maxDieDays[1]);
+                attr.plantInfo.dieTM = BaseData.nowServerDateTime.AddDays(ItemMgr.i[attr.plantInfo.plantSid].maxGrowDays * 0.5f + ItemMgr.i[attr.plantInfo.plantSid].maxDieDays[1]);
                 break;
             default:
 
