@@ -285,7 +285,7 @@ public class GoodsItemAttr : IgnoreTimeScale {
         NGUITools.SetActive(t_selectedbg.gameObject, isSelected);
 
         // Choosing this sub type also records it as the last chosen seed in BagMgr.
-        if (data != null && data.sub == 1325400064)//选的是种子
+        if (data != null && data.sub == ItemType.PAINT_CROP)//选的是种子
         {
             BagMgr.i.prevChooseSeed = data as BagItem;
             BagMgr.i.hasChoosed = true;
@@ -338,9 +338,9 @@ public class GoodsItemAttr : IgnoreTimeScale {
         }
         //now drag uninstall item.
 
-        if (data.type != 805306368 && data.type != 536870912)
+        if (data.type != ItemType.FOOD_DRINK && data.type != ItemType.PLAYABLE)
         {
-            //如果不是家具  也不是服装 那就滚粗去
+            // Only food, drinks and toys are dragged out of the bag into the room.
             return;
         }
         // A mostly vertical drag of more than 5 units spawns the item once per press; isDraggled

@@ -114,15 +114,15 @@ public class ItemDetailUI : MonoBehaviour {
             Tool.NGUIActive(btnBuy, true);
             Tool.NGUIActive(btnGetBone, false);
 
-            // This type is not buyable; returns with the buy button still shown and no funds
-            // check.
-            if (shopItem.type == 1610612736) 
+            // Bone items are bought with real money: this returns with the buy button shown and
+            // no funds check.
+            if (shopItem.type == ItemType.BONE) 
             {//系统装扮，不能买
                 return;
             }
 
             // Outside the shop this sub type offers neither buying nor getting bones.
-            if (!shop && shopItem.sub == 1325400064) 
+            if (!shop && shopItem.sub == ItemType.PAINT_CROP) 
             {
                 Tool.NGUIActive(btnBuy, false);
                 Tool.NGUIActive(btnGetBone, false);

@@ -321,6 +321,6 @@ public class PayAction : AbstractBaseAction
     /// </summary>
     public static bool IsBone(BaseItem item)
     {
-        return item.type == 1610612736 && item.sub != 1612709888 && item.sub != 1613758464;
+        return item.type == ItemType.BONE && item.sub != 1612709888 && item.sub != 1613758464;
     }
 }

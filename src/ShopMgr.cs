@@ -175,7 +175,7 @@ public class ShopMgr : AbstractBaseAction
         {
             item.subIdx = Global.ItemSub2Idx(1075838976);
         }
-        else if (item.sub == 1325400064)
+        else if (item.sub == ItemType.PAINT_CROP)
         {
             item.subIdx = 3;
         }
@@ -522,7 +522,7 @@ public class ShopMgr : AbstractBaseAction
             DataFactory.MyUserData.SubGameMoney(salePrice);
         }
 
-        if (item.type == 1879048192)
+        if (item.type == ItemType.HOUSEBLE)
 		{
 			if (Constants.isDogGame)
 			{
@@ -623,7 +623,7 @@ public class ShopMgr : AbstractBaseAction
         TaskManager.TaskExecute(TaskConditionType.ENTER_SHOP, 1);
 
         // 成就-购物
-        if (item.type == 268435456 || item.type == 1073741824 || item.type == 1879048192)
+        if (item.type == ItemType.DRESSABLE || item.type == ItemType.PAINTABLE || item.type == ItemType.HOUSEBLE)
         {
             AchieveManager.ParseSomeTypeAchieve(jo);
         }
@@ -687,11 +687,11 @@ public class ShopMgr : AbstractBaseAction
         BagItem buyItem = null;
         switch (bagItem.type)
         {
-            case 268435456:
+            case ItemType.DRESSABLE:
                 CatShopUI.DressReset();
                 Character.i.UpdDress(false,false, DogMgr.i.dressDog, bagItem);
                 break;
-            case 1073741824:
+            case ItemType.PAINTABLE:
                 buyItem = CatShopUI.i.buyBagItem;
                 // A negative h on the pending item means it has no placement, so the purchase is
                 // not placed in the scene.
@@ -707,7 +707,7 @@ public class ShopMgr : AbstractBaseAction
                 CatShopUI.PaintReset();
                 CatShopUI.i.buyBagItem = null;
                 break;
-            case 1879048192:
+            case ItemType.HOUSEBLE:
                 CatShopUI.PaintHouseReset();
                 buyItem = CatShopUI.i.buyBagItem;
                 if (buyItem != null && buyItem.sId == bagItem.sId)
