@@ -250,12 +250,11 @@ public class NbInfo : MouseGo
                 DateTime serverTime = BaseData.nowServerDateTime;
                 int curWeek = (int)(serverTime.DayOfWeek);
                 // Hours until the vote window reopens, with DayOfWeek counted from Sunday=0.
-                // Example: Monday (1) at 10:00 gives (4-2)*24+24-10 = 62. The result is an hour
-                // count even though it is named in days.
-                int restDays = (4 - (curWeek + 1)) * 24 + 24 - serverTime.Hour;
+                // Example: Monday (1) at 10:00 gives (4-2)*24+24-10 = 62.
+                int restHours = (4 - (curWeek + 1)) * 24 + 24 - serverTime.Hour;
 
                 MsgProp msg = MsgManager.GetMsgProp("10235");
-                string hourTip = string.Format(LocalLang.HOURS_CAN_TICKET_BEAUTY, restDays);
+                string hourTip = string.Format(LocalLang.HOURS_CAN_TICKET_BEAUTY, restHours);
                 if (msg != null)
                 {
                     hourTip = msg.Content + hourTip;

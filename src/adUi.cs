@@ -211,7 +211,7 @@ public class AdUi : BaseUI
 						if (noRemind) {
 								// The stored value is the version string, so the opt-out lasts
 								// until the version changes.
-								Tool.SetPrefs ("adNoRemindData", getTadayDateTime());
+								Tool.SetPrefs ("adNoRemindData", getInnerVer());
 						} else {
 								if (Tool.HasPrefs ("adNoRemindData")) {
 										Tool.DelPrefs ("adNoRemindData");
@@ -237,10 +237,7 @@ public class AdUi : BaseUI
 				GC();
 				IsAct=false;
 		}
-		/// <summary>
-		/// Despite the name this returns the inner version, not a date.
-		/// </summary>
-		public static string getTadayDateTime()
+		public static string getInnerVer()
 		{
 				return Constants.innerVer;
 		}
@@ -279,6 +276,6 @@ public class AdUi : BaseUI
 		{
 				// True when the saved opt-out matches the current version; with nothing saved the
 				// result depends on what GetStrPrefs returns.
-				return getTadayDateTime () == Tool.GetStrPrefs ("adNoRemindData");
+				return getInnerVer () == Tool.GetStrPrefs ("adNoRemindData");
 		}
 }
