@@ -614,8 +614,8 @@ public class Ball : ItemPack
         }
         set
         {
-            playCntBase64 = CommonUtils.Base64Encode((int)value);
-            _playCnt = (int)value;
+            playCntBase64 = CommonUtils.Base64Encode(value);
+            _playCnt = value;
         }
     }
     public override void OnCollisionEnter(Collision collision)
@@ -688,14 +688,14 @@ public class Ball : ItemPack
         {
             // Joy gained is hits times addVal, and experience is double that. Example: 5 hits with
             // addVal 2 give 10 joy and 20 experience.
-            if (DataFactory.GetData<GameData>(DogTf.name).AddJoyFul(playCnt * (int)addval))
+            if (DataFactory.GetData<GameData>(DogTf.name).AddJoyFul(playCnt * addval))
             {
                 GameData gd = DataFactory.GetData<GameData>(DogTf.name);
-                ItemFactory.CreateExp(DogTf.position, (playCnt * (int)addval) * 2, gd);
+                ItemFactory.CreateExp(DogTf.position, (playCnt * addval) * 2, gd);
             }
 
             DogTf.GetComponent<BaseDogScript>().targetData = targetData;
-            DogTf.GetComponent<BaseDogScript>().subVal = (playCnt - 1) * (int)sId;
+            DogTf.GetComponent<BaseDogScript>().subVal = (playCnt - 1) * sId;
             DogTf.GetComponent<BaseDogScript>().SendDogAddAttrVal(3);//3为十项或十四项之外
         }
         bool destroyFlag = false;
@@ -703,7 +703,7 @@ public class Ball : ItemPack
         if (targetData != null)
         {
             // The first hit is not deducted. Example: 5 hits with sId 1 remove 4 from num.
-            targetData.num -= (playCnt - 1) * (int)sId;
+            targetData.num -= (playCnt - 1) * sId;
             if (targetData.num <= 0)
             {
                 BagMgr.i.UseItem(targetData);

@@ -260,7 +260,7 @@ public class GoodsItemAttr : IgnoreTimeScale {
 
     private void UpdItemNum(BagItem data)
     {
-        int num = (int)data.num;
+        int num = data.num;
         // Since && binds tighter than ||, the count shows when the item is stackable (maxNum > 1)
         // or when that sub type holds more than one.
         if (num > 1 && data.sub == 547356672 || data.std.maxNum > 1)

@@ -375,7 +375,7 @@ public class House:MouseGo
 		// window it is null.
 		int dist = (int)Tool.CompX(Global.i.actCamera);
 		dist += Tool.Rdm(-200, 200);
-		dist = (int)Mathf.Clamp(dist, actScope[0], actScope[1]);
+		dist = Mathf.Clamp(dist, actScope[0], actScope[1]);
 		int ry = Tool.Rdm(actScope[2],actScope[3]);
 		return new Vector3(dist,0,ry);
 	}

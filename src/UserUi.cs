@@ -776,7 +776,7 @@ public class UserUi : MouseUi
         txtOName = FontTool.GetGUITextCC(this, 183, Constants.gameHeight - 47);
         txtOLvl = FontTool.GetGUITextCC(this, 158, Constants.gameHeight - 78);
         txtOExp = FontTool.GetGUITextCC(this, 205, Constants.gameHeight - bgOBKInfo.v + 14);
-        txtCMoney = FontTool.GetGUITextWhiteMatCC(this, 200, Constants.gameHeight - bgOBKInfo.v - (float)bgMoneyInfo.v / 2);
+        txtCMoney = FontTool.GetGUITextWhiteMatCC(this, 200, Constants.gameHeight - bgOBKInfo.v - bgMoneyInfo.v / 2);
 
         Tool.DepthComp(
             1020,
