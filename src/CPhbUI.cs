@@ -99,11 +99,7 @@ public class CPhbUI : BaseUI
     {
         m_nCurType = curTypeBTY;
 
-        // 已有实例不是按美女排行构建的，需要重新加载
-        if (i != null && i.m_pMyOrderText == null)
-        {
-            Close();
-        }
+        CloseIfNotBeautyBoard();
 
        if (i == null)
         {
@@ -125,10 +121,7 @@ public class CPhbUI : BaseUI
     {
         m_nCurType = curTypeBTYPark;
 
-        if (i != null && i.m_pMyOrderText == null)
-        {
-            Close();
-        }
+        CloseIfNotBeautyBoard();
 
         if (i == null)
         {
@@ -142,6 +135,18 @@ public class CPhbUI : BaseUI
 
             i.IsAct = true;
             i.Init();
+        }
+    }
+
+    /// <summary>
+    /// An instance not built for a beauty board (it has no own-rank texts) is closed, so the
+    /// beauty board loads anew.
+    /// </summary>
+    private static void CloseIfNotBeautyBoard()
+    {
+        if (i != null && i.m_pMyOrderText == null)
+        {
+            Close();
         }
     }
 
