@@ -343,7 +343,6 @@ public class MoneyOpt : ItemBase {
 	}
 
 	bool collectFlag;
-	bool msgSent;
 
 	public void Collect() {
         // During task 10012 the state is reset to START but collection still continues below.
@@ -384,15 +383,14 @@ public class MoneyOpt : ItemBase {
 		interData = InterMng.Instance.GetMaxInterData(DataFactory.MyUserId, DataFactory.VisitUserId);
 
 		var parInfo = transform.parent.name.Split('_');
-		SendMsgToServer("3", parInfo[0], parInfo[1], interData);
-		if (!msgSent) return;
+		if (!SendMsgToServer("3", parInfo[0], parInfo[1], interData)) return;
 		collectFlag = true;
         if (!Global.i.IsMyRoom)
             TaskManager.TaskExecute(15, 1);
 	}
 
-	public void SendMsgToServer(string cmd, string itemId, string itemIdx, InterData interData) {
-		msgSent = false;
+	/// <summary>Whether the request went out: none does at a host whose defence cat bars stealing.</summary>
+	public bool SendMsgToServer(string cmd, string itemId, string itemIdx, InterData interData) {
 		var jsonReq = new JSONObject();
 		jsonReq.Add("m", "st");
 		jsonReq.Add("cmd", cmd);
@@ -415,7 +413,7 @@ public class MoneyOpt : ItemBase {
                         jsonReq.Add("recdfriendgp", args);
                         jsonReq.Add("recdenmgp", val);
                     } else {
-                        return;
+                        return false;
                     }
                 }
 			}
@@ -423,7 +421,7 @@ public class MoneyOpt : ItemBase {
 		jsonReq.Add("i", itemId);
 		jsonReq.Add("idx", itemIdx);
 		GameUtils.SendMsg(jsonReq);
-		msgSent = true;
+		return true;
 	}
 
     public void GenCoins() {
