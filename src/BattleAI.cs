@@ -500,9 +500,9 @@ public class BattleAI : MonoBehaviour
         startPos = self.localPosition;
         self.LookAt(pos);
         // time must be above 0, since speed is the distance divided by it.
-        speed = (pos - startPos) / (time / ClientBattleManager.i.RecdDisplaySpeed);
-        this.time = 0;
         takeTimes = time / ClientBattleManager.i.RecdDisplaySpeed;
+        speed = (pos - startPos) / takeTimes;
+        this.time = 0;
         target = self;
         tarAngles = angles;
         yield return new WaitForSeconds(time / ClientBattleManager.i.RecdDisplaySpeed);
@@ -524,9 +524,9 @@ public class BattleAI : MonoBehaviour
         destPos = pos;
         startPos = self.localPosition;
         self.LookAt(pos);
-        speed = (pos - startPos) / (time / ClientBattleManager.i.RecdDisplaySpeed);
-        this.time = 0;
         takeTimes = time / ClientBattleManager.i.RecdDisplaySpeed;
+        speed = (pos - startPos) / takeTimes;
+        this.time = 0;
         target = self;
         this.managered = managered;
         yield return new WaitForSeconds(time / ClientBattleManager.i.RecdDisplaySpeed) ;
@@ -567,9 +567,9 @@ public class BattleAI : MonoBehaviour
         destPos = pos;
         isMove = true;
         startPos = self.localPosition;
-        speed = (pos - startPos) / (time / ClientBattleManager.i.RecdDisplaySpeed);
-        this.time = 0;
         takeTimes = time / ClientBattleManager.i.RecdDisplaySpeed;
+        speed = (pos - startPos) / takeTimes;
+        this.time = 0;
         target = self;
         yield return new WaitForSeconds(time / ClientBattleManager.i.RecdDisplaySpeed);
         if (callBack != null)
